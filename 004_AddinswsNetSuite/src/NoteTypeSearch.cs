@@ -1,0 +1,37 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace Addins.wsNetSuite {
+    [DebuggerStepThrough()]
+    [DesignerCategory("code")]
+    [GeneratedCodeAttribute("System.Xml", "4.6.1586.0")]
+    [Serializable()]
+    [XmlType(Namespace="urn:accounting_2012_2.lists.webservices.netsuite.com")]
+    public class NoteTypeSearch : SearchRecord {
+        
+        private NoteTypeSearchBasic basicField;
+        
+        private EmployeeSearchBasic userJoinField;
+        
+        public NoteTypeSearchBasic basic {
+            get {
+                return this.basicField;
+            }
+            set {
+                this.basicField = value;
+            }
+        }
+        
+        public EmployeeSearchBasic userJoin {
+            get {
+                return this.userJoinField;
+            }
+            set {
+                this.userJoinField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Device.Xsi.Client
+{
+    using System.CodeDom.Compiler;
+    using System.Xml.Serialization;
+
+    [GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [XmlTypeAttribute(Namespace = "http://schema.broadsoft.com/xsi")]
+    public class BroadWorksMobilityEndpoint : NetworkEndpoint
+    {
+    }
+}

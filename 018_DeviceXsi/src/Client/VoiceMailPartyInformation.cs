@@ -1,0 +1,19 @@
+namespace Device.Xsi.Client
+{
+    using System.CodeDom.Compiler;
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+
+    [GeneratedCode("xsd", "4.6.1055.0"), DebuggerStepThrough, XmlType(Namespace="http://schema.broadsoft.com/xsi")]
+    public class VoiceMailPartyInformation
+    {
+        public string name { get; set; }
+
+        [XmlElement(DataType="token")]
+        public string userId { get; set; }
+
+        public Address address { get; set; }
+
+        public EmptyContent privacy { get; set; }
+    }
+}

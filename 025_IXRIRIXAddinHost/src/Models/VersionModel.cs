@@ -1,0 +1,6 @@
+namespace IXRIRIX.AddinHost.Models {
+	public class VersionModel {
+		public string ProductName { get; set; }
+		public string ProductVersion { get; set; }
+	}
+}

@@ -1,0 +1,28 @@
+using System.Xml.Serialization;
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace Addins.BullhornApi {
+
+    [Serializable()]
+    [DebuggerStepThrough()]
+    [DesignerCategory("code")]
+    [GeneratedCode("System.Xml", "4.0.30319.34230")]
+    [XmlType(Namespace="http://result.apiservice.bullhorn.com/")]
+    public class apiGetEntityNotesResult : apiResult {
+        
+        private object[] idsField;
+
+        [XmlElement("ids", Form=System.Xml.Schema.XmlSchemaForm.Unqualified, IsNullable=true)]
+        public object[] ids {
+            get {
+                return this.idsField;
+            }
+            set {
+                this.idsField = value;
+            }
+        }
+    }
+}
