@@ -1,0 +1,24 @@
+using System;
+using IXRIRIX.Common.Platform;
+
+namespace IXRIRIX.Common.X.Utils
+{
+    /// <summary>
+    /// Error boxes for actions started from the HTML views.
+    /// </summary>
+    public static class MessageBoxUtils
+    {
+        public static void ShowException(Exception exception, string title)
+        {
+            Platform.Platform.Current.ShowException(exception, title);
+        }
+
+        /// <summary>
+        /// Shows why a call could not be made.
+        /// </summary>
+        public static void MakeCallExceptionHandler(Exception exception)
+        {
+            ShowException(exception, "Error");
+        }
+    }
+}
