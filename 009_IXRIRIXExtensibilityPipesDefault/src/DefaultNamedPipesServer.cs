@@ -76,6 +76,7 @@ namespace IXRIRIX.Extensibility.Pipes.Default
                                 transmissionMode: PipeTransmissionMode.Byte, 
                                 options: PipeOptions.Asynchronous);
 
+                            using var reg = token.Register(pipeServer.Dispose); // Mono: WaitForConnectionAsync ignores the token
                             await pipeServer.WaitForConnectionAsync(token);
 
                             // Reads repeat until the client disconnects; empty reads are not
@@ -87,6 +88,7 @@ namespace IXRIRIX.Extensibility.Pipes.Default
                                 {
                                     await handler.HandleMessage(bytes);
                                 }
+                                else break; // Mono: IsConnected stays true after the client closes
                             }
                         }
                         catch (OperationCanceledException)

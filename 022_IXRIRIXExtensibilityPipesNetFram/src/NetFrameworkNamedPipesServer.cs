@@ -81,6 +81,7 @@ namespace IXRIRIX.Extensibility.Pipes.NetFramework
                             s.AddAccessRule(new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null), PipeAccessRights.Write | PipeAccessRights.Read, AccessControlType.Allow));
 
                             pipeServer = NamedPipeServerStreamConstructors.New(name, PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 0, 0, s);
+                            using var reg = token.Register(pipeServer.Dispose); // Mono: WaitForConnectionAsync ignores the token
                             await pipeServer.WaitForConnectionAsync(token);
                             while (pipeServer.IsConnected)
                             {
@@ -89,6 +90,7 @@ namespace IXRIRIX.Extensibility.Pipes.NetFramework
                                 // ReSharper disable once MethodSupportsCancellation
                                 var bytes = await client.ReadFullyAsync(1024);
                                 if (bytes.Length > 0) await handler.HandleMessage(bytes);
+                                else break; // Mono: IsConnected stays true after the client closes
                             }
                         }
                         catch (System.Exception e)

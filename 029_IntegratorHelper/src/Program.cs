@@ -354,7 +354,7 @@ namespace IntegratorHelper
 			var currentSessionId = Process.GetCurrentProcess().SessionId;
 			var exe = File.Exists(IntegratorXExe) ? IntegratorXExe : IntegratorExe;
 			var name = Path.GetFileNameWithoutExtension(exe);
-			return Process.GetProcesses().Where(w => w.ProcessName.Equals(name, StringComparison.OrdinalIgnoreCase) && w.SessionId == currentSessionId).ToArray();
+			return Process.GetProcesses().Where(w => { try { return w.ProcessName.Equals(name, StringComparison.OrdinalIgnoreCase) && w.SessionId == currentSessionId; } catch (InvalidOperationException) { return false; } }).ToArray(); // Mono: a process that exits meanwhile throws
 		}
 
 		private static bool IsIntegratorRunning()
@@ -402,7 +402,7 @@ namespace IntegratorHelper
 
 						var buffer = Encoding.UTF8.GetBytes(cmd.SerializeToJson(Formatting.None));
 						client.Write(buffer, 0, buffer.Length);
-						client.WaitForPipeDrain();
+						if (Environment.OSVersion.Platform == PlatformID.Win32NT) client.WaitForPipeDrain(); // not on Mono
 					}
 					break;
 				}

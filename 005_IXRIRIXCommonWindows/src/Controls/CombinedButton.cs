@@ -8,6 +8,8 @@ using IXRIRIX.Common.Windows.Extensions;
 
 namespace IXRIRIX.Common.Windows.Controls
 {
+    using EventArgs = System.EventArgs;
+    using Graphics = System.Drawing.Graphics;
     /// <summary>
     /// Rounded button with an optional icon and, when HasMore is set, a "..." section on the right
     /// that opens Menu instead of raising Click.

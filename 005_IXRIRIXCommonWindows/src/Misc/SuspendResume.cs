@@ -4,6 +4,7 @@ using IXRIRIX.Common.Windows.Native;
 
 namespace IXRIRIX.Common.Windows.Misc
 {
+    using EventArgs = System.EventArgs;
     public class SuspendResume : System.IDisposable
     {
         private const int PbtPowerSettingChange = 0x8013;
