@@ -647,7 +647,7 @@ public partial class SipDevice : DeviceBase, IDisposable
             // With no configured domain, the host name is used as the SIP domain.
             if (info.Domain is null) info.Domain = host;
 
-            return new SipStartupInfo(info, proxies.ToArray());
+            return new SipStartupInfo(info, proxies.ToArray()) { PickupCode = Branding.Current.GetString("SipPickupCodeString") };
         }
 
         #endregion
@@ -834,15 +834,15 @@ public partial class SipDevice : DeviceBase, IDisposable
 
             var last = _versions.GetValueOrDefault(entity, 0);
 
-            // Only versions below the stored one are dropped. Equal versions pass, and the stored
-            // value is written back unchanged.
+            // Only versions below the stored one are dropped. Equal versions pass, and the new
+            // version is stored.
             if (info.version < last)
             {
                 //сообщение старой версии
                 return;
             }
 
-            _versions[entity] = last;
+            _versions[entity] = info.version;
             var peer = GetMonitoredPeerById(monId);
 
             if (peer == null)

@@ -53,7 +53,7 @@ namespace Device.Sip
                 domain = credentials.Server;
             }
 
-            var client = new Client.SipClient("SipLicenseKeyString");
+            var client = new Client.SipClient(IXRIRIX.Common.Branding.Branding.Current.GetString("SipLicenseKeyString"));
             try
             {
                 client.Load(new Client.SipClientLoadInfo

@@ -148,7 +148,7 @@ namespace UC.Domain.Models
             DeviceClass = d.LoadInfo?.DeviceClass ?? DeviceClass.Default,
             IsReady = d.IsReady,
             IsVirtual = d.IsVirtual,
-            HookState = IXRIRIX.Common.Device.Features.DeviceFeatureExtensions.TelephonyFeature(d)?.HookState ?? HookState.Unknown,
+            HookState = d.TelephonyFeature()?.HookState ?? HookState.Unknown,
         };
     }
 

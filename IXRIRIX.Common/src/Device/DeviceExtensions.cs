@@ -15,7 +15,12 @@ namespace IXRIRIX.Common.Extensions
             var buffer = new byte[bufferSize];
             while (!token.IsCancellationRequested)
             {
-                var read = await stream.ReadAsync(buffer, 0, buffer.Length, token).ConfigureAwait(false);
+                // Socket streams ignore the token once a read is pending, so the read is raced
+                // against the token; the abandoned read ends when the owner closes the stream.
+                var pending = stream.ReadAsync(buffer, 0, buffer.Length, token);
+                if (await Task.WhenAny(pending, token.WhenCanceled()).ConfigureAwait(false) != pending)
+                    throw new OperationCanceledException(token);
+                var read = await pending.ConfigureAwait(false);
                 if (read == 0)
                     break;
                 await callback(buffer, read).ConfigureAwait(false);

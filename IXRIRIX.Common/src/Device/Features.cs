@@ -380,6 +380,11 @@ namespace IXRIRIX.Common.Device.Features
         void SendVideo(Call call);
         void StopVideo(Call call);
     }
+}
+
+namespace IXRIRIX.Common.Device
+{
+    using IXRIRIX.Common.Device.Features;
 
     public static class DeviceFeatureExtensions
     {

@@ -10,12 +10,12 @@ namespace IXRIRIX.Common.Device
     /// <summary>A colleague in a device's directory.</summary>
     public class Peer
     {
-        public Peer(IPeerFeature feature, string id, Contact contact, string avatarUri = null, string emailAddress = null, bool isStatic = false)
+        public Peer(IPeerFeature feature, string id, Contact contact, string avatarURI = null, string emailAddress = null, bool isStatic = false)
         {
             Feature = feature;
             Id = id;
             Contact = contact;
-            AvatarUri = avatarUri;
+            AvatarUri = avatarURI;
             EmailAddress = emailAddress;
             IsStatic = isStatic;
         }

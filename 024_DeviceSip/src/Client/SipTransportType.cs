@@ -1,0 +1,9 @@
+namespace Device.Sip.Client
+{
+    public enum SipTransportType
+    {
+        Udp,
+        Tcp,
+        Tls,
+    }
+}
