@@ -244,10 +244,15 @@ namespace IXRIRIX.Common.Device
         /// <summary>
         /// Finds the device class for a DeviceType among the loaded assemblies. A type no class
         /// serves goes to the only device class of the assembly the profile came from, since
-        /// providers name their own devices by the kind of phone (Ip, SoftPhone ...).
+        /// providers name their own devices by the kind of phone (Ip, OAuthSoftphone ...).
         /// </summary>
         public static Type FindDeviceClass(DeviceType type, Assembly fromAssembly = null)
         {
+            // SIP softphone profiles go to the SIP device; Teams connector profiles have no device.
+            if (type == DeviceType.SipSoftphone || type == DeviceType.SoftPhone)
+                type = DeviceType.Sip;
+            if (type == DeviceType.TeamsConnector || type == DeviceType.VeldeDorTeam)
+                return null;
             var all = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(SafeTypes)
                 .Where(t => !t.IsAbstract && typeof(IDevice).IsAssignableFrom(t))
                 .Select(t => new { Type = t, Attr = t.GetCustomAttribute<DeviceDescriptionAttribute>() })
