@@ -119,7 +119,7 @@ namespace Device.UcServer
                 if (_uc == null)
                     return;
 
-                await _uc.SendCommand(_deviceData.Id, "Ping");
+                await _uc.SendCommand(_deviceData.Id, "Ping", "");
             }
         }
 
@@ -266,6 +266,7 @@ namespace Device.UcServer
                     // Each device monitor event replaces the cached device data, so later commands
                     // and the next ready report use the latest Values.
                     _deviceData = packet.SubPacket("Values");
+                    _deviceData.SetValue("Id", packet.Id, false);
                     break;
                 case CallsMonitorId:
                     _telephonyFeature.ProcessEvent(packet);
@@ -812,13 +813,13 @@ namespace Device.UcServer
                         {
                             {"DirectionState", UcToDirectionMap.GetValueOrDefault(values.get_Value("DirectionState"), default(CallDirection)) },
                             {"HookState", hookState },
-                            {"IsOnline", packet.get_Value("UserState") == "ONLINE" }
+                            {"IsOnline", values.get_Value("UserState") == "ONLINE" }
                         };
                         // The other party is set only when ContactState has text; it carries a
                         // name but no number.
-                        if (packet.get_Value("ContactState").Length > 0)
+                        if (values.get_Value("ContactState").Length > 0)
                         {
-                            var otherParty = new ContactInfo("", packet.get_Value("ContactState"));
+                            var otherParty = new ContactInfo("", values.get_Value("ContactState"));
                             state["OtherParty"] = Device.CreateContact(otherParty);
                         }
 

@@ -7,10 +7,9 @@ using IXRIRIX.Common.Core;
 using IXRIRIX.Common.Device;
 using IXRIRIX.Common.Device.Features;
 using IXRIRIX.Common.EventArgs;
-using UC.Domain.EventArgs;
-using UC.Domain.Models;
+using UC.Domain.MergedCallHub;
 
-namespace UC.Domain.MergedCallHub
+namespace UC.Domain.Models
 {
     /// <summary>
     /// The calls of all devices merged into the calls the user sees: calls of different devices
@@ -107,5 +106,21 @@ namespace UC.Domain.MergedCallHub
             var pa = a.OtherParty?.DialString;
             return !string.IsNullOrEmpty(pa) && pa == b.OtherParty?.DialString && a.Direction == b.Direction;
         }
+    }
+}
+
+namespace UC.Domain.MergedCallHub
+{
+    using UC.Domain.Models;
+
+    /// <summary>A request to place a call, as MergedCallHub tells it before placing the call.</summary>
+    public class MakeCallRequestEventArgs : System.EventArgs
+    {
+        public MakeCallRequestEventArgs(MakeCallRequestModel request)
+        {
+            Request = request;
+        }
+
+        public MakeCallRequestModel Request { get; }
     }
 }

@@ -217,6 +217,20 @@ namespace UC.Domain.Models
         public static ProfileSettingModel FromSetting(IProfileSetting s) => new ProfileSettingModel { Setting = s };
     }
 
+    /// <summary>The configuration values the providers hold, as one snapshot.</summary>
+    public class ConfigurationBlob
+    {
+        public ConfigurationBlob(IEnumerable<IXRIRIX.Common.Core.KeyValueItem> items)
+        {
+            foreach (var i in items)
+                Items[i.Key] = i.Value;
+        }
+
+        public Dictionary<string, string> Items { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
+        public string GetValue(string key, string defaultValue = null) => Items.TryGetValue(key, out var v) ? v : defaultValue;
+    }
+
     public class PhoneNumberModel
     {
         public string Tel { get; set; }
@@ -234,27 +248,8 @@ namespace UC.Domain.Models
     }
 }
 
-namespace UC.Domain.Blobs
-{
-    /// <summary>The configuration values the providers hold, as one snapshot.</summary>
-    public class ConfigurationBlob
-    {
-        public ConfigurationBlob(IEnumerable<IXRIRIX.Common.Core.KeyValueItem> items)
-        {
-            foreach (var i in items)
-                Items[i.Key] = i.Value;
-        }
-
-        public Dictionary<string, string> Items { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-
-        public string GetValue(string key, string defaultValue = null) => Items.TryGetValue(key, out var v) ? v : defaultValue;
-    }
-}
-
 namespace UC.Domain.EventArgs
 {
-    using UC.Domain.Models;
-
     public class ContactChangedEventArgs : System.EventArgs
     {
         public ContactChangedEventArgs(Contact contact)
@@ -265,13 +260,20 @@ namespace UC.Domain.EventArgs
         public Contact Contact { get; }
     }
 
-    public class MakeCallRequestEventArgs : System.EventArgs
-    {
-        public MakeCallRequestEventArgs(MakeCallRequestModel request)
-        {
-            Request = request;
-        }
+}
 
-        public MakeCallRequestModel Request { get; }
+// Namespaces the callers import without using a type from them (ConfigurationBlob lives in
+// UC.Domain.Models, since 019 imports UC.Domain.Blobs.ConfigurationBlob as a namespace).
+namespace UC.Domain.Blobs
+{
+    internal static class NamespaceMarker
+    {
+    }
+}
+
+namespace UC.Domain.Blobs.ConfigurationBlob
+{
+    internal static class NamespaceMarker
+    {
     }
 }

@@ -6,7 +6,7 @@ using IXRIRIX.Common;
 using IXRIRIX.Common.Core;
 using IXRIRIX.Common.Device;
 using IXRIRIX.Common.Logging;
-using UC.Domain.Blobs;
+using UC.Domain.Models;
 
 namespace UC.Domain
 {
@@ -23,12 +23,12 @@ namespace UC.Domain
         {
             _providers = (providers ?? Enumerable.Empty<IProvider>()).ToList();
             DeviceHub = new DeviceHub();
-            MergedCallHub = new MergedCallHub.MergedCallHub(this);
+            MergedCallHub = new Models.MergedCallHub(this);
         }
 
         public IReadOnlyList<IProvider> Providers => _providers;
         public DeviceHub DeviceHub { get; }
-        public MergedCallHub.MergedCallHub MergedCallHub { get; }
+        public Models.MergedCallHub MergedCallHub { get; }
         public IProfileProvider ProfileProvider { get; private set; }
         public LoginCredentials Credentials { get; private set; }
         public UserProfile UserProfile { get; private set; }

@@ -191,10 +191,10 @@ namespace IXRIRIX.Common.Core
 
         public KeyValueItem GetOrAddItem(string key, string defaultValue = null) => GetOrAdd(key, k => new KeyValueItem(k, defaultValue));
 
-        public void AddRange(IEnumerable<KeyValuePair<string, string>> items)
+        public void AddRange(IEnumerable<KeyValuePair<string, KeyValueItem>> items)
         {
             foreach (var kv in items)
-                this[kv.Key] = new KeyValueItem(kv.Key, kv.Value);
+                this[kv.Key] = kv.Value;
         }
 
         public bool HasChanges => Values.Any(v => v.IsChanged);

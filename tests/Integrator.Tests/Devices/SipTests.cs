@@ -159,6 +159,7 @@ namespace Integrator.Tests.Devices
                 WaitFor(() => Hook() == HookState.OnHook, "colleague idle again");
 
                 await calls.Hangup(Only(session));
+                WaitFor(() => _server.Line("310").State == "idle", "far end hung up");
                 _server.Line("310").Dial("311");
                 _server.Line("311").Answer();
                 WaitFor(() => Hook() == HookState.Busy, "colleague busy");

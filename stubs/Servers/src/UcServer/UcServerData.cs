@@ -1,0 +1,22 @@
+// Stand-in data for the UcServer stand-in (replaces the UcServer PBX's user and device tables).
+// The server reads this XML unless the environment variable UCSERVER_DATA names another file of the same form.
+namespace StubServers.UcServer
+{
+    internal static class UcServerData
+    {
+        public const string Default = @"<UcServer ExternalAnswerDelayMs='1500'>
+  <Licence Name='Unite' Count='0' />
+  <Licence Name='Team' Count='10' />
+  <Policy Id='P1' Agent='1' ViewAb='1' History='1' Forward='1' Control='1' OtherHistory='0' EditOwn='1' Pickup='1' Presence='1' />
+  <Equipment Id='E1' LocalArea='3120' LocationCountry='31' />
+  <User Id='U1' Username='alice' Password='alice123' Name='Alice Archer' Email='alice@example.test' Department='Sales' Ddi='+31205550201' DeskDevice='201' MobileDevice='601' PolicyId='P1' />
+  <User Id='U2' Username='bob' Password='bob123' Name='Bob Baker' Email='bob@example.test' Department='Support' Ddi='' DeskDevice='202' PolicyId='P1' />
+  <User Id='U3' Username='carol' Password='carol123' Name='Carol Chen' Email='carol@example.test' Department='Support' Ddi='+31205550203' DeskDevice='203' PolicyId='P1' />
+  <Device Id='D201' ShortName='201' Name='Alice desk' Department='Sales' EquipmentId='E1' />
+  <Device Id='D601' ShortName='601' Name='Alice mobile' Department='Sales' EquipmentId='E1' />
+  <Device Id='D202' ShortName='202' Name='Bob desk' Department='Support' EquipmentId='E1' />
+  <Device Id='D203' ShortName='203' Name='Carol desk' Department='Support' EquipmentId='E1' />
+  <Device Id='D299' ShortName='299' Name='Meeting room' Department='' EquipmentId='E1' Hide='1' />
+</UcServer>";
+    }
+}
