@@ -1,7 +1,6 @@
 using IXRIRIX.Common;
 using IXRIRIX.Common.Device;
 using IXRIRIX.Common.Device.Features;
-using IXRIRIX.Common.Device.Media;
 using IXRIRIX.Common.Extensions;
 using IXRIRIX.Common.Misc;
 

@@ -1,8 +1,6 @@
 using IXRIRIX.Common;
 using IXRIRIX.Common.Device;
 using IXRIRIX.Common.Device.Features;
-using IXRIRIX.Common.Device.Media;
-using IXRIRIX.Common.Events;
 using IXRIRIX.Common.Extensions;
 
 namespace Device.NetSapiens

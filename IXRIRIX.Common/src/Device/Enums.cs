@@ -97,11 +97,13 @@ namespace IXRIRIX.Common
     {
         Unknown, API, VirtualAddinHost, AsynchronousXsi, XsiCti, Webex, XsiTeams, Ip, Neptune, Xmpp,
         SoftPhone, Sip, Telephony, InterPts, Rse, XSock, Uh, BroadCloud, BroadWorks, Porta, NetSapiens,
-        TeamsConnector, VeldeDor, VeldeDorDevice, VeldeDorTeam,
+        TeamsConnector, VeldeDor, VeldeDorTeam,
         // The XSI providers name their primary profile's equipment: the CTI device or the soft (HTTP) client.
         CTI = XsiCti, SoftClient = AsynchronousXsi,
         // NetSapiensProvider names its main profile OAuthSoftphone (served by NetSapiensDevice) and its SIP line SipSoftphone.
         OAuthSoftphone = NetSapiens, SipSoftphone = Sip,
+        // VeldeDorProvider names its main profile VeldeDor; the device registers as VeldeDorDevice.
+        VeldeDorDevice = VeldeDor,
     }
 
     public enum DeviceClass
