@@ -24,7 +24,7 @@ namespace Device.VeldeDor
             // map is looked up with the session's IEnv value as its key.
             var supplementaryUrl = SupplementaryUrlMap.Value?[environment] ?? SupplementaryUrl.Value;
             // Lets branding give a bare host name; the https scheme is added when it is missing.
-            supplementaryUrl = supplementaryUrl.AddPrefix("https://");
+            supplementaryUrl = supplementaryUrl?.Contains("://") == true ? supplementaryUrl : supplementaryUrl.AddPrefix("https://");
             return new VeldeDorSupplementaryClient(restUrl, supplementaryUrl);
         }
     }

@@ -206,6 +206,7 @@ namespace Device.VeldeDor
             {
                 SupplementaryClient?.Dispose();
                 RestClient?.Dispose();
+                WsClient?.Dispose();
             }
 
             public Task Die()
@@ -627,7 +628,7 @@ namespace Device.VeldeDor
                 Login = cfg.Username,
                 Password = cfg.Password,
                 BaseRestUrl = baseUrl.ToString(),
-                BaseWebsocketUrl = baseUrl.ChangeScheme("wss")?.ToString() + "ws",
+                BaseWebsocketUrl = baseUrl.ChangeScheme(baseUrl.Scheme == Uri.UriSchemeHttp ? "ws" : "wss")?.ToString() + "ws",
                 Extension = cfg.Extension,
                 Email = cfg.Email,
                 Proxy = cfg.CustomData.GetValueOrDefault("VeldeDorProxyString", (string)null),

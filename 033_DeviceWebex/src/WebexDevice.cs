@@ -11,6 +11,7 @@ using IXRIRIX.Common.Branding;
 using IXRIRIX.Common.Contacts;
 using IXRIRIX.Common.Core;
 using IXRIRIX.Common.Device;
+using IXRIRIX.Common.Device.Exceptions;
 using IXRIRIX.Common.Device.Features;
 using IXRIRIX.Common.Exceptions;
 using IXRIRIX.Common.Extensions;
@@ -61,7 +62,7 @@ namespace Device.Webex
         protected override Task<object> InnerLoad(DeviceLoadInfo cfg)
         {
             // Initialize the Webex services.
-            this.Client = new WebexClient(new WebexTokenService(), "https://webexapis.com");
+            this.Client = new WebexClient(new WebexTokenService(), Branding.Current.TryGetStringOrDefault("WebexApiUrlString", "https://webexapis.com"));
 
             // Update owner's info.
             this.OwnerContactExt = this.CreateContact(new ContactInfo(cfg.ExternalTel, cfg.OwnerName));

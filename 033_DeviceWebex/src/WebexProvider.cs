@@ -28,7 +28,7 @@ public class WebexProvider : ICredentialsProvider, IProfileProvider {
     private readonly AsyncLock _overlappingLock = new AsyncLock();
 
     public WebexProvider() {
-        _webexClient = new WebexClient(_tokenService);
+        _webexClient = new WebexClient(_tokenService, Branding.Current.TryGetStringOrDefault("WebexApiUrlString", WebexClient.DefaultUrl));
     }
 
     #region ICredentialsProvider implementation

@@ -71,7 +71,7 @@ public class WebexClient : IDisposable {
         });
     }
 
-    public Task Divert(string callId, string dst, bool toVoicemail) {
+    public Task Divert(string callId, string dst, bool toVoicemail = false) {
         var rel = $"/v1/telephony/calls/divert";
         return Execute(Method.Post, rel, null, new {
             callId,
@@ -230,7 +230,7 @@ public class WebexClient : IDisposable {
 
         public ContentTypeFixHandler(HttpMessageHandler innerHandler) : base(innerHandler) {
             // The field name differs between runtime versions, so both are tried; if neither
-            // exists only the normal header calls run.
+            // exists (Mono) the header can't be set and the GET goes out without it.
             var f1 = typeof(HttpHeaders).GetField("invalidHeaders", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             var f2 = typeof(HttpHeaders).GetField("_invalidHeaders", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
             _field = f1 ?? f2;
@@ -240,10 +240,10 @@ public class WebexClient : IDisposable {
             if (request.Method == HttpMethod.Get) {
                 if (null != _field) {
                     ((HashSet<string>)_field.GetValue(request.Headers)).Remove("Content-Type");
-                }
 
                 request.Headers.Remove("Content-Type");
                 request.Headers.Add("Content-Type", "application/json");
+                }
             }
 
             return await base.SendAsync(request, cancellationToken);

@@ -98,6 +98,8 @@ namespace IXRIRIX.Common
         Unknown, API, VirtualAddinHost, AsynchronousXsi, XsiCti, Webex, XsiTeams, Ip, Neptune, Xmpp,
         SoftPhone, Sip, Telephony, InterPts, Rse, XSock, Uh, BroadCloud, BroadWorks, Porta, NetSapiens,
         TeamsConnector, VeldeDor, VeldeDorTeam,
+        // The demo device of the test harnesses (011), whose calls are simulated locally.
+        Demo,
         // The XSI providers name their primary profile's equipment: the CTI device or the soft (HTTP) client.
         CTI = XsiCti, SoftClient = AsynchronousXsi,
         // NetSapiensProvider names its main profile OAuthSoftphone (served by NetSapiensDevice) and its SIP line SipSoftphone.
