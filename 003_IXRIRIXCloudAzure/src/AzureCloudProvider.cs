@@ -189,11 +189,9 @@ namespace IXRIRIX.Cloud.Azure
             {
                 await ExecuteWithAccessTokenWithRetryContext(NotesProviderContext, async accessToken =>
                                                              {
-                                                                 // This header carries the raw token without a
-                                                                 // "Bearer " prefix, unlike the GET requests.
                                                                  Logger.Debug(await _httpClient.Value.PostJsonForResultAsString(NotesUrl, dict, new Dictionary<string, string>
                                                                                                                                                        {
-                                                                                                                                                           { "Authorization", accessToken }
+                                                                                                                                                           { "Authorization", $"Bearer {accessToken}" }
                                                                                                                                                        }));
                                                                  return true;
                                                              }, false);
@@ -223,7 +221,7 @@ namespace IXRIRIX.Cloud.Azure
                                                              {
                                                                  Logger.Debug(await _httpClient.Value.PostJsonForResultAsString(ConfigUrl, dict, new Dictionary<string, string>
                                                                                                                                                   {
-                                                                                                                                                      { "Authorization", accessToken }
+                                                                                                                                                      { "Authorization", $"Bearer {accessToken}" }
                                                                                                                                                   }));
                                                                  return true;
                                                              }, false);

@@ -61,6 +61,7 @@ namespace IXRIRIX.Common.Core
     public class Policy
     {
         public string Id { get; set; }
+        public string Name { get; set; }
         public ControlledFeature PolicyFeature { get; set; }
         public bool IsActive { get; set; }
     }
