@@ -63,6 +63,13 @@ namespace IXRIRIX.Common.Extensions
                 {
                     Walk(p.GetValue(o), depth + 1, visit);
                 }
+                // The items of a list or array of our own classes are walked too (011 DeviceConfig's profiles).
+                else if (typeof(ICollection).IsAssignableFrom(t) && p.GetValue(o) is ICollection items)
+                {
+                    foreach (var item in items)
+                        if (item != null && item.GetType().IsClass && item.GetType().Assembly != typeof(object).Assembly)
+                            Walk(item, depth + 1, visit);
+                }
             }
         }
 
