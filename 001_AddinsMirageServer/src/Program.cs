@@ -235,6 +235,7 @@ namespace Addins.Mirage.Server
             _octi.On<string>("answer", answer);
             _octi.On<string>("hangup", hangup);
             _octi.On<string>("hold", hold);
+            _octi.On<string>("unhold", unhold);
 
             await _octi.StartAsync();
         }

@@ -34,7 +34,7 @@ namespace Device.Xsi
                         var srvIps = await r.Query(s, QType.A);
                         // Each target can add several addresses. A target with no A records adds
                         // nothing, so the array may be empty but not null.
-                        if (srv.Error.IsNullOrEmpty() && srvIps.RecordsA.Any())
+                        if (srvIps.Error.IsNullOrEmpty() && srvIps.RecordsA.Any())
                         {
                             res.AddRange(srvIps.RecordsA.Select(a => a.Address.ToString()));
                         }

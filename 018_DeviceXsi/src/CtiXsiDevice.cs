@@ -23,6 +23,8 @@ using Device.Xsi.Client.Cti;
 using Device.Xsi.Client.Cti.Exceptions;
 using Device.Xsi.Client.EventArgs;
 using Device.Xsi.Extensions;
+using CallCenter = Device.Xsi.Client.CallCenter;
+using CallState = IXRIRIX.Common.CallState;
 
 namespace Device.Xsi
 {

@@ -17,6 +17,9 @@ using IXRIRIX.Common.Extensions;
 using IXRIRIX.Common.Logging;
 using IXRIRIX.Common.Misc;
 using IXRIRIX.Common.Utils;
+using CallCenter = Device.Xsi.Client.CallCenter;
+using Call = IXRIRIX.Common.Device.Call;
+using CallState = IXRIRIX.Common.CallState;
 
 namespace Device.Xsi
 {
@@ -352,7 +355,7 @@ namespace Device.Xsi
                     var sf = xsi.GetSupervisors();
 
                     // ReSharper disable once MethodSupportsCancellation
-                    await new [] { ccf, aucf, sf }.SilentWhenAll();
+                    await new Task[] { ccf, aucf, sf }.SilentWhenAll();
 
                     if (ccf.Exception == null)
                     {

@@ -1334,18 +1334,19 @@ namespace Device.Xsi
 
             protected override async Task InnerUnmonitorPeer(Peer peer)
             {
-                // Peer unmonitoring calls the refresh hook on each item and leaves the items
-                // registered. Errors from individual items are swallowed.
+                // Peer unmonitoring deletes each item's subscription and unregisters the item.
+                // Errors from individual items are swallowed.
                 var items = Device.SubscriptionManager.GetItemsByHostId(peer.Id);
                 foreach (var item in items)
                 {
                     try
                     {
-                        await InnerUpdateSubscription(item);
+                        await Device.UnsubscribeUser(item);
                     }
                     catch
                     {
                     }
+                    item.Unregister();
                 }
             }
 

@@ -6,7 +6,7 @@ using IXRIRIX.Common;
 using IXRIRIX.Common.Device.ProfileSettings;
 using IXRIRIX.Common.Extensions;
 using IXRIRIX.Common.Utils;
-using static Device.Xsi.Client;
+using Device.Xsi.Client;
 
 namespace Device.Xsi
 {

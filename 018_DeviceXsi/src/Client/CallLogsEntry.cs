@@ -34,8 +34,8 @@ namespace Device.Xsi.Client
         public CallHistoryItem ToCallHistoryItem(CallLogsCollectionType ct, Contact ownContact, 
             Func<string, string, Contact> contactFactory)
         {
-            var _dir = ct == CallLogsCollectionType.Missed ? CallDirection.Missed : CallDirection.Incoming;
-            var _ownDir = _dir == CallDirection.Missed;
+            var _dir = ct == CallLogsCollectionType.Missed ? CallDirection.Missed : ct == CallLogsCollectionType.Placed ? CallDirection.Outgoing : CallDirection.Incoming;
+            var _ownDir = _dir == CallDirection.Outgoing;
             var _name = System.Web.HttpUtility.HtmlDecode(name.Trim().Equals(Unavailable, 
                 StringComparison.OrdinalIgnoreCase) ? null : name);
             phoneNumber = phoneNumber.Equals(Private, StringComparison.OrdinalIgnoreCase) ? null : phoneNumber;

@@ -40,6 +40,9 @@ namespace Device.Xsi.Client {
         
         /// <remarks/>
         Idle,
+        
+        /// <remarks/>
+        Null,
     }
     
     /// <remarks/>

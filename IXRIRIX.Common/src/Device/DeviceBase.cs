@@ -165,6 +165,15 @@ namespace IXRIRIX.Common.Device
             var ct = state.CancellationToken;
             while (!ct.IsCancellationRequested)
             {
+                // Taken before the round, so a ForceKeepAlive made during the round starts the next one at once.
+                Task force;
+                lock (_sync)
+                {
+                    if (_force.Task.IsCompleted)
+                        _force = NewForce();
+                    force = _force.Task;
+                }
+
                 int delay;
                 try
                 {
@@ -186,14 +195,6 @@ namespace IXRIRIX.Common.Device
                     return;
                 }
                 state.IsFirstTime = false;
-
-                Task force;
-                lock (_sync)
-                {
-                    if (_force.Task.IsCompleted)
-                        _force = NewForce();
-                    force = _force.Task;
-                }
                 await Task.WhenAny(Task.Delay(Math.Max(0, delay), ct), force).ConfigureAwait(false);
             }
         }

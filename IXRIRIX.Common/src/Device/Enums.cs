@@ -140,6 +140,7 @@ namespace IXRIRIX.Common
     public enum AgentState
     {
         Unknown, Available, Unavailable, WrapUp, SignOut,
+        PC = WrapUp,
     }
 }
 

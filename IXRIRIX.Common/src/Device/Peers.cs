@@ -131,6 +131,7 @@ namespace IXRIRIX.Common.Device
 
         public CallCenter CallCenter { get; }
         public string Code { get; }
+        public string OutcomeId => Code;
         public string Description { get; }
     }
 

@@ -134,7 +134,7 @@ namespace Device.Xsi.Client.Cti
                         else
                         {
                             throw new AuthoritiveFailureException(result.statusCode == 401
-                                ? AuthoritiveFailureException.FailureType.UserPassFailure
+                                ? AuthoritiveFailureException.FailureType.Unauthorized
                                 : AuthoritiveFailureException.FailureType.ResourceNotFound);
                         }
                     }
@@ -315,13 +315,13 @@ namespace Device.Xsi.Client.Cti
                 CtiRequests.GetDeviceProfileRequest(Actions, Username), ct);
         }
 
-        public Task<Response> PostBusyLampField(BusyLampField blf, CancellationToken ct)
+        public Task<Response> PostBusyLampField(BusyLampField blf, CancellationToken ct = default)
         {
             return ExecuteAsync(CtiRequests.PostBusyLampFieldRequest(Actions, Username, blf),
                 ct);
         }
 
-        public Task<BusyLampField> GetBusyLampField(CancellationToken ct)
+        public Task<BusyLampField> GetBusyLampField(CancellationToken ct = default)
         {
             return ExecuteForResultAsync<BusyLampField>(
                 CtiRequests.GetBusyLampFieldRequest(Actions, Username), ct);

@@ -47,7 +47,7 @@ namespace Device.Xsi.Client.Http
 
             // Dispatch is by document type; documents matching no handler go to OnUnknown and are
             // only traced.
-            _dispatcher.RegisterHandler<Device.Xsi.Client.Http.Channel>(OnChannel);
+            _dispatcher.RegisterHandler<Device.Xsi.Client.Channel>(OnChannel);
             _dispatcher.RegisterHandler<BaseEvent>(OnEvent);
             _dispatcher.RegisterHandler<ChannelHeartBeat>(OnHeartbeat);
             _dispatcher.Fallback = OnUnknown;
@@ -105,7 +105,7 @@ namespace Device.Xsi.Client.Http
             // Raises StateChanged only when the state actually differs from the previous one.
             State = ChannelState.Initializing;
 
-            var channel = new Device.Xsi.Client.Http.Channel
+            var channel = new Device.Xsi.Client.Channel
             {
                 channelSetId = ChannelSetId,
                 priority = 1,
@@ -202,7 +202,7 @@ namespace Device.Xsi.Client.Http
             return XsiHttpClient.RequestAsync(HttpMethod.Put, XsiHttpClient.Events, $"channel/{Id}/heartbeat");
         }
 
-        public Task<Device.Xsi.Client.Http.Subscription> UpdateSubscription(string subscriptionId, EventPackage eventName, int expires = 3600, bool usePrimaryAppId = true)
+        public Task<Device.Xsi.Client.Subscription> UpdateSubscription(string subscriptionId, EventPackage eventName, int expires = 3600, bool usePrimaryAppId = true)
         {
             // Unlike Subscribe, renewal sets the target id type to User, since the target is
             // identified by subscription id.
@@ -217,7 +217,7 @@ namespace Device.Xsi.Client.Http
                 expires = expires,
             };
 
-            return XsiHttpClient.RequestAsAsync<Subscription, Device.Xsi.Client.Http.Subscription>(HttpMethod.Put, XsiHttpClient.Events, $"subscription/{subscriptionId}", subscription);
+            return XsiHttpClient.RequestAsAsync<Subscription, Device.Xsi.Client.Subscription>(HttpMethod.Put, XsiHttpClient.Events, $"subscription/{subscriptionId}", subscription);
         }
 
         public Task Unsubscribe(string subscriptionId)
@@ -225,7 +225,7 @@ namespace Device.Xsi.Client.Http
             return XsiHttpClient.RequestAsync(HttpMethod.Delete, XsiHttpClient.Events, $"subscription/{subscriptionId}");
         }
 
-        public Task<Device.Xsi.Client.Http.Subscription> Subscribe(string userId, EventPackage eventName, int expires = 3600, bool usePrimaryAppId = true)
+        public Task<Device.Xsi.Client.Subscription> Subscribe(string userId, EventPackage eventName, int expires = 3600, bool usePrimaryAppId = true)
         {
             var subscription = new Subscription
             {
@@ -236,7 +236,7 @@ namespace Device.Xsi.Client.Http
                 expires = expires,
             };
 
-            return XsiHttpClient.RequestAsAsync<Subscription, Device.Xsi.Client.Http.Subscription>(HttpMethod.Post, XsiHttpClient.Events, $"user/{userId}", subscription);
+            return XsiHttpClient.RequestAsAsync<Subscription, Device.Xsi.Client.Subscription>(HttpMethod.Post, XsiHttpClient.Events, $"user/{userId}", subscription);
         }
 
         internal async Task<bool> ParseStreaming(string line)
@@ -294,7 +294,7 @@ namespace Device.Xsi.Client.Http
             }
         }
 
-        private Task OnChannel(Device.Xsi.Client.Http.Channel arg)
+        private Task OnChannel(Device.Xsi.Client.Channel arg)
         {
             bool raiseInitializer;
             lock (SyncRoot)
