@@ -13,10 +13,3 @@ namespace IXRIRIX.Common.Windows.Presentation
     {
     }
 }
-
-namespace IXRIRIX.Common.Windows.CrmAddins
-{
-    internal static class NamespaceMarker
-    {
-    }
-}

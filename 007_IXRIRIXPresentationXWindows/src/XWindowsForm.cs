@@ -5,6 +5,7 @@ using System;
 
 
 namespace IXRIRIX.Presentation.X.Windows;
+using EventArgs = System.EventArgs;
 
 public class XWindowsForm : WinformsNativeWindow {
     public XWindowsForm(NativeWindowConfiguration cfg)

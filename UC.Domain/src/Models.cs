@@ -88,6 +88,7 @@ namespace UC.Domain.Models
         }
 
         public string Id { get; }
+        public string UniqueId => Id;
         [JsonIgnore] public Call[] Calls { get; }
         [JsonIgnore] public UcSession Session { get; }
 

@@ -25,6 +25,7 @@ using ControlExtensions = IXRIRIX.Common.Windows.Extensions.ControlExtensions;
 
 namespace IXRIRIX.Presentation.X.Windows.Misc
 {
+    using EventArgs = System.EventArgs;
     /// <summary>
     /// Legacy content keeps the base attach, detach and content behaviour. Otherwise the content is
     /// a single full-width button that opens a settings dialog.

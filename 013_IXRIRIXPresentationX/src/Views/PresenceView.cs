@@ -23,7 +23,7 @@ using IXRIRIX.Presentation.Fragments;
 using IXRIRIX.Presentation.Misc;
 using IXRIRIX.Presentation.ViewModels;
 using IXRIRIX.Presentation.X.Extensions;
-using ResourceManager = Shared.ResourceManager;
+using static IXRIRIX.Presentation.X.Shared;
 
 namespace IXRIRIX.Presentation.X.Views
 {

@@ -11,7 +11,7 @@ using IXRIRIX.Common.X.Misc;
 using IXRIRIX.Presentation.EventArgs;
 using IXRIRIX.Presentation.Fragments;
 using IXRIRIX.Presentation.X.Extensions;
-using ResourceManager = Shared.ResourceManager;
+using static IXRIRIX.Presentation.X.Shared;
 
 
 namespace IXRIRIX.Presentation.X.Views
@@ -89,7 +89,7 @@ namespace IXRIRIX.Presentation.X.Views
                 // corrected.
                 if (exception != null)
                 {
-                  Platform.Platform.Current.ShowException(exception, "Error");
+                  Common.Platform.Platform.Current.ShowException(exception, "Error");
                   Show();
                 }
                 else

@@ -13,7 +13,7 @@ using IXRIRIX.Common.X.Extensions;
 using IXRIRIX.Presentation.EventArgs;
 using IXRIRIX.Presentation.Fragments;
 using IXRIRIX.Presentation.X.Extensions;
-using ResourceManager = Shared.ResourceManager;
+using static IXRIRIX.Presentation.X.Shared;
 
 
 namespace IXRIRIX.Presentation.X.Views

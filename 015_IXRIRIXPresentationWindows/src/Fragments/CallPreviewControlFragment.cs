@@ -16,6 +16,7 @@ using IXRIRIX.Presentation.Windows.Controls;
 
 namespace IXRIRIX.Presentation.Windows.Fragments
 {
+	using EventArgs = System.EventArgs;
 	[BrandableField("BackColor", "PreviewWindowBackColor", "contactPreviewControl")]
 	[BrandableProperty("Font", "GeneralFont")]
 	public partial class CallPreviewControlFragment : BaseControlEx, ICompoundFragment
@@ -103,7 +104,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 			if (vm == null)
 				return;
 
-			var isMultiCall = Branding.Branding.General.ConferenceShowParticipants.Value && vm.CallState == CallState.Conferenced;
+			var isMultiCall = global::IXRIRIX.Common.Branding.Branding.General.ConferenceShowParticipants.Value && vm.CallState == CallState.Conferenced;
 			var contact = vm.Direction == CallDirection.In ? vm.Caller : vm.Called;
 
 			if (propertyName == null || propertyName == "CallState")

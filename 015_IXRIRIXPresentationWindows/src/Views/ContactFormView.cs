@@ -13,6 +13,7 @@ using IXRIRIX.Presentation.Windows.Fragments;
 
 namespace IXRIRIX.Presentation.Windows.Views
 {
+	using EventArgs = System.EventArgs;
 	[ViewBehaviour(ViewCreationMethod.Creatable)]
 	[BrandableProperty("Icon", "ContactFormWindowIconImage")]
 	[BrandableProperty("MinimumSize", "ContactWindowMinSize")]

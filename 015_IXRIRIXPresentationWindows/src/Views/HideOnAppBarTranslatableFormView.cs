@@ -6,6 +6,7 @@ using IXRIRIX.Presentation.Fragments;
 
 namespace IXRIRIX.Presentation.Windows.Views
 {
+	using EventArgs = System.EventArgs;
 	public class HideOnAppBarTranslatableFormView : TranslatableFormView, IConfigurationFragment
 	{
 

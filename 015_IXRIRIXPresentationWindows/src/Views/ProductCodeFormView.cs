@@ -14,9 +14,11 @@ using IXRIRIX.Presentation.Windows.Controls;
 using IXRIRIX.Presentation.EventArgs;
 using IXRIRIX.Common.Windows.Extensions;
 using IXRIRIX.Common.Windows.Utils;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace IXRIRIX.Presentation.Windows.Views
 {
+    using EventArgs = System.EventArgs;
     [ViewBehaviour(ViewCreationMethod.CreateHandle)]
     [BrandableProperty("Icon", "LoginWindowIconImage")]
     [BrandableProperty("Font", "GeneralFont")]

@@ -11,6 +11,7 @@ using IXRIRIX.Common.Extensions;
 using IXRIRIX.Common.Graphics.Primitives;
 using IXRIRIX.Common.Misc;
 using IXRIRIX.Common.Presentation;
+using IXRIRIX.Common.Windows.Components;
 using IXRIRIX.Common.Windows.Extensions;
 using IXRIRIX.Presentation.Misc;
 using IXRIRIX.Presentation.ViewModels;
@@ -18,6 +19,7 @@ using IXRIRIX.Presentation.Windows.Properties;
 
 namespace IXRIRIX.Presentation.Windows.Views
 {
+	using EventArgs = System.EventArgs;
 	[ViewBehaviour(ViewCreationMethod.Singleton, Restorable = true)]
 	public partial class ToolbarFormView : TranslatableFormView, Presentation.Fragments.ICallListFragment,
 	                                       IFragment,

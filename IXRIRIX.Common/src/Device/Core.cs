@@ -105,6 +105,9 @@ namespace IXRIRIX.Common.Core
         public Localization.PhoneNumber TelephoneNumber { get; set; }
         public string[] Names { get; set; }
         public string EmailAddress { get; set; }
+        public string Id { get; set; }
+        public string[] Places { get; set; }
+        public string[] Others { get; set; }
         public int Offset { get; set; }
         public int Count { get; set; } = 50;
         public bool WithPictures { get; set; }

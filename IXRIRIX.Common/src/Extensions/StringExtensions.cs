@@ -43,7 +43,7 @@ namespace IXRIRIX.Common.Extensions
 
         public static T ToSafe<T>(this object o, T defaultValue) => o.To(defaultValue);
 
-        public static T? ToSafeEnum<T>(this object o, T defaultValue) where T : struct
+        public static T ToSafeEnum<T>(this object o, T defaultValue) where T : struct
         {
             if (o == null) return defaultValue;
             return Enum.TryParse(o.ToString(), true, out T v) && Enum.IsDefined(typeof(T), v) ? v : defaultValue;

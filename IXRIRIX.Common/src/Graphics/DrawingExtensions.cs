@@ -14,6 +14,8 @@ namespace IXRIRIX.Common.Graphics.Default.Extensions
         public static Color ToColor(this UcColor color) => Color.FromArgb(color.A, color.R, color.G, color.B);
 
         public static UcSize ToUcSize(this Size size) => new UcSize(size.Width, size.Height);
+
+        public static UcPointF ToUcPointF(this Point point) => new UcPointF(point.X, point.Y);
     }
 }
 

@@ -37,6 +37,7 @@ namespace IXRIRIX.Common.Graphics.Primitives
         public static UcSizeF Size24 { get; } = new UcSizeF(24, 24);
 
         public static implicit operator UcSizeF(System.Drawing.SizeF s) => new UcSizeF(s.Width, s.Height);
+        public static implicit operator UcSizeF(UcSize s) => new UcSizeF(s.Width, s.Height);
 
         public bool Equals(UcSizeF other) => Width.Equals(other.Width) && Height.Equals(other.Height);
         public override bool Equals(object obj) => obj is UcSizeF s && Equals(s);

@@ -101,8 +101,8 @@ namespace IXRIRIX.Presentation.X.Views.New
       // Authentication failures get a translated message built from the failure; other exceptions
       // use the generic display.
       if (e is AuthoritiveFailureException afe)
-        return Platform.Platform.Current.ShowError((TranslatedString)title, new TranslatedString("Could not login: <1>", afe.Failure));
-      return Platform.Platform.Current.ShowException(e, title);
+        return Common.Platform.Platform.Current.ShowError((TranslatedString)title, new TranslatedString("Could not login: <1>", afe.Failure));
+      return Common.Platform.Platform.Current.ShowException(e, title);
     }
 
     private void RaisePerformLogin(bool isAuto)

@@ -23,6 +23,9 @@ using IXRIRIX.Common.Configuration;
 using IXRIRIX.Common.Windows.Utils;
 using IXRIRIX.Common.CrmAddin;
 using IXRIRIX.Common.Graphics.Default.Extensions;
+using BaseControl = IXRIRIX.Presentation.Windows.Controls.BaseControl;
+using Button = System.Windows.Forms.Button;
+using TextBox = System.Windows.Forms.TextBox;
 
 namespace IXRIRIX.Presentation.Windows.Fragments.Configuration
 {
