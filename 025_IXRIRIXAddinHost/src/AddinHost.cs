@@ -32,7 +32,9 @@ namespace IXRIRIX.AddinHost
 		DndChanged,
 		Unload,
 		CrmLookup,
-		RegisterApiAddress
+		RegisterApiAddress,
+		CallActionRequest,
+		CustomCallAction
 	}
 
 	/// <summary>

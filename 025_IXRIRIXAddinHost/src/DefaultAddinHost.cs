@@ -293,7 +293,7 @@ namespace IXRIRIX.AddinHost {
 		public async Task<Availability> ChangeAvailability(Availability availability) {
 			var currentAvailability = _peerHubManager.Availability;
 			try {
-				if (availability == Availability.DoNotDisturb || currentAvailability.Availability == Availability.DoNotDisturb) {
+				if (availability == IXRIRIX.Common.Availability.DoNotDisturb || currentAvailability.Availability == IXRIRIX.Common.Availability.DoNotDisturb) {
 					await _peerHubManager.SetMyAvailability(new AvailabilityPair(availability));
 				}
 			} catch (Exception e) {
