@@ -17,7 +17,7 @@ using System.Xml.Linq;
 
 namespace StubServers.UcServer
 {
-    public class UcServerStub : IStubServer
+    public partial class UcServerStub : IStubServer
     {
         public const int DefaultPort = 21050;
 
@@ -228,6 +228,8 @@ namespace StubServers.UcServer
                 return Ok();
             if (s.User == null)
                 return Fail("NotLoggedIn");
+            if (Legacy(command, entity, rq) is XElement legacy)
+                return legacy;
             switch (command)
             {
                 case "REQUESTRESOURCE":
