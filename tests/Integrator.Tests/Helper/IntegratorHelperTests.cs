@@ -32,6 +32,8 @@ namespace Integrator.Tests.Helper
         {
             lock (OutFile)
             {
+                // The program (re)creates its .out file when its type starts: start it before measuring.
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(Main.DeclaringType.TypeHandle);
                 var before = File.Exists(OutFile) ? ReadOut().Length : 0;
                 var code = (int)Main.Invoke(null, new object[] { args });
                 return (code, ReadOut().Substring(before).Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries));
