@@ -81,9 +81,9 @@ namespace Addins
 					return;
 				}
 
-				RestClient client = new RestClient("https://api.hubapi.com");
+				RestClient client = new RestClient(Settings.Default.HubspotApiUrl);
 				// The key travels as the "hapikey" query parameter rather than in a header.
-				client.Authenticator = new SimpleAuthenticator("","", "hapikey", textBoxPassword.Text);
+				client.AddDefaultQueryParameter("hapikey", textBoxPassword.Text);
 
 				RestRequest request = new RestRequest("integrations/v1/me");
 				JObject result = JObject.Parse(client.Execute(request).Content);

@@ -218,8 +218,8 @@ namespace Addins
 					apiKey = Config.Value("Password", null).ToString();
 				}
 
-				client = new RestClient("https://api.hubapi.com/");
-				client.Authenticator = new SimpleAuthenticator("","", "hapikey", apiKey);
+				client = new RestClient(Settings.Default.HubspotApiUrl);
+				client.AddDefaultQueryParameter("hapikey", apiKey);
 
 				RestRequest request = new RestRequest("integrations/v1/me");
 				JObject result = JObject.Parse(client.Execute(request).Content);

@@ -46,7 +46,7 @@ namespace Addins
         /// The values are indexes into sfobjects, so they must match the order in which load adds
         /// the objects.
         /// </summary>
-        enum Objects { Accounts, Contacts, Leads }
+        internal enum Objects { Accounts, Contacts, Leads }
 
         private SforceService sfService;
         private List<SFObject> sfobjects;

@@ -10,6 +10,7 @@ namespace Addins
 	using Newtonsoft.Json;
 	using Newtonsoft.Json.Linq;
 	using RestSharp;
+	using RestSharp.Authenticators;
 	using UCClient;
 	using static Properties.Resources;
 
@@ -548,7 +549,7 @@ namespace Addins
 			var subdomain = GetEnvironmentSubdomain(environment);
 			// The discovery document is fetched synchronously by blocking on the task; a missing
 			// endpoint in it falls back to a fixed path on the same subdomain.
-			var json = http.GetStringAsync($"https://{subdomain}.superoffice.com/login/.well-known/openid-configuration").Result;
+			var json = http.GetStringAsync(string.Format(Properties.Settings.Default.SuperOfficeDiscoveryUrl, subdomain)).Result;
 			var discoveryDoc = JObject.Parse(json);
 
 			return new OAuthClient()
