@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Button = System.Windows.Forms.Button; using TextBox = System.Windows.Forms.TextBox;
 using IXRIRIX.Common;
 using IXRIRIX.Common.CrmAddin;
 using IXRIRIX.Common.Extensions;

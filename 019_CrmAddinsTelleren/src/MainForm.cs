@@ -15,6 +15,7 @@ namespace CrmAddins.Telleren
     using System.Threading;
     using System.Threading.Tasks;
     using System.Windows.Forms;
+    using Button = System.Windows.Forms.Button; using TextBox = System.Windows.Forms.TextBox; using DialogResult = System.Windows.Forms.DialogResult;
 
     using CrmAddin.Legacy;
 
@@ -240,6 +241,7 @@ namespace CrmAddins.Telleren
             this.comboBoxAddin.AllItems.AddRange(xs);
 
             this.comboBoxAddin.Enabled = true;
+            this.lblWait.Visible = false;
             var addin =
                 this.comboBoxAddin.AllItems
                     .Cast<CrmAddinInfo>()
@@ -257,8 +259,8 @@ namespace CrmAddins.Telleren
             await Task.Run(
                 () =>
                 {
-                    this._addinHost = new DemoAddinHost();
-                    this._ucSession = new UcSession(this._addinHost);
+                    this._ucSession = new UcSession();
+                    this._addinHost = new DemoAddinHost(this._ucSession);
                     this._demo = new DemoDevice();
                 }).ConfigureAwait(true);
         }
@@ -1264,6 +1266,7 @@ namespace CrmAddins.Telleren
                     new DeviceLoadInfo(){Id = "TELLEREN-Demo-Device", OwnerName = "TELLEREN", InternalTel = this.textBoxMyExtn.Text, ExternalTel = this.textBoxMyTel.Text}).ConfigureAwait(true);
 
                 this._addinHost.AddDevice(this._demo);
+                this.callControl1.Device = this._demo;
             }
             catch(Exception ex)
             {
@@ -2832,7 +2835,7 @@ namespace CrmAddins.Telleren
             // comboBoxAddin
             // 
             this.comboBoxAddin.AllItems = ((System.Collections.Generic.List<object>)(resources.GetObject("comboBoxAddin.AllItems")));
-            this.comboBoxAddin.DisplayMember = "Description";
+            this.comboBoxAddin.DisplayMember = "Type";
             this.comboBoxAddin.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.comboBoxAddin.Enabled = false;
             this.comboBoxAddin.FormattingEnabled = true;

@@ -47,6 +47,10 @@ namespace IXRIRIX.Common.Utils
         public static DateTime DateTimeFromUnixTimestampMillis(long millis) => Epoch.AddMilliseconds(millis);
     }
 
+}
+
+namespace IXRIRIX.Common.Misc
+{
     public static class AlwaysRandom
     {
         private static readonly Random Random = new Random();

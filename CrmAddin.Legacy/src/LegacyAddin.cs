@@ -1,0 +1,286 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using IXRIRIX.AddinHost;
+using IXRIRIX.Common.CrmAddin;
+using IXRIRIX.Common.Logging;
+using IXRIRIX.Common.Storage;
+using UCClient;
+using SearchParameters = IXRIRIX.Common.Core.SearchParameters;
+
+namespace CrmAddin.Legacy
+{
+    /// <summary>
+    /// A CRM add-in instance over a legacy add-in class (an <see cref="addinsBase"/> of the legacy
+    /// add-ins assembly, named by <see cref="CrmAddinType.TypeFullName"/>). The legacy add-in is
+    /// made on first use and kept until disposed; loading gives it the configuration packet stored
+    /// under <see cref="ConfigKey"/>. Lookups, the cache and "show contact" go to its host methods,
+    /// one call at a time, and its contact packets become address-book records.
+    /// </summary>
+    public class LegacyAddin : ICrmAddin, ISearchFeature, ICursorFeature, IActionFeature, IDisposable
+    {
+        /// <summary>The storage key of the legacy configuration packet (its XML).</summary>
+        public const string ConfigKey = "Config";
+
+        /// <summary>The action of every record: open it in the CRM.</summary>
+        public const string ShowContactAction = "ShowContact";
+
+        private static readonly FieldDescriptor[] KnownFields =
+        {
+            new FieldDescriptor("ContactName", "Name", FieldType.Text, FieldWellKnownName.DisplayName),
+            new FieldDescriptor("CompanyName", "Company", FieldType.Text, FieldWellKnownName.Company),
+            new FieldDescriptor("Job", "Job title", FieldType.Text, FieldWellKnownName.JobTitle),
+            new FieldDescriptor("Email", "Email", FieldType.Email, FieldWellKnownName.Email),
+            new FieldDescriptor("Web", "Web", FieldType.Url, FieldWellKnownName.Website),
+            new FieldDescriptor("Telephone\\Phone", "Phone", FieldType.Telephone, FieldWellKnownName.Telephone),
+            new FieldDescriptor("Telephone\\Work", "Work", FieldType.Telephone, FieldWellKnownName.Telephone),
+            new FieldDescriptor("Telephone\\Home", "Home", FieldType.Telephone, FieldWellKnownName.Telephone),
+            new FieldDescriptor("Telephone\\Mobile", "Mobile", FieldType.Telephone, FieldWellKnownName.Mobile),
+            new FieldDescriptor("Telephone\\Fax", "Fax", FieldType.Telephone, FieldWellKnownName.Fax),
+            new FieldDescriptor("Address\\Business", "Business address", FieldType.Text, FieldWellKnownName.Address),
+            new FieldDescriptor("Address\\Home", "Home address", FieldType.Text, FieldWellKnownName.Address),
+            new FieldDescriptor("Notes", "Notes", FieldType.Text, FieldWellKnownName.Note),
+        };
+
+        /// <summary>The packet values that are no fields: the record's keys and a result's status.</summary>
+        private static readonly string[] NoFields = { "Id", "OriginalId", "ContactType", "Result", "ErrorCode", "Description" };
+
+        private static readonly AddressBookRecordType ContactType = new AddressBookRecordType("Contact", "Contact", KnownFields);
+        private static readonly AddressBookRecordType CompanyType = new AddressBookRecordType("Company", "Company", KnownFields);
+
+        private readonly CrmAddinType _type;
+        private readonly IAddinHost _host;
+        private readonly SemaphoreSlim _calls = new SemaphoreSlim(1, 1);
+        private addinsBase _legacy;
+
+        public LegacyAddin(string id, CrmAddinType type, IAddinHost host)
+        {
+            Id = id;
+            _type = type;
+            _host = host;
+        }
+
+        public string Id { get; }
+
+        public IEnumerable<AddressBookRecordType> RecordTypes => new[] { ContactType, CompanyType };
+
+        /// <summary>The legacy add-in, made on first use.</summary>
+        public addinsBase Legacy
+        {
+            get
+            {
+                if (_legacy == null)
+                {
+                    _legacy = (addinsBase)Activator.CreateInstance(FindType());
+                    _legacy.LogRowAdded += (s, row) => Logger.Info($"[{Id}] {row}");
+                }
+
+                return _legacy;
+            }
+        }
+
+        public ICrmConfiguration CreateConfiguration() => new LegacyConfiguration(Legacy);
+
+        public async Task Load(IKeyValueStorage storage)
+        {
+            var config = await ReadConfig(storage).ConfigureAwait(false);
+            await Call(() =>
+            {
+                Check(Legacy.Initialize(config), "initialize");
+                return Check(Legacy.Load(), "load");
+            }).ConfigureAwait(false);
+            Logger.Debug($"Legacy add-in {Id} loaded: {_type.TypeFullName}");
+        }
+
+        public Task Unload() => _legacy == null ? Task.CompletedTask : Call(() => Check(_legacy.Unload(), "unload"));
+
+        /// <summary>
+        /// A record by Id (GetContactData), else a lookup: the number with its area's prefixes,
+        /// names as Who, places as Where, other words as What, the email, and Offset + Count rows,
+        /// of which the first Offset are skipped. No data gives no records.
+        /// </summary>
+        public Task<AddressBookRecord[]> Search(SearchParameters parameters) => Call(() =>
+        {
+            if (!string.IsNullOrEmpty(parameters.Id))
+            {
+                var data = Legacy.GetContactData(parameters.Id);
+                return data == null || !data.Valid() ? new AddressBookRecord[0] : new[] { ToRecord(data, parameters.Id) };
+            }
+
+            var values = new dbValues();
+            var number = parameters.TelephoneNumber;
+            values.set_Value("Telephone", null, number?.Tel ?? parameters.Query ?? "");
+            if (number?.Area != null)
+            {
+                values.set_Value("StdAccess", null, number.Area.TrunkPrefix);
+                values.set_Value("InternationalAccess", null, number.Area.InternationalPrefix);
+                values.set_Value("CountryCallingCode", null, number.Area.CountryCode);
+            }
+            values.set_Value("Who", null, string.Join(" ", parameters.Names ?? new string[0]));
+            values.set_Value("Where", null, string.Join(" ", parameters.Places ?? new string[0]));
+            values.set_Value("What", null, string.Join(" ", parameters.Others ?? new string[0]));
+            values.set_Value("Email", null, parameters.EmailAddress ?? "");
+            values.set_Value("MaxRows", null, parameters.Offset + parameters.Count);
+
+            var result = Legacy.Lookup(values);
+            if (!result.Success)
+            {
+                if (result.ErrorCode == "NODATA")
+                    return new AddressBookRecord[0];
+                throw new InvalidOperationException("Lookup failed: " + result.DebugOutput());
+            }
+
+            return result.get_SubPacket("Entities", false).SubPackets
+                .Select(p => ToRecord(p, null))
+                .Skip(parameters.Offset)
+                .ToArray();
+        });
+
+        /// <summary>A legacy cache can only be read whole: the cursor starts with Reset, then adds every record.</summary>
+        public ICursor GetCursor(CursorParameters parameters) => new LegacyCursor(this, parameters.MaxPageSize);
+
+        public Task DoAction(AddinAction action)
+        {
+            if (action.Action != ShowContactAction)
+                throw new NotSupportedException("Unknown action " + action.Action);
+            return Call(() => Check(Legacy.ShowContact(action.Record.Id), "show contact"));
+        }
+
+        public void Dispose()
+        {
+            _legacy?.Dispose();
+            _legacy = null;
+        }
+
+        internal static async Task<dbPacket> ReadConfig(IKeyValueStorage storage)
+        {
+            var xml = storage == null ? null : await storage.GetString(ConfigKey).ConfigureAwait(false);
+            return string.IsNullOrEmpty(xml) ? new dbPacket("Config") : new dbPacket(XmlHelper.StringToElement(xml));
+        }
+
+        private Type FindType()
+        {
+            var location = _type.AssemblyLocation;
+            var type = !string.IsNullOrEmpty(location) && File.Exists(location)
+                ? Assembly.LoadFrom(location).GetType(_type.TypeFullName, false)
+                : AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(_type.TypeFullName, false)).FirstOrDefault(t => t != null);
+            return type ?? throw new TypeLoadException($"Legacy add-in {_type.TypeFullName} not found");
+        }
+
+        /// <summary>Runs a call to the legacy add-in off the caller's thread, after the one before it.</summary>
+        private async Task<T> Call<T>(Func<T> call)
+        {
+            await _calls.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                return await Task.Run(call).ConfigureAwait(false);
+            }
+            finally
+            {
+                _calls.Release();
+            }
+        }
+
+        private static dbResult Check(dbResult result, string what) =>
+            result.Success ? result : throw new InvalidOperationException($"Legacy {what} failed: {result.DebugOutput()}");
+
+        /// <summary>
+        /// A contact packet as a record: ContactType Company gives a company, else a contact; each
+        /// value becomes a field (Telephone\type one per number, Address\kind its parts joined).
+        /// </summary>
+        private AddressBookRecord ToRecord(dbPacket contact, string id)
+        {
+            var company = contact.get_Value("ContactType", "").ToString() == "Company";
+            var record = new AddressBookRecord(company ? CompanyType : ContactType, contact.get_Value("Id", "").ToString().Length > 0 ? contact.get_Value("Id", "").ToString() : id)
+            {
+                Addin = this
+            };
+            foreach (var value in contact.SubPackets.Where(p => !NoFields.Contains(p.Name)))
+            {
+                if (value.Name == "Telephone")
+                    foreach (var tel in value.SubPackets)
+                        AddField(record, "Telephone\\" + tel.Name, tel.InnerText);
+                else if (value.Name == "Address")
+                    foreach (var address in value.SubPackets)
+                        AddField(record, "Address\\" + address.Name, string.Join(", ", address.SubPackets.OrderBy(p => AddressOrder(p.Name)).Select(p => p.InnerText).Where(s => s.Length > 0)));
+                else
+                    AddField(record, value.Name, value.InnerText);
+            }
+
+            record.Actions.Add(new AddinAction(record, ShowContactAction) { DisplayText = "Show contact" });
+            return record;
+        }
+
+        /// <summary>Street lines first, then town, county, postal code and country, whatever order the add-in set them in.</summary>
+        private static int AddressOrder(string part) =>
+            part.StartsWith("Street", StringComparison.OrdinalIgnoreCase) ? 0 : Array.IndexOf(new[] { "Town", "County", "PostalCode", "Country" }, part) + 1 is var i && i > 0 ? i : 5;
+
+        private static void AddField(AddressBookRecord record, string id, string value)
+        {
+            if (string.IsNullOrEmpty(value))
+                return;
+            var descriptor = KnownFields.FirstOrDefault(f => string.Equals(f.Id, id, StringComparison.OrdinalIgnoreCase)) ?? new FieldDescriptor(id, id);
+            record.Fields.Add(new AddressBookField(descriptor, value));
+        }
+
+        private class LegacyCursor : ICursor
+        {
+            private readonly LegacyAddin _addin;
+            private readonly int _maxPageSize;
+            private bool _started;
+            private bool _ended;
+
+            public LegacyCursor(LegacyAddin addin, int maxPageSize)
+            {
+                _addin = addin;
+                _maxPageSize = maxPageSize;
+            }
+
+            public Task<CursorOperation[]> MoveNext(CancellationToken token) => _addin.Call(() =>
+            {
+                var ops = new List<CursorOperation>();
+                if (_ended)
+                    return ops.ToArray();
+                var legacy = _addin.Legacy;
+                try
+                {
+                    if (!_started)
+                    {
+                        Check(legacy.CacheStart(), "cache start");
+                        _started = true;
+                        ops.Add(new CursorOperation(CursorOperationType.Reset));
+                    }
+
+                    var records = 0;
+                    while (_maxPageSize <= 0 || records < _maxPageSize)
+                    {
+                        token.ThrowIfCancellationRequested();
+                        var result = Check(legacy.CacheRecord(), "cache");
+                        if (result.get_Value("Eof", "").ToString() == "1")
+                        {
+                            _ended = true;
+                            legacy.CacheStop();
+                            break;
+                        }
+
+                        ops.Add(new CursorOperation(CursorOperationType.Add, _addin.ToRecord(result, null)));
+                        records++;
+                    }
+                }
+                catch (Exception)
+                {
+                    _ended = true;
+                    if (_started)
+                        legacy.CacheStop();
+                    throw;
+                }
+
+                return ops.ToArray();
+            });
+        }
+    }
+}
