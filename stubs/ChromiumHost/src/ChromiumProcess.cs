@@ -31,6 +31,7 @@ namespace ChromiumHost
         static ChromiumProcess()
         {
             AppDomain.CurrentDomain.ProcessExit += (s, e) => Shutdown();
+            AppDomain.CurrentDomain.DomainUnload += (s, e) => Shutdown();
         }
 
         /// <summary>Starts chromium now (otherwise the first page starts it).</summary>
