@@ -459,7 +459,7 @@ namespace PortSIP
                     if (session != null && session.Incoming && session.Answered && !session.Confirmed)
                     {
                         session.Confirmed = true;
-                        Raise(InviteConnected, session.Id, req.ToString());
+                        Raise(InviteConnected, session.Id, req.ToString(), whileOpen: true);
                     }
                     return;
                 case "CANCEL":

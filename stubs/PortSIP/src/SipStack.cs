@@ -243,12 +243,20 @@ namespace PortSIP
             }
         }
 
-        private void Raise(EventHandler<SipStackEventArgs> handler, int sessionId, string message, int code = 0, string reason = null)
+        private void Raise(EventHandler<SipStackEventArgs> handler, int sessionId, string message, int code = 0, string reason = null, bool whileOpen = false)
         {
             var args = new SipStackEventArgs { SessionId = sessionId, Message = message, StatusCode = code, Reason = reason };
             try
             {
-                _events.Add(() => handler?.Invoke(this, args));
+                // whileOpen: not raised for a session hung up before the event is delivered.
+                _events.Add(() =>
+                {
+                    if (whileOpen)
+                        lock (_sync)
+                            if (!_sessions.ContainsKey(sessionId))
+                                return;
+                    handler?.Invoke(this, args);
+                });
             }
             catch (InvalidOperationException)
             {
