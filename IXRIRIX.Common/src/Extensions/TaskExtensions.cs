@@ -51,20 +51,5 @@ namespace IXRIRIX.Common.Extensions
                 return ms.ToArray();
             }
         }
-
-        /// <summary>
-        /// Calls <paramref name="callback"/> with each chunk read until the stream ends or the token
-        /// is cancelled.
-        /// </summary>
-        public static async Task ReadForeverAsync(this Stream stream, CancellationToken token, Action<byte[], int> callback, int bufferSize = 4096)
-        {
-            var buffer = new byte[bufferSize];
-            while (!token.IsCancellationRequested)
-            {
-                var read = await stream.ReadAsync(buffer, 0, buffer.Length, token).ConfigureAwait(false);
-                if (read == 0) break;
-                callback(buffer, read);
-            }
-        }
     }
 }

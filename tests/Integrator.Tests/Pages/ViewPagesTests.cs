@@ -17,6 +17,7 @@ using MyWebWindow.WinformsCef;
 using Newtonsoft.Json.Linq;
 using UC.Domain.Models;
 using Xunit;
+using static Integrator.Tests.Web.BrowserWindowTests;
 
 namespace Integrator.Tests.Pages
 {
@@ -113,55 +114,6 @@ namespace Integrator.Tests.Pages
                 Assert.Equal("lang", clicked.Id);
                 config.Close();
             });
-        }
-
-        private static void Click(WebWindow w, string selector)
-        {
-            var r = JObject.Parse(w.EvaluateJavaScript($"JSON.stringify(document.querySelector('{selector}').getBoundingClientRect())"));
-            var x = (int)((double)r["x"] + (double)r["width"] / 2);
-            var y = (int)((double)r["y"] + (double)r["height"] / 2);
-            var control = (Control)w.NativeWebWindow.Browser;
-            foreach (var name in new[] { "OnMouseDown", "OnMouseUp" })
-                typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-        }
-
-        private static void WaitFor(Func<bool> condition, int timeoutMs = 20000)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!condition())
-            {
-                Assert.True(sw.ElapsedMilliseconds < timeoutMs, "timed out waiting for the page");
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
-        private static void OnUiThread(Action body)
-        {
-            Exception error = null;
-            var t = new Thread(() =>
-            {
-                try
-                {
-                    Platform.Initialize(new WinformsCefPlatform());
-                    body();
-                }
-                catch (Exception e)
-                {
-                    error = e;
-                }
-                finally
-                {
-                    Platform.Current?.Destroy();
-                }
-            });
-            t.SetApartmentState(ApartmentState.STA);
-            t.IsBackground = true;
-            t.Start();
-            Assert.True(t.Join(120000), "the page test did not finish");
-            if (error != null)
-                ExceptionDispatchInfo.Capture(error).Throw();
         }
     }
 }

@@ -119,6 +119,7 @@ namespace Integrator.Tests.Presenters
             var presenter = new CallHistoryPresenter(history);
             presenter.View = view;
             await presenter.Refreshed;
+            await Until(() => view.CallHistory.Count == 1, "call listed");
             var made = view.CallHistory.Single();
             Assert.Equal("0612345678", made.DisplayName);
             Assert.Equal(CallDirection.Outgoing, made.Model.Direction);

@@ -81,7 +81,7 @@ namespace Integrator.Tests.Web
         /// A left click on the element's centre, given to the browser control as Windows Forms
         /// mouse input.
         /// </summary>
-        private static void Click(WebWindow w, string selector)
+        internal static void Click(WebWindow w, string selector)
         {
             var r = JObject.Parse(w.EvaluateJavaScript($"JSON.stringify(document.querySelector('{selector}').getBoundingClientRect())"));
             var x = (int)((double)r["x"] + (double)r["width"] / 2);
@@ -103,7 +103,7 @@ namespace Integrator.Tests.Web
             }
         }
 
-        private static void WaitFor(Func<bool> condition, int timeoutMs = 20000)
+        internal static void WaitFor(Func<bool> condition, int timeoutMs = 20000)
         {
             var sw = Stopwatch.StartNew();
             while (!condition())
@@ -117,7 +117,7 @@ namespace Integrator.Tests.Web
         /// <summary>
         /// Runs the body on a new STA thread with the chromium platform, then ends chromium.
         /// </summary>
-        private static void OnUiThread(Action body)
+        internal static void OnUiThread(Action body)
         {
             Exception error = null;
             var t = new Thread(() =>
