@@ -40,8 +40,8 @@ namespace Integrator.Tests.Client
             UcEnvironment.ProductCodeOverride = null;
             UcEnvironment.NewAccessCode = false;
             UcEnvironment.RestartNumber = 0;
-            // The pass made its (now idle) window thread the UI context: later tests post to the pool again.
-            IXRIRIX.Common.Platform.UiContext.Initialize();
+            // The pass made its (now idle) window thread the UI context: later tests run without one again.
+            typeof(IXRIRIX.Common.Platform.UiContext).GetField("_context", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             var discovered = Path.Combine(_appData, UcEnvironment.DiscoveredBrandingFile);
             if (File.Exists(discovered))
                 File.Delete(discovered);
