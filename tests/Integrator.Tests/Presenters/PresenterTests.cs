@@ -77,6 +77,7 @@ namespace Integrator.Tests.Presenters
             var presenter = new PresencePresenter(_session, new PeerHubManager(_session), graphics);
             presenter.View = view;
             await presenter.Loaded;
+            await Until(() => view.Peers != null, "list shown");
 
             Assert.Equal(PresenceGroupBy.Group, view.GroupBy);
             Assert.Equal(new[] { "Sales", "Sales", "Support", "Support" }, view.Peers.Select(p => p.TranslatedGroupName));
@@ -119,7 +120,7 @@ namespace Integrator.Tests.Presenters
             var presenter = new CallHistoryPresenter(history);
             presenter.View = view;
             await presenter.Refreshed;
-            await Until(() => view.CallHistory.Count == 1, "call listed");
+            await Until(() => view.CallHistory?.Count == 1, "call listed");
             var made = view.CallHistory.Single();
             Assert.Equal("0612345678", made.DisplayName);
             Assert.Equal(CallDirection.Outgoing, made.Model.Direction);
