@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Autofac;
 using Autofac.Core;
 using IXRIRIX.AddinHost;
+using IXRIRIX.Cloud.Azure;
 using IXRIRIX.Common;
 using IXRIRIX.Common.Addin;
 using IXRIRIX.Common.Core;
@@ -49,7 +50,8 @@ namespace IntegratorX.Shared
         }
 
         /// <summary>
-        /// One pass: the session with the providers registered, its managers, the CRM add-ins, the
+        /// One pass: the session with the providers registered and the cloud's configuration and
+        /// policies (not asked for with --nocloudconfig), its managers, the CRM add-ins, the
         /// add-in host with the add-ins found beside the program, the event bus and the views of the
         /// roles, each with its presenter. A view registered without one (the main view) gets the
         /// tray presenter.
@@ -62,6 +64,7 @@ namespace IntegratorX.Shared
             builder.RegisterType<CommonServices>().AsSelf().SingleInstance();
             builder.RegisterType<ProductCodeDiscovery>().AsSelf().SingleInstance();
 
+            builder.RegisterType<AzureCloudProvider>().AsImplementedInterfaces().SingleInstance();
             builder.Register(c => new UcSession(c.Resolve<IEnumerable<IProvider>>())).AsSelf().SingleInstance()
                 .OnRelease(s => Task.Run(s.Logout).Wait(TimeSpan.FromSeconds(10)));
             builder.RegisterType<DeviceHubManager>().AsImplementedInterfaces().SingleInstance();

@@ -81,15 +81,20 @@ namespace Integrator.Tests.Client
         {
             var pbx = XsiHttpServer.Demo();
             using (var xsi = new XsiHttpServer(pbx))
+            using (var cloud = new StubServers.Cloud.CloudServer())
             {
                 xsi.Start(0);
+                var cloudApi = $"http://127.0.0.1:{cloud.Start(0)}/api/";
+                cloud.Users["alice@xsi.test"] = new StubServers.Cloud.CloudServer.User { Password = "alice-pass" };
                 var platform = new RecordingPlatform();
                 IXRIRIX.Common.Platform.Platform.Initialize(platform);
                 var bin = Path.GetDirectoryName(typeof(WinApp).Assembly.Location);
                 Branding.Load(new BrandingHub(new IBranding[]
                 {
                     ApplicationInfoBranding.LoadFromString($"ProductNameString=Integrator\nSplashIntervalMillisecondsInteger=300\n" +
-                                                           $"ExtensibilityWebServerUrlsStringArray=http://127.0.0.1:{FreePort()}/\n"),
+                                                           $"ExtensibilityWebServerUrlsStringArray=http://127.0.0.1:{FreePort()}/\n" +
+                                                           $"CloudServicesLoginUrlString={cloudApi}login\nCloudServicesPolicyUrlString={cloudApi}policies\n" +
+                                                           $"CloudServicesConfigurationUrlString={cloudApi}configuration\nCloudServicesNotificationUrlString={cloudApi}notifications\n"),
                     new ResourceBranding(new FileName(Path.Combine(bin, "UC.Static.Windows.Resources.resources"))),
                     new ResourceBranding(new FileName(Path.Combine(bin, "UC.Static.Resources.resources"))),
                 }));
@@ -108,6 +113,8 @@ namespace Integrator.Tests.Client
                     if (password == "alice-pass")
                     {
                         WaitFor(() => pbx.Subscriptions.Any(s => s.TargetId == "alice@xsi.test"));
+                        // The pass's session asked the cloud for the user's policies and configuration.
+                        WaitFor(() => cloud.Users["alice@xsi.test"].Logins > 0);
                         // The main (tray) view became the root: the login window the platform made is closed.
                         WaitFor(() => RecordingXPlatform.Made.Any() && RecordingXPlatform.Closed.Count == RecordingXPlatform.Made.Count);
                     }
