@@ -79,14 +79,14 @@ namespace IntegratorX
         private const string AppUid = "{66B45486-7AB0-46A2-B08A-47DE9A40272F}";
         private const string AppCenterId = "YOUR_APPCENTER_APP_SECRET";
 
-        private static Mutex _instanceRunning;
+        private static InstanceMutex _instanceRunning;
 
         [STAThread]
         static int Main(string[] args)
         {
             // Created unowned; ownership is claimed later by WaitOne(0). It is held until the
             // finally block disposes it.
-            _instanceRunning = new Mutex(false, AppUid);
+            _instanceRunning = new InstanceMutex(AppUid);
             
             try
             {

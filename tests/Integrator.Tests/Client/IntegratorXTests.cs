@@ -54,6 +54,29 @@ namespace Integrator.Tests.Client
             Assert.Equal(-1, main.Invoke(null, new object[] { new[] { "--nocloudconfig", "--nosuchoption" } }));
         }
 
+        /// <summary>While another instance holds the program's mutex, a start with --user only logs that one runs.</summary>
+        [Fact]
+        public void Start_WhileAnInstanceRuns_WithAUser_OnlyLogsIt()
+        {
+            var program = typeof(WinApp).Assembly.GetType("IntegratorX.Program");
+            var log = new IXRIRIX.Common.Logging.ListLoggerTarget();
+            IXRIRIX.Common.Logging.Logger.Targets.Add(log);
+            try
+            {
+                using (var running = new InstanceMutex((string)program.GetField("AppUid", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)))
+                {
+                    Assert.True(running.WaitOne(0, false));
+                    var main = program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
+                    Assert.Equal(-1, main.Invoke(null, new object[] { new[] { "--nocloudconfig", "--user=bob" } }));
+                }
+            }
+            finally
+            {
+                IXRIRIX.Common.Logging.Logger.Targets.Remove(log);
+            }
+            Assert.Contains(log.Entries, e => e.Message == "An instance of Integrator is already running");
+        }
+
         [Fact]
         public void StartupRole_ProductCodeUntilACodeIsKnown_ThenSplash_ThenLoginAfterARestart()
         {
