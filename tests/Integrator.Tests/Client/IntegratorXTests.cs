@@ -40,6 +40,7 @@ namespace Integrator.Tests.Client
             UcEnvironment.ProductCodeOverride = null;
             UcEnvironment.NewAccessCode = false;
             UcEnvironment.RestartNumber = 0;
+            UcEnvironment.PartnerUser = null;
             // The pass made its (now idle) window thread the UI context: later tests run without one again.
             typeof(IXRIRIX.Common.Platform.UiContext).GetField("_context", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             var discovered = Path.Combine(_appData, UcEnvironment.DiscoveredBrandingFile);
@@ -67,7 +68,7 @@ namespace Integrator.Tests.Client
                 {
                     Assert.True(running.WaitOne(0, false));
                     var main = program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
-                    Assert.Equal(-1, main.Invoke(null, new object[] { new[] { "--nocloudconfig", "--user=bob" } }));
+                    Assert.Equal(-1, main.Invoke(null, new object[] { new[] { "--user=bob" } }));
                 }
             }
             finally
