@@ -60,6 +60,12 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 
         public event EventHandler IconMouseMove;
 
+        /// <summary>
+        /// Raises <see cref="IconClicked"/> as a left click on the icon does (for a click on another
+        /// icon standing for this one).
+        /// </summary>
+        public void RaiseIconClicked() => IconClicked.Raise(this);
+
         public void ShowTrayIcon()
         {
             if (!ShowAsForm)

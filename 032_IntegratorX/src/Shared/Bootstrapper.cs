@@ -21,6 +21,7 @@ using IXRIRIX.Presentation;
 using IXRIRIX.Presentation.Presenters;
 using IXRIRIX.Presentation.Services;
 using IXRIRIX.Presentation.Views;
+using IXRIRIX.Presentation.Windows.Views;
 using IXRIRIX.Presentation.X.Views;
 using IXRIRIX.Presentation.X.Views.New;
 using UC.Domain;
@@ -54,7 +55,7 @@ namespace IntegratorX.Shared
         /// policies (not asked for with --nocloudconfig), its managers, the CRM add-ins, the
         /// add-in host with the add-ins found beside the program, the event bus and the views of the
         /// roles, each with its presenter. A view registered without one (the main view) gets the
-        /// tray presenter.
+        /// X tray's presenter.
         /// </summary>
         public static void RegisterScoped(this ContainerBuilder builder)
         {
@@ -84,7 +85,7 @@ namespace IntegratorX.Shared
             }
             builder.RegisterType<AddinLoader>().AsSelf().SingleInstance().AutoActivate();
 
-            builder.RegisterType<TrayPresenter>().As<IViewPresenter>();
+            builder.RegisterType<XTrayPresenter>().As<IViewPresenter>();
             View<ProductCodeView, ProductCodePresenter>(builder, ViewRole.ProductCode);
             View<SplashView, SplashPresenter>(builder, ViewRole.Splash);
             View<LoginWindow, LoginPresenter>(builder, ViewRole.Login);
@@ -93,6 +94,14 @@ namespace IntegratorX.Shared
             View<ContactView, ContactPresenter>(builder, ViewRole.CrmContact);
             View<PresenceView, PresencePresenter>(builder, ViewRole.Presence);
             View<CallHistoryView, CallHistoryPresenter>(builder, ViewRole.CallHistory);
+
+            // The tray menu (015 TrayFormView with the windows it owns), opened by the X tray's icon,
+            // and the call toolbar, opened for each new call.
+            View<TrayFormView, TrayMenuPresenter>(builder, null);
+            View<PreviewFormView, CallToolbarPresenter>(builder, null);
+            View<AppBarHostFormView, TrayMenuPresenter>(builder, null);
+            View<ToolbarFormView, CallToolbarPresenter>(builder, null);
+            builder.RegisterType<CallToolbarOpener>().AsSelf().SingleInstance().AutoActivate();
         }
 
         /// <summary>A view (by type, and by role when given) made with a new presenter of its own.</summary>

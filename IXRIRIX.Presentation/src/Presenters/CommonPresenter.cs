@@ -16,9 +16,10 @@ using UC.Domain;
 namespace IXRIRIX.Presentation.Presenters
 {
     /// <summary>
-    /// What every presenter of the start path does with a view: the fragments' requests (open a view,
-    /// quit, dial, mail, open a web site), event-bus messages for the fragments that take them, and
-    /// the configuration items fragments ask for. The view and its fragments are told they are
+    /// What every presenter of the start path does with a view and the fragments of its compound
+    /// fragments: the fragments' requests (open a view, quit, dial, mail, open a web site), event-bus
+    /// messages for the fragments that take them (unless <see cref="TakesEventBusMessages"/> is off),
+    /// and the configuration items fragments ask for. The view and its fragments are told they are
     /// attached once the navigation that made the view is over (the view service gives the view its
     /// state only after the view handed itself over).
     /// </summary>
@@ -48,7 +49,7 @@ namespace IXRIRIX.Presentation.Presenters
                 Ui = SynchronizationContext.Current;
                 _fragments.Clear();
                 _fragments.Add(value);
-                _fragments.AddRange((value.Fragments ?? Enumerable.Empty<IFragment>()).Where(f => !ReferenceEquals(f, value)));
+                _fragments.AddRange(WithParts(value.Fragments).Where(f => !ReferenceEquals(f, value)));
                 foreach (var f in _fragments)
                     Bind(f);
                 value.Gone += (s, e) => Unbind();
@@ -56,6 +57,13 @@ namespace IXRIRIX.Presentation.Presenters
                 OnUi(() => _fragments.ForEach(f => f.Attached()));
             }
         }
+
+        /// <summary>False when another view's presenter serves the event-bus messages.</summary>
+        protected virtual bool TakesEventBusMessages => true;
+
+        /// <summary>The fragments, each followed by the fragments of it when it is a compound one.</summary>
+        private static IEnumerable<IFragment> WithParts(IEnumerable<IFragment> fragments) =>
+            (fragments ?? Enumerable.Empty<IFragment>()).SelectMany(f => new[] { f }.Concat(f is ICompoundFragment c ? WithParts(c.Fragments) : Enumerable.Empty<IFragment>()));
 
         /// <summary>Binds the view's own fragment interfaces (what this presenter is for).</summary>
         protected abstract void BindView(IView view);
@@ -95,7 +103,7 @@ namespace IXRIRIX.Presentation.Presenters
         {
             if (f is ICommonActionsFragment actions)
                 actions.Action += OnAction;
-            if (f is IEventBusFragment bus)
+            if (f is IEventBusFragment bus && TakesEventBusMessages)
                 Services.EventBus.EventPosted += OnEventPosted;
             if (f is IConfigurationFragment cfg)
                 LoadConfiguration(cfg);

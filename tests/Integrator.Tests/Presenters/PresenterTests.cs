@@ -59,6 +59,15 @@ namespace Integrator.Tests.Presenters
             _server.Dispose();
         }
 
+        /// <summary>
+        /// A UI context as the program's is, in that what it is given runs one at a time (xunit's
+        /// runs posts side by side), on the thread pool.
+        /// </summary>
+        private class OneAtATimeContext : System.Threading.SynchronizationContext
+        {
+            public override void Post(System.Threading.SendOrPostCallback d, object state) => Task.Run(() => { lock (this) d(state); });
+        }
+
         private static async Task Until(Func<bool> condition, string what, int ms = 10000)
         {
             for (var waited = 0; !condition(); waited += 50)
@@ -118,7 +127,10 @@ namespace Integrator.Tests.Presenters
 
             var view = new CallHistoryDouble();
             var presenter = new CallHistoryPresenter(history);
+            var previous = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new OneAtATimeContext());
             presenter.View = view;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(previous);
             await presenter.Refreshed;
             await Until(() => view.CallHistory?.Count == 1, "call listed");
             var made = view.CallHistory.Single();
