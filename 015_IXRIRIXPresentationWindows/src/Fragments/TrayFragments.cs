@@ -353,6 +353,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
     {
         private readonly ListBox _endpoints = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false, DisplayMember = nameof(EnumViewModel.TranslatedDescription) };
         private EnumViewModel[] _dialingEndpoints;
+        private bool _loading;
 
         public PreferedDeviceControlFragment()
         {
@@ -360,7 +361,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             _endpoints.SelectedIndexChanged += (s, e) =>
             {
                 var id = (_endpoints.SelectedItem as EnumViewModel)?.StringValue;
-                if (id != null && id != PreferredDialingEndpointId)
+                if (!_loading && id != null && id != PreferredDialingEndpointId)
                 {
                     PreferredDialingEndpointId = id;
                     PreferredDialingEndpointChanged.Raise(this);
@@ -380,7 +381,10 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             set
             {
                 _dialingEndpoints = value;
+                _loading = true;
                 _endpoints.DataSource = value;
+                _endpoints.SelectedItem = value?.FirstOrDefault(e => e.StringValue == PreferredDialingEndpointId);
+                _loading = false;
             }
         }
 

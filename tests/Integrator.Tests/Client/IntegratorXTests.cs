@@ -139,6 +139,9 @@ namespace Integrator.Tests.Client
                         WaitFor(() => pbx.Subscriptions.Any(s => s.TargetId == "alice@xsi.test"));
                         // The pass's session asked the cloud for the user's policies and configuration.
                         WaitFor(() => cloud.Users["alice@xsi.test"].Logins > 0);
+                        // An offered call opens the call toolbar.
+                        pbx.OfferCall("alice@xsi.test", "+15557770000", "Outside Caller");
+                        WaitFor(() => OpenForm(f => f.Visible && f is IXRIRIX.Presentation.Windows.Views.ToolbarFormView) != null);
                         // The main (tray) view became the root: the login window the platform made is closed.
                         WaitFor(() => RecordingXPlatform.Made.Any() && RecordingXPlatform.Closed.Count == RecordingXPlatform.Made.Count);
                     }
