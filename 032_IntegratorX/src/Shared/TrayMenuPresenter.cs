@@ -8,6 +8,7 @@ using IXRIRIX.Common.Device;
 using IXRIRIX.Common.Device.Features;
 using IXRIRIX.Common.Misc;
 using IXRIRIX.Common.Presentation;
+using IXRIRIX.Presentation;
 using IXRIRIX.Presentation.EventArgs;
 using IXRIRIX.Presentation.Presenters;
 using IXRIRIX.Presentation.ViewModels;
@@ -40,6 +41,10 @@ namespace IntegratorX.Shared
         }
 
         protected override bool TakesEventBusMessages => false;
+
+        /// <summary>The menu's link to the whole call history opens the client's call-history view.</summary>
+        protected override void OnAction(object sender, FragmentActionEventArgs e) =>
+            base.OnAction(sender, e is NavigateFragmentActionEventArgs n && n.ViewType == typeof(CallHistoryFormView) ? FragmentActionEventArgs.Navigate(ViewRole.CallHistory) : e);
 
         protected override void BindView(IView view)
         {

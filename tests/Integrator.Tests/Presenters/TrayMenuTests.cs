@@ -22,13 +22,15 @@ namespace Integrator.Tests.Presenters
         /// <summary>
         /// A click on the X tray's icon shows the tray menu; in it a search finds a colleague, a
         /// double click on the colleague calls them at the stand-in, the recent calls then list
-        /// that call, and the devices page lists the line calls are made from.
+        /// that call (their link opens the call-history view), and the devices page lists the line
+        /// calls are made from.
         /// </summary>
         [Fact]
         public void TrayMenu_OpenedByTheTrayIcon_SearchesAndDials_ListsTheCallAndTheLines() => OnUiThread(() =>
         {
             Branding.Load(ApplicationInfoBranding.LoadFromString("ProductNameString=Integrator\n"));
-            var services = new CommonServices(_session, new Addins.AddinApiTests.Views(), null, new EventBusService());
+            var views = new Addins.AddinApiTests.Views();
+            var services = new CommonServices(_session, views, null, new EventBusService());
             TrayMenuPresenter Presenter() => new TrayMenuPresenter(services, new PeerHubManager(_session), new CrmAddinManager(_session), new CallHistoryManager(_session));
             var made = new Lazy<TrayFormView>(() => new TrayFormView(Presenter(), new PreviewFormView(Presenter()), new AppBarHostFormView(Presenter())));
             try
@@ -54,6 +56,9 @@ namespace Integrator.Tests.Presenters
                 var recent = menu.Fragments.OfType<CallHistoryControlFragment>().Single();
                 WaitFor(() => recent.Calls.Count == 1);
                 Assert.Equal("Bob Baker", recent.Calls.Single().DisplayName);
+                var all = Field<LinkLabel>(menu, "showCallHistoryLabel");
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(all, new object[] { new LinkLabelLinkClickedEventArgs(all.Links[0]) });
+                WaitFor(() => views.Shown.Contains(IXRIRIX.Presentation.ViewRole.CallHistory));
 
                 var lines = menu.Fragments.OfType<PreferedDeviceControlFragment>().Single();
                 Assert.Equal(new[] { _session.DeviceHub.PreferredDialingEndpointOrDefault.Id }, lines.DialingEndpoints.Select(e => e.StringValue));
