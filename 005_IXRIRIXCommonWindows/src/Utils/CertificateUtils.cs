@@ -56,16 +56,21 @@ namespace IXRIRIX.Common.Windows.Utils
         }
 
         /// <summary>
-        /// Mono writes a PFX without password that it cannot read back; with an empty password it reads back
-        /// everywhere, so that is what an export without password gives.
+        /// Mono writes a PFX without password that it cannot read back, and with some keys one whose key it
+        /// loses: an export without password as PFX gives the PKCS#12 the certificate was made from (empty
+        /// password, which reads back everywhere).
         /// </summary>
         private class ExportableCertificate : X509Certificate2
         {
+            private readonly byte[] _pfx;
+
             public ExportableCertificate(byte[] pfx) : base(pfx, "", X509KeyStorageFlags.Exportable)
             {
+                _pfx = pfx;
             }
 
-            public override byte[] Export(X509ContentType contentType) => base.Export(contentType, "");
+            public override byte[] Export(X509ContentType contentType) =>
+                contentType == X509ContentType.Pfx ? (byte[])_pfx.Clone() : base.Export(contentType, "");
         }
 
         public static void AddCertificate(X509Certificate2 certificate, StoreName storeName, StoreLocation storeLocation)
