@@ -36,6 +36,7 @@ using UC.Domain.Models;
 using Xunit;
 using DialogResult = IXRIRIX.Common.Platform.DialogResult;
 using DialogStyle = IXRIRIX.Common.Platform.DialogStyle;
+using static Integrator.Tests.Devices.WebexTests;
 
 namespace Integrator.Tests.Addins
 {
@@ -97,16 +98,6 @@ namespace Integrator.Tests.Addins
             var port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
             return port;
-        }
-
-        private static async Task Until(Func<bool> condition, string what, int ms = 10000)
-        {
-            for (var waited = 0; !condition(); waited += 50)
-            {
-                if (waited > ms)
-                    throw new TimeoutException("Waited for " + what);
-                await Task.Delay(50);
-            }
         }
 
         private async Task<(HttpStatusCode code, JToken json)> Send(HttpMethod method, string route, Dictionary<string, string> headers = null, params (string, string)[] form)

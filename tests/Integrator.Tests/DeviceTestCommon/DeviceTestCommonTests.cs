@@ -10,22 +10,13 @@ using IXRIRIX.Common.Device;
 using UC.Domain;
 using UC.Domain.Models;
 using Xunit;
+using static Integrator.Tests.Devices.WebexTests;
 
 namespace Integrator.Tests.DeviceTestCommon
 {
     /// <summary>The device test library (011): its configuration file, the demo device in a session as the test app (019) loads it, and the call view model.</summary>
     public class DeviceTestCommonTests
     {
-        private static async Task Until(Func<bool> condition, string what, int ms = 10000)
-        {
-            for (var waited = 0; !condition(); waited += 50)
-            {
-                if (waited > ms)
-                    throw new TimeoutException("Waited for " + what);
-                await Task.Delay(50);
-            }
-        }
-
         [Fact]
         public void ConfigFile_RoundTrip_EncryptsPasswords_KeepsDefaults()
         {

@@ -20,6 +20,7 @@ using Newtonsoft.Json;
 using StubServers.NetSapiens;
 using UC.Domain;
 using Xunit;
+using static Integrator.Tests.Devices.WebexTests;
 
 namespace Integrator.Tests.Devices
 {
@@ -201,14 +202,6 @@ namespace Integrator.Tests.Devices
             private readonly string _code;
             public Authenticator(string code) => _code = code;
             public override Task<string> ShowInputDialog(string title, string prompt, string initialValue) => Task.FromResult(_code);
-        }
-
-        internal static async Task Until(Func<bool> condition, string what, int ms = 10000)
-        {
-            var end = DateTime.UtcNow.AddMilliseconds(ms);
-            while (!condition() && DateTime.UtcNow < end)
-                await Task.Delay(50);
-            Assert.True(condition(), "timed out waiting for: " + what);
         }
 
         /// <summary>The socket.io stand-in on port 8001 (the port the device uses), started unless already running.</summary>

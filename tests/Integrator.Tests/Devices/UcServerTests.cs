@@ -13,6 +13,7 @@ using UC.Domain;
 using UC.Domain.Managers;
 using UC.Domain.Models;
 using Xunit;
+using static Integrator.Tests.Devices.WebexTests;
 
 namespace Integrator.Tests.Devices
 {
@@ -40,16 +41,6 @@ namespace Integrator.Tests.Devices
         {
             await _session.Login(new LoginCredentials { Server = "127.0.0.1:" + _port, Username = user, Password = password }, UcServerProvider.ProviderId);
             await Until(() => _session.DeviceHub.Devices.All(d => d.IsReady), "devices ready");
-        }
-
-        private static async Task Until(Func<bool> condition, string what, int ms = 10000)
-        {
-            for (var waited = 0; !condition(); waited += 50)
-            {
-                if (waited > ms)
-                    throw new TimeoutException("Waited for " + what);
-                await Task.Delay(50);
-            }
         }
 
         private MergedCallModel Call => _session.MergedCallHub.MergedCalls.SingleOrDefault();

@@ -31,6 +31,7 @@ using Xunit;
 using UcColor = IXRIRIX.Common.Graphics.Primitives.UcColor;
 using UcPointF = IXRIRIX.Common.Graphics.Primitives.UcPointF;
 using UcSizeF = IXRIRIX.Common.Graphics.Primitives.UcSizeF;
+using static Integrator.Tests.Devices.WebexTests;
 
 namespace Integrator.Tests.Presenters
 {
@@ -66,16 +67,6 @@ namespace Integrator.Tests.Presenters
         private class OneAtATimeContext : System.Threading.SynchronizationContext
         {
             public override void Post(System.Threading.SendOrPostCallback d, object state) => Task.Run(() => { lock (this) d(state); });
-        }
-
-        private static async Task Until(Func<bool> condition, string what, int ms = 10000)
-        {
-            for (var waited = 0; !condition(); waited += 50)
-            {
-                if (waited > ms)
-                    throw new TimeoutException("Waited for " + what);
-                await Task.Delay(50);
-            }
         }
 
         [Fact]
