@@ -49,6 +49,7 @@ namespace Operator
             stateDND.Click += (s, a) => DoAction("DND", null);
             stateForward.Click += (s, a) => DoAction("FORWARD", new dbValues("Destination=" + KeyboardEntry1.EntryText.Trim()));
             stateMessage.Click += (s, a) => Tabs.SelectedIndex = 4;
+            Contacts1.DoAction += DoAction;
             CallPanel1.HeaderText = "Waiting";
             CallPanel2.HeaderText = "Held";
             CallHistory1.m_Device = m_Session.Line;
@@ -185,7 +186,7 @@ namespace Operator
         /// <summary>Enter dials the typed number or answers the first waiting call; Escape hangs up the call in front.</summary>
         private void frmPhone_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Enter && !KeyboardEntry1.ContainsFocus)
+            if (e.KeyCode == Keys.Enter && !(KeyboardEntry1.ContainsFocus && KeyboardEntry1.EntryText.Trim().Length > 0))
             {
                 if (KeyboardEntry1.EntryText.Trim().Length > 0)
                     KeyboardEntry1.Dial();

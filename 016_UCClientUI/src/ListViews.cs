@@ -133,9 +133,13 @@ namespace UCClientUI
         }
     }
 
-    /// <summary>The address book: the server's Company records whose words match the search text.</summary>
+    /// <summary>The address book: the server's Company records whose words match the search text; a double-click calls the contact.</summary>
     public class Contacts3 : UserControl
     {
+        public delegate void DoActionEventHandler(string sAction, dbPacket xValues);
+
+        public event DoActionEventHandler DoAction;
+
         private readonly ListBox lstContacts = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
         private readonly Button btnAdd = new Button { Dock = DockStyle.Bottom, Text = "Add contact", Visible = false };
 
@@ -143,6 +147,11 @@ namespace UCClientUI
         {
             Controls.Add(lstContacts);
             Controls.Add(btnAdd);
+            lstContacts.DoubleClick += (s, e) =>
+            {
+                if (lstContacts.SelectedItem is dbPacket c)
+                    DoAction?.Invoke("MAKECALL", new dbValues("Destination=" + c.get_Value("Telephone\\Phone1", "")));
+            };
         }
 
         public bool ShowAdd
@@ -159,7 +168,11 @@ namespace UCClientUI
             var filter = new dbFilter("CompanyWord\\Who", sText.Trim());
             var result = UCClientUi.gSession.dbGet("COMPANY", filter, null);
             foreach (var c in result.get_SubPacket("Entities", true).SubPackets)
-                lstContacts.Items.Add(c.get_Value("Contact", "") + " - " + c.get_Value("Company", "") + "  " + c.get_Value("Telephone\\Phone1", ""));
+            {
+                c.set_Value("Text", null, c.get_Value("Contact", "") + " - " + c.get_Value("Company", "") + "  " + c.get_Value("Telephone\\Phone1", ""));
+                c.ToStringName = "Text";
+                lstContacts.Items.Add(c);
+            }
         }
     }
 

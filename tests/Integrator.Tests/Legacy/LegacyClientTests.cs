@@ -43,19 +43,20 @@ namespace Integrator.Tests.Legacy
             Color Dot() => ((Bitmap)dot.Image).GetPixel(8, 8);
             bool Light(params Color[] colors) => BusyLight.Current?.Colors.SequenceEqual(colors) == true;
 
-            WaitFor(() => Dot() == Color.FromArgb(30, 170, 30) && Light(Color.Green) && tip.GetToolTip(dot) == "Line: Onhook");
+            // Alice has messages waiting: the light adds magenta.
+            WaitFor(() => Dot() == Color.FromArgb(30, 170, 30) && Light(Color.Green, Color.Black, Color.Magenta, Color.Black) && tip.GetToolTip(dot) == "Line: Onhook");
 
             var id = _server.OfferCall("+31201234567", "201", "Dave Outside");
             WaitFor(() => Light(Color.Red, Color.Red, Color.Black, Color.Black) && tip.GetToolTip(dot) == "Line: Ringing");
 
             Assert.True(_session.DoAction("ANSWER", new dbValues("Id=" + id)).Success);
-            WaitFor(() => Dot() == Color.FromArgb(220, 20, 20) && Light(Color.Red));
+            WaitFor(() => Dot() == Color.FromArgb(220, 20, 20) && Light(Color.Red, Color.Red, Color.Red, Color.Magenta));
 
             Assert.True(_session.DoAction("HANGUP", new dbValues("Id=" + id)).Success);
-            WaitFor(() => Light(Color.Green));
+            WaitFor(() => Light(Color.Green, Color.Black, Color.Magenta, Color.Black));
             // Do-not-disturb is kept by the server and comes back on the line: blue while on hook.
             Assert.True(_session.DoAction("DND", null).Success);
-            WaitFor(() => Light(Color.Blue));
+            WaitFor(() => Light(Color.Blue, Color.Blue, Color.Blue, Color.Magenta));
             Assert.Equal("1", _session.dbGet("DEVICE", new dbFilter("Id", "D201"), null).get_Value("Entities\\Entity\\DndState"));
             tray.Tray.Close();
         });
@@ -103,6 +104,57 @@ namespace Integrator.Tests.Legacy
             ((Button)queue.Controls[0].Controls[0]).PerformClick();
             WaitFor(() => Field<CallPanel>(form, "_CallPanel2").Connections.Length == 1 && call.Connection?.get_Value("State").ToString() == "CONNECTED");
             Assert.Contains("Dave Outside", call.Controls[2].Text);
+            form.Close();
+        });
+
+        [Fact]
+        public void OperatorWindow_AddressBook_FindsTheTypedNameAndDialsIt() => OnUiThread(() =>
+        {
+            UCClientUi.gSession = _session;
+            var form = new Operator.frmPhone();
+            form.Show();
+            foreach (var c in "nora")
+                SendKey(form, c);
+            var contacts = Field<ListBox>(Field<Contacts3>(form, "_Contacts1"), "lstContacts");
+            WaitFor(() => contacts.Items.Count == 1);
+            Assert.True(contacts.Visible);
+            Assert.Equal("Nora North - Northwind Traders  +31305550101", contacts.Items[0].ToString());
+
+            contacts.SelectedIndex = 0;
+            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(contacts, new object[] { EventArgs.Empty });
+            var call = Field<CallDual>(form, "_CallDual1");
+            WaitFor(() => call.Connection?.get_Value("State").ToString() == "CONNECTED");
+            Assert.Contains("+31305550101", call.Controls[2].Text);
+            form.Close();
+        });
+
+        [Fact]
+        public void OperatorWindow_EnterInTheEmptyNumberBoxAnswers_AndAMissedCallLeavesAMessage() => OnUiThread(() =>
+        {
+            UCClientUi.gSession = _session;
+            var form = new Operator.frmPhone();
+            form.Show();
+            var entry = Field<KeyboardEntry>(form, "_KeyboardEntry1");
+            entry.Controls.OfType<TextBox>().Single().Focus();
+            Assert.True(entry.ContainsFocus);
+            var first = _server.OfferCall("+31201234567", "201", "Dave Outside");
+            WaitFor(() => Field<CallPanel>(form, "_CallPanel1").Connections.Length == 1);
+            form.GetType().GetMethod("frmPhone_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, new KeyEventArgs(Keys.Enter) });
+            WaitFor(() => Field<CallDual>(form, "_CallDual1").Connection?.get_Value("Id").ToString() == first);
+
+            // The next caller rings until the line hangs up: the user gets a message, newest first, and it calls back.
+            _server.OfferCall("+31305550102", "201", "Frank Fields");
+            WaitFor(() => Field<CallPanel>(form, "_CallPanel1").Connections.Length == 1);
+            _server.HangupAt("201");
+            WaitFor(() => _session.Connections.Length == 0);
+            Field<Operator.ctlTabs>(form, "_Tabs").SelectedIndex = 4;
+            var messages = Field<ListBox>(Field<MessageHistory3>(form, "_MessageHistory1"), "lstMessages");
+            Assert.Equal(new[] { "Missed call from Frank Fields (+31305550102)", "Bob Baker: the meeting room is booked at 3", "Nora North: please call back about the May order" },
+                messages.Items.Cast<object>().Select(m => m.ToString()));
+            Assert.Equal("1", _session.Line.get_Value("MessageState"));
+            messages.SelectedIndex = 0;
+            typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(messages, new object[] { EventArgs.Empty });
+            WaitFor(() => Field<CallDual>(form, "_CallDual1").Connection?.get_Value("Call\\CalledContact\\Tel").ToString() == "+31305550102");
             form.Close();
         });
 

@@ -2,6 +2,8 @@
 // 006 Operator and 016 UCClientUI) sends: Set on a user or device record (a photo, DND and forward
 // states), answered from and kept in the server's data with an UPDATE to the device's monitors,
 // and the upload of a file, kept by the server under a new name that Download then returns.
+// Also the address book (Company: the data's companies with their contacts, found by the words of
+// their names) and each user's messages (Message: from the data, and one left for each missed call).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,8 +56,50 @@ namespace StubServers.UcServer
                     return Ok(new XElement("Filename", name));
                 case "DOWNLOAD" when _files.TryGetValue(Value(rq, "Filename"), out var file):
                     return Ok(new XElement("Data", Convert.ToBase64String(file)));
+                case "GET" when entity == "COMPANY":
+                    var who = Value(rq, "Filter\\CompanyWord\\Who").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    var contacts = _data.Elements("Company").SelectMany(c => c.Elements("Contact").Select(p => CompanyEntity(c, p)))
+                        .Where(e => Value(rq, "Filter\\Id").Length > 0 ? Value(e, "Id") == Value(rq, "Filter\\Id")
+                            : who.All(w => (Value(e, "Contact") + " " + Value(e, "Company")).Split(' ').Any(x => x.StartsWith(w, StringComparison.OrdinalIgnoreCase))));
+                    return Ok(new XElement("Entities", contacts.OrderBy(e => Value(e, "DisplayName"))));
+                case "GET" when entity == "MESSAGE":
+                    var word = Value(rq, "Filter\\Word");
+                    return Ok(new XElement("Entities", _data.Elements("Message").Where(m => m.Attr("UserId") == Value(rq, "Filter\\UserId")
+                        && (m.Attr("FromName") + " " + m.Attr("Text")).IndexOf(word, StringComparison.OrdinalIgnoreCase) >= 0).Reverse().Select(Entity)));
             }
             return null;
+        }
+
+        /// <summary>A contact of a company as a Company record; the contact's own values come before the company's.</summary>
+        private static XElement CompanyEntity(XElement company, XElement contact)
+        {
+            string A(string name) => contact.Attr(name).Length > 0 ? contact.Attr(name) : company.Attr(name);
+            XElement[] Fields(params string[] names) => names.Select(n => new XElement(n, A(n))).ToArray();
+            return new XElement("Entity", Fields("Id", "Contact", "Company", "Type", "Email", "Web", "Notes"),
+                new XElement("DisplayName", A("Contact").Length > 0 ? A("Contact") : A("Company")),
+                new XElement("Telephone", Fields("Phone1", "Phone2", "Phone3")),
+                new XElement("Address", new XElement("Main", Fields("Street", "Town", "PostalCode"))));
+        }
+
+        /// <summary>The user the device belongs to (desk or mobile), or null.</summary>
+        private XElement Owner(string shortName) =>
+            _data.Elements("User").FirstOrDefault(u => u.Attr("DeskDevice") == shortName || u.Attr("MobileDevice") == shortName);
+
+        /// <summary>"1" while the owner of the device has messages.</summary>
+        private string MessageState(string shortName) =>
+            _data.Elements("Message").Any(m => m.Attr("UserId") == Owner(shortName)?.Attr("Id")) ? "1" : "0";
+
+        /// <summary>Leaves the owner of an extension a message about the incoming call it did not answer.</summary>
+        private void LeaveMissedCallMessage(Conn missed)
+        {
+            var user = Owner(missed.Tel);
+            var from = missed.Other;
+            if (user == null || from == null)
+                return;
+            _data.Add(new XElement("Message", new XAttribute("Id", Guid.NewGuid().ToString("N")), new XAttribute("UserId", user.Attr("Id")),
+                new XAttribute("FromTel", from.Tel), new XAttribute("FromName", from.Name),
+                new XAttribute("Time", DateTime.Now.ToString("yyyy/MM/dd HH:mm", System.Globalization.CultureInfo.InvariantCulture)),
+                new XAttribute("Text", "Missed call from " + (from.Name.Length > 0 ? from.Name + " (" + from.Tel + ")" : from.Tel))));
         }
     }
 }

@@ -515,6 +515,8 @@ namespace StubServers.UcServer
         private void Hangup(Conn c)
         {
             var other = c.Other;
+            foreach (var x in new[] { c, other }.Where(x => x?.Device != null && x.Direction == "I" && !x.Answered))
+                LeaveMissedCallMessage(x);
             Remove(c);
             if (other != null)
                 Remove(other);
@@ -570,7 +572,7 @@ namespace StubServers.UcServer
                 foreach (var m in s.Monitors.ToList())
                 {
                     if (m.Value.Entity == "DEVICE" && m.Value.Key == shortName)
-                        s.Send(Event(m.Key, "UPDATE", c.Device.Attr("Id"), new XElement("Values", new XElement("State", state))));
+                        s.Send(Event(m.Key, "UPDATE", c.Device.Attr("Id"), new XElement("Values", new XElement("State", state), new XElement("MessageState", MessageState(shortName)))));
                     else if (m.Value.Entity == "PEER" && (m.Value.Key == c.Device.Attr("Id") || m.Value.Key == user?.Attr("Id")))
                         PushPeer(s, m.Key, m.Value.Key);
                 }
@@ -633,7 +635,7 @@ namespace StubServers.UcServer
         private XElement DeviceEntity(XElement d)
         {
             var e = Entity(d);
-            e.Add(new XElement("ClassType", "DE"), new XElement("State", DeviceState(d.Attr("ShortName"))));
+            e.Add(new XElement("ClassType", "DE"), new XElement("State", DeviceState(d.Attr("ShortName"))), new XElement("MessageState", MessageState(d.Attr("ShortName"))));
             return e;
         }
 
