@@ -82,6 +82,7 @@ namespace Addins
 		protected override void LoadCore()
 			{
 			client = new AdaptSoapClient(Config["Url"].ToString());
+			logon();
 			}
 
 		protected override void UnloadCore()
@@ -109,14 +110,13 @@ namespace Addins
 
 		protected override void CacheStartCore()
 			{
+			cacheResults = new BlockingCollection<XDocument>();
+			cachedIds = new System.Collections.Generic.HashSet<string>();
+			cacheContacts = new BlockingCollection<Contact>();
 			downloadRecordsAsync();
 			Utility.DebugLog(Name, "Starting contact reader task...");
 			Task.Run(() =>
 			{
-			cachedIds = new System.Collections.Generic.HashSet<string>();
-			cacheContacts = new BlockingCollection<Contact>();
-			// A null result queue counts as completed, so the loop is skipped and the contact
-			// queue is closed straight away.
 			while (!(cacheResults?.IsCompleted ?? true))
 			{
 			string action = "take document";

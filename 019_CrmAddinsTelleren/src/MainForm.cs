@@ -475,7 +475,7 @@ namespace CrmAddins.Telleren
 
                 if (this.textBoxAssembly.Text == typeof(LegacyAddin).Assembly.Location)
                 {
-                    var addin = this.comboBoxAddin.SelectedItem as CrmAddinInfo;
+                    var addin = this.comboBoxAddin.AllItems.Cast<CrmAddinInfo>().First(i => i.Type?.IsLegacy == true && i.Type.TypeFullName == this.comboBoxClass.Text);
                     this.LogEvent($"Creating instance of legacy '{addin.Type.TypeFullName}'...");
                     this._addin = new LegacyAddin(instanceId, addin.Type, this._addinHost);
                 }
@@ -662,7 +662,7 @@ namespace CrmAddins.Telleren
                     // If the box does not parse as a date, DateTime.MinValue is used, which asks
                     // the cursor for everything.
                     var cacheStart = DateTime.MinValue;
-                    var v = this.maskedTextBoxCacheSince.ValidateText();
+                    var v = DateTime.TryParse(this.maskedTextBoxCacheSince.Text, out var since) ? since : (object)null; // ValidateText: not implemented in Mono
                     if (v is DateTime d)
                     {
                         cacheStart = d;

@@ -123,6 +123,7 @@ namespace Addins
       {
         // Test requests the Calls field settings with the current access token and reports success
         // only on HTTP 200.
+        if (auth.OAuthTokens == null || string.IsNullOrEmpty(apiHost)) throw new AddinException(Utility.Trans.Translate("Not authorized"));
         using (var response = Utility.GetWebResponse(new Uri($"{apiHost}/crm/v2/settings/fields?module=Calls"), headers: new[] { new KeyValuePair<String, String>("Authorization", "Zoho-oauthtoken " + auth.OAuthTokens.AccessToken) }))
         {
           if (System.Net.HttpStatusCode.OK == response.StatusCode)

@@ -24,6 +24,8 @@ namespace Addins
 		private dbPacket	_configControls;
 
 		private GreyridgeClient client;
+		/// <summary>The records given by lookups, by their url (their Id), for GetContactData.</summary>
+		private readonly Dictionary<string, XElement> found = new Dictionary<string, XElement>();
 		#endregion
 
 		protected override Image Icon16 { get { return Properties.Resources.Greyridge16.ToBitmap(); } }
@@ -173,9 +175,7 @@ namespace Addins
 				var r = client.Search(name, "", number, "", entityType.Name.Substring(0, entityType.Name.Length - 1), place);
 				if (r.Code == HttpStatusCode.OK)
 				{
-					// This first batch is added without the url check, so it can hold duplicates
-					// and run past limit.
-					results.AddRange(r.Results.XPathSelectElements("/response/search_results/customers/customer"));
+					results.AddRange(r.Results.XPathSelectElements("/response/search_results/customers/customer").Where(result => results.All(x => !x.XPathSelectElement("url").Value.Equals(result.XPathSelectElement("url").Value))));
 					if (results.Count >= limit) break;
 				}
 				else AddLogRow($"Can't search {entityType.Name} by company name and postcode: {r.Code}");
@@ -233,7 +233,7 @@ namespace Addins
 							}
 							if (results.Count >= limit) break;
 						}
-						else AddLogRow($"Can't search {entityType.Name} by contact name and postcode: {r.Code}");
+						else AddLogRow($"Can't search {entityType.Name} by contact name and address: {r.Code}");
 					}
 				}
 			}
@@ -241,7 +241,7 @@ namespace Addins
 			// Caps the output at limit. Example: limit 5 with 8 collected returns 5.
 			foreach (var result in results)
 			{
-				contacts.SubPackets.Add(getContact(result));
+				contacts.SubPackets.Add(getContact(found[X(result, "url")] = result));
 				if (contacts.SubPackets.Count >= limit) break;
 			}
 			if (contacts.SubPackets.Count > 0)
@@ -273,7 +273,7 @@ namespace Addins
 
 		protected override dbPacket GetContactDataCore(string id)
 		{
-			return getContact(null);
+			return found.TryGetValue(id, out var record) ? getContact(record) : null;
 		}
 
 		protected override dbResult ActionShowContact(string id)

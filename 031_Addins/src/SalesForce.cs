@@ -227,7 +227,7 @@ namespace Addins
                 // The password is read from three places, in order: the DPAPI-protected value,
                 // then the AES-encrypted value, then plain text. Each later source is tried only
                 // when the earlier one gives an empty string.
-                pass = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(m_config.get_Value("ProtectedPassword", "").ToString()), new byte[0], DataProtectionScope.LocalMachine ));
+                pass = m_config.get_Value("ProtectedPassword", "").ToString() == "" ? "" : Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(m_config.get_Value("ProtectedPassword", "").ToString()), new byte[0], DataProtectionScope.LocalMachine ));
                 if (pass == "")
                 {
                     operation = "decrypting password";

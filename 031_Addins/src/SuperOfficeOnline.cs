@@ -113,8 +113,8 @@ namespace Addins
 			string tableName = "";
 			// Only the first remaining entity is read; any other name leaves the id list empty,
 			// and CacheRecordCore then drops that entity.
-			if ("Companies".Equals(cacheEntities.SubPackets[0].Name)) tableName = "FindContact";
-			else if ("Contacts".Equals(cacheEntities.SubPackets[0].Name)) tableName = "Person";
+			if ("Companies".Equals(cacheEntities.SubPackets.FirstOrDefault()?.Name)) tableName = "FindContact";
+			else if ("Contacts".Equals(cacheEntities.SubPackets.FirstOrDefault()?.Name)) tableName = "Person";
 			if (string.IsNullOrEmpty(tableName)) return;
 
 
@@ -187,7 +187,7 @@ namespace Addins
 			// table is left the cache reports its end.
 			while (0 == cacheIds.Count)
 			{
-				cacheEntities.SubPackets[0].RemoveFromParent();
+				cacheEntities.SubPackets.FirstOrDefault()?.RemoveFromParent();
 				if (0 == cacheEntities.SubPackets.Count) return EndOfCache;
 
 				getCacheIdsForNextEntity();

@@ -236,6 +236,7 @@ namespace Addins
 			// The token values are read once here and kept for the life of the addin.
 			_accesstoken = Config.get_Value("oauth_token", null).ToString();
 			_accesstokensecret = Config.get_Value("oauth_token_secret", null).ToString();
+			maximmoapi = new MaxImmoAPI(_accesstoken, _accesstokensecret) { logging = AddLogRow };
 		}
 
 		/// <summary>

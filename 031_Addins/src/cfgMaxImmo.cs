@@ -208,7 +208,8 @@ namespace Addins
 
         public override void Test()
         {
-
+            int users = MaxImmoAPI.Test(new OAuth.Authenticator.RequestAuthenticator(auth.oauth_comsumer_key, auth.oauth_consumerSecret, auth.accesstoken.oauth_token, auth.accesstoken.oauth_token_secret));
+            ShowMessageBox(users < 0 ? "Test failed." : "Test succeeded! <1> users.", AddinName, MessageBoxButtons.OK, users < 0 ? MessageBoxIcon.Exclamation : MessageBoxIcon.Asterisk, users.ToString());
         }
 
         string urlEncodeAndFormat(string format, params Object[] args)
@@ -277,7 +278,7 @@ namespace Addins
             this.buttonConnect.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.buttonConnect.Location = new Point(267, 43);
             this.buttonConnect.Name = "buttonConnect";
-            this.buttonConnect.Size = new Size(82, 23);
+            this.buttonConnect.Size = new Size(82, 27); // Mono draws no caption on a 23-high button at this font
             this.buttonConnect.TabIndex = 35;
             this.buttonConnect.Text = "Connect";
             this.buttonConnect.UseVisualStyleBackColor = true;

@@ -101,7 +101,7 @@ namespace CrmAddin.Legacy
         /// <summary>
         /// A record by Id (GetContactData), else a lookup: the number with its area's prefixes,
         /// names as Who, places as Where, other words as What, the email, and Offset + Count rows,
-        /// of which the first Offset are skipped. No data gives no records.
+        /// of which the first Offset are skipped. No data (NODATA, DATAERROR) gives no records.
         /// </summary>
         public Task<AddressBookRecord[]> Search(SearchParameters parameters) => Call(() =>
         {
@@ -129,7 +129,7 @@ namespace CrmAddin.Legacy
             var result = Legacy.Lookup(values);
             if (!result.Success)
             {
-                if (result.ErrorCode == "NODATA")
+                if (result.ErrorCode == "NODATA" || result.ErrorCode == "DATAERROR")
                     return new AddressBookRecord[0];
                 throw new InvalidOperationException("Lookup failed: " + result.DebugOutput());
             }

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Addins;
 using IXRIRIX.Common.CrmAddin;
 using IXRIRIX.Common.Storage;
 using UCClient;
@@ -12,9 +12,10 @@ namespace CrmAddin.Legacy
 {
     /// <summary>
     /// The settings of a legacy add-in: one button per configuration page it lists
-    /// (ConfigurationControls\PageN\{Id, Name}). A button shows the page (the ConfigBase control
-    /// the add-in gives for the page id) in a dialog with Test, OK and Cancel; OK takes the page's
-    /// values into the configuration packet, which is kept in the add-in's storage.
+    /// (ConfigurationControls\PageN\{Id, Name}). A button shows the page (the control the add-in
+    /// gives for the page id: a ConfigBase, or an older page with Config and Test) in a dialog with
+    /// Test, OK and Cancel, or, where the add-in has its own settings dialog (configure), that one;
+    /// OK takes the values into the configuration packet, which is kept in the add-in's storage.
     /// </summary>
     public class LegacyConfiguration : ICrmConfiguration
     {
@@ -58,9 +59,23 @@ namespace CrmAddin.Legacy
 
         private void ShowPage(string id, string name)
         {
-            if (!(_legacy.GetProperty(id) is ConfigBase page))
+            // Nothing configured yet is no configuration to the pages (null), as they expect.
+            var config = _config.SubPackets.Count == 0 ? null : _config;
+
+            // An add-in with its own settings dialog (configure) shows that instead of its page.
+            var configure = _legacy.GetType().GetMethod("configure", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (configure?.DeclaringType != typeof(addinsBase))
+            {
+                if (_legacy.Configure(ref config) == DialogResult.OK)
+                    Apply(config);
                 return;
-            page.Config = _config;
+            }
+
+            // A page is a ConfigBase or an older UserControl page; both have Config and Test.
+            if (!(_legacy.GetProperty(id) is Control control))
+                return;
+            dynamic page = control;
+            page.Config = config;
             using (var form = new Form { Text = $"{_legacy.AddinTitle} - {name}", ClientSize = new System.Drawing.Size(460, 380), StartPosition = FormStartPosition.CenterParent })
             {
                 var test = new System.Windows.Forms.Button { Text = "Test" };
@@ -69,15 +84,15 @@ namespace CrmAddin.Legacy
                 var cancel = new System.Windows.Forms.Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
                 var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true };
                 buttons.Controls.AddRange(new Control[] { cancel, ok, test });
-                page.Dock = DockStyle.Fill;
-                form.Controls.Add(page);
+                control.Dock = DockStyle.Fill;
+                form.Controls.Add(control);
                 form.Controls.Add(buttons);
                 form.AcceptButton = ok;
                 form.CancelButton = cancel;
                 if (form.ShowDialog() == DialogResult.OK)
-                    Apply(page.Config);
+                    Apply((dbPacket)page.Config);
                 // The add-in keeps its page for the next time: it must outlive the dialog.
-                form.Controls.Remove(page);
+                form.Controls.Remove(control);
             }
         }
     }

@@ -89,44 +89,60 @@ namespace IXRIRIX.Common.Windows.Controls
 
     /// <summary>
     /// A tree view that shows objects: a node per object, below it its dictionary entries, list items or public
-    /// properties ("Name = value"). <see cref="NodeCreated"/> lets the owner restyle each node (its Tag is the object).
+    /// properties ("Name = value"), made when the node is first expanded (an object's properties may lead on without
+    /// end: an exception's TargetSite, its Module, Assembly, types ...). <see cref="NodeCreated"/> lets the owner
+    /// restyle each node (its Tag is the object).
     /// </summary>
     public class ObjectTreeView : TreeView
     {
-        private const int MaxDepth = 6;
+        /// <summary>The Tag of the stand-in child of a node not yet expanded.</summary>
+        private static readonly object NotFilled = new object();
 
         public event EventHandler<TreeViewEventArgs> NodeCreated;
 
         public TreeNode AddObjectNode(string text, object o)
         {
-            var node = new TreeNode(text) { Tag = o };
+            var node = NewNode(text, o, o);
             Nodes.Add(node);
-            Fill(node, o, 0);
             NodeCreated?.Invoke(this, new TreeViewEventArgs(node));
             return node;
         }
 
-        private TreeNode AddChild(TreeNode parent, string text, object tag, int depth)
+        protected override void OnBeforeExpand(TreeViewCancelEventArgs e)
+        {
+            if (e.Node.Nodes.Count == 1 && e.Node.Nodes[0].Tag == NotFilled)
+            {
+                e.Node.Nodes.Clear();
+                Fill(e.Node, e.Node.Tag is DictionaryEntry de ? de.Value : e.Node.Tag);
+            }
+            base.OnBeforeExpand(e);
+        }
+
+        private static TreeNode NewNode(string text, object tag, object o)
         {
             var node = new TreeNode(text) { Tag = tag };
-            parent.Nodes.Add(node);
-            Fill(node, tag is DictionaryEntry de ? de.Value : tag, depth + 1);
-            NodeCreated?.Invoke(this, new TreeViewEventArgs(node));
+            if (!(o == null || o is string || o.GetType().IsPrimitive || o is Enum || o is DateTime || o is Guid || o is decimal))
+                node.Nodes.Add(new TreeNode { Tag = NotFilled });
             return node;
         }
 
-        private void Fill(TreeNode node, object o, int depth)
+        private void AddChild(TreeNode parent, string text, object tag)
         {
-            if (o == null || depth >= MaxDepth || o is string || o.GetType().IsPrimitive || o is Enum || o is DateTime || o is Guid
-                || o is decimal) return;
+            var node = NewNode(text, tag, tag is DictionaryEntry de ? de.Value : tag);
+            parent.Nodes.Add(node);
+            NodeCreated?.Invoke(this, new TreeViewEventArgs(node));
+        }
+
+        private void Fill(TreeNode node, object o)
+        {
             switch (o)
             {
                 case IDictionary dictionary:
-                    foreach (DictionaryEntry entry in dictionary) AddChild(node, $"{entry.Key} = {entry.Value}", entry, depth);
+                    foreach (DictionaryEntry entry in dictionary) AddChild(node, $"{entry.Key} = {entry.Value}", entry);
                     return;
                 case IEnumerable items:
                     var i = 0;
-                    foreach (var item in items) AddChild(node, $"[{i++}] {item}", item, depth);
+                    foreach (var item in items) AddChild(node, $"[{i++}] {item}", item);
                     return;
             }
             foreach (var p in o.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public).Where(p => p.GetIndexParameters().Length == 0))
@@ -140,7 +156,7 @@ namespace IXRIRIX.Common.Windows.Controls
                 {
                     value = e.GetBaseException().Message;
                 }
-                AddChild(node, $"{p.Name} = {value}", value, depth);
+                AddChild(node, $"{p.Name} = {value}", value);
             }
         }
     }

@@ -3,156 +3,199 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
-using Button = System.Windows.Forms.Button;
-using TextBox = System.Windows.Forms.TextBox;
+using Addins;
 using CrmAddin.Legacy;
+using CrmAddins.Telleren;
 using IXRIRIX.Common.CrmAddin;
 using IXRIRIX.Common.IO;
-using IXRIRIX.Common.Localization;
 using IXRIRIX.Common.Storage;
+using IXRIRIX.Common.Windows.Controls;
+using IXRIRIX.Common.Windows.CrmAddins;
+using StubServers.Crm;
 using UCClient;
 using Xunit;
+using static Integrator.Tests.TestApp.TellerenAppTests;
+using Button = System.Windows.Forms.Button;
+using SearchParameters = IXRIRIX.Common.Core.SearchParameters;
+using TextBox = System.Windows.Forms.TextBox;
 
 namespace Integrator.Tests.TestApp
 {
-    /// <summary>A small legacy directory: its contacts come from the configured "Entries" (name;company;phone, '|' between).</summary>
-    public class TestLegacyDirectory : ContactsBase
-    {
-        private List<ContactHelper.Contact> _contacts;
-        private int _next;
-
-        public static readonly List<string> Shown = new List<string>();
-
-        protected override void LoadCore() =>
-            _contacts = Config.get_Value("Entries", "").ToString().Split('|').Select((e, i) =>
-            {
-                var parts = e.Split(';');
-                var c = new ContactHelper.Contact { Id = "C" + i, ContactName = parts[0], CompanyName = parts[1] };
-                c.Telephones.Add(new ContactHelper.TelephoneNumber(ContactHelper.TelephoneNames.Work, parts[2]));
-                var address = new ContactHelper.Address { Town = "Leeds", PostalCode = "LS1" };
-                address.AddStreet("1 Park Row");
-                c.Addresses.Add(address);
-                return c;
-            }).ToList();
-
-        protected override dbPacket ConfigurationControls =>
-            new dbPacket(XmlHelper.StringToElement("<ConfigurationControls><Page1><Id>ConfigTestDirectory</Id><Name>Directory</Name></Page1></ConfigurationControls>"));
-
-        protected override object GetPropertyCore(string name) =>
-            name == "CAPABILITIES" ? new dbPacket("Capabilities", "Cache=Yes,Live=Yes")
-            : name == "ConfigTestDirectory" ? ConfigPage ?? (ConfigPage = new TestDirectoryPage())
-            : null;
-
-        /// <summary>Matches stored numbers by their national significant part, as the directory keeps them ("0113 496 0000").</summary>
-        protected override dbResult FindCore(SearchParameters search)
-        {
-            var results = new SearchResults();
-            foreach (var c in _contacts.Where(c => new string(c.Telephones[0].Number.Where(char.IsDigit).ToArray()).TrimStart('0') == search.Telephone?.SignificantNumber))
-                results.Add(c);
-            return results;
-        }
-
-        protected override dbPacket GetContactDataCore(string id) => _contacts.FirstOrDefault(c => c.Id == id)?.Packet;
-
-        protected override dbResult ActionShowContact(string id)
-        {
-            Shown.Add(id);
-            return ErrSuccess;
-        }
-
-        protected override void CacheStartCore() => _next = 0;
-
-        protected override dbResult CacheRecordCore() => _next < _contacts.Count ? new dbResult("SUCCESS", _contacts[_next++].Packet) : EndOfCache;
-    }
-
-    /// <summary>The directory's configuration page: the entries in one box; Test counts them.</summary>
-    public class TestDirectoryPage : global::Addins.ConfigBase
-    {
-        public readonly TextBox Entries = new TextBox();
-
-        public string Tested;
-
-        public TestDirectoryPage() => Controls.Add(Entries);
-
-        public override dbPacket ConfigCore
-        {
-            get
-            {
-                var config = base.ConfigCore;
-                config["Entries"] = Entries.Text;
-                return config;
-            }
-            set => Entries.Text = value?.get_Value("Entries", "").ToString();
-        }
-
-        public override void Test() => Tested = Entries.Text.Split('|').Length + " entries";
-    }
-
-    /// <summary>Job 17 (legacy part): a legacy directory add-in through CrmAddin.Legacy.</summary>
+    /// <summary>Job 17 (legacy part): the legacy add-ins of the Addins assembly through CrmAddin.Legacy, as the host finds, configures and loads them.</summary>
     public class LegacyAddinTests
     {
-        [Fact]
-        public void LegacyAddin_IsConfiguredOnItsPage_LooksUpByNumber_CachesAndShowsTheContact() => TellerenAppTests.OnUiThread(() =>
+        /// <summary>A legacy add-in as the host makes it (its type as WindowsLegacyClient finds it), with its storage holding <paramref name="config"/>.</summary>
+        internal static (LegacyAddin Addin, IKeyValueStorage Storage) Create(string typeName, dbPacket config = null)
         {
-            var storage = new FileKeyValueStorageFactory(new FileName(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")))).GetCrmAddinStorage("legacy-1");
-            var type = new CrmAddinType(typeof(TestLegacyDirectory).FullName, typeof(TestLegacyDirectory).Assembly.Location, true);
-            using (var addin = new LegacyAddin("legacy-1", type, null))
+            var type = new WindowsLegacyClient().EnumerateAddins().Single(i => i.Type.TypeFullName == typeName).Type;
+            var id = Guid.NewGuid().ToString("N");
+            var storage = new FileKeyValueStorageFactory(new FileName(Path.Combine(Path.GetTempPath(), id))).GetCrmAddinStorage(id);
+            if (config != null)
+                storage.SetString(LegacyAddin.ConfigKey, config.OuterXml).Wait();
+            return (new LegacyAddin(id, type, null), storage);
+        }
+
+        /// <summary>Clicks the configuration's page button; each modal window that opens goes to <paramref name="handle"/>, which closes it. Gives their titles.</summary>
+        private static List<string> ShowPage(ICrmConfiguration config, Action<Form> handle)
+        {
+            var seen = new List<Form>();
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
             {
-                // Configuration: the page's button shows the add-in's page; the user fills it in, tests it and presses OK.
-                var config = addin.CreateConfiguration();
-                config.LoadConfig(storage).Wait();
-                var pageButton = (IXRIRIX.Common.CrmAddin.Button)config.Controls.Single();
-                Assert.Equal("Directory...", pageButton.Label);
-                TestDirectoryPage page = null;
-                var timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
+                var dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (dialog == null || seen.Contains(dialog))
+                    return;
+                seen.Add(dialog);
+                handle(dialog);
+            };
+            timer.Start();
+            ((IXRIRIX.Common.CrmAddin.Button)config.Controls.Single()).OnClick();
+            timer.Dispose();
+            return seen.Select(f => f.Text).ToList();
+        }
+
+        [Fact]
+        public void HubSpot_IsConfiguredOnItsPage_CachesAndFetchesItsRecords() => OnUiThread(() =>
+        {
+            using (var server = new HubSpotServer())
+            {
+                global::Addins.Properties.Settings.Default.HubspotApiUrl = $"http://127.0.0.1:{server.Start(0)}/";
+                var (addin, storage) = Create("Addins.Hubspot");
+                using (addin)
                 {
-                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                    page = dialog?.Controls.OfType<TestDirectoryPage>().Single();
-                    if (page == null)
-                        return;
-                    timer.Stop();
-                    page.Entries.Text = "Ann Lee;Acme;0113 496 0000|Bob Ray;Initech;0207 946 0111";
-                    dialog.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == "Test").PerformClick();
-                    ((Button)dialog.AcceptButton).PerformClick();
-                };
-                timer.Start();
-                pageButton.OnClick();
-                Assert.Equal("2 entries", page.Tested);
-                config.SaveConfig(storage).Wait();
-                System.Threading.Tasks.Task.Run(() => Run(addin, storage)).GetAwaiter().GetResult();
+                    // The user types the key on the add-in's page and presses OK.
+                    var config = addin.CreateConfiguration();
+                    config.LoadConfig(storage).Wait();
+                    Assert.Equal("Configuration...", ((IXRIRIX.Common.CrmAddin.Button)config.Controls.Single()).Label);
+                    ShowPage(config, dialog =>
+                    {
+                        var page = dialog.Controls.OfType<ConfigHubspot>().Single();
+                        Field<TextBox>(page, "textBoxPassword").Text = "demo-key";
+                        page.Controls.OfType<CheckedListBox>().Single().SetItemChecked(1, true);
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    });
+                    config.SaveConfig(storage).Wait();
+                    Task.Run(() => Run(addin, storage)).GetAwaiter().GetResult();
+                }
             }
         });
 
-        /// <summary>Loaded with the saved configuration: lookup, show contact, cache.</summary>
-        private static async System.Threading.Tasks.Task Run(LegacyAddin addin, IKeyValueStorage storage)
+        /// <summary>Loaded with the saved configuration: the cache, a record by its id, a record the add-in can't open.</summary>
+        private static async Task Run(LegacyAddin addin, IKeyValueStorage storage)
         {
             await addin.Load(storage);
 
-            // The caller's number in E.164 with its area: the add-in gets the area's prefixes and finds the national form.
-            var caller = new PhoneNumber("+441134960000", "01134960000", "+44 113 496 0000", new Area("44", "United Kingdom", "44"));
-            var found = await addin.Search(new IXRIRIX.Common.Core.SearchParameters { TelephoneNumber = caller, Count = 5 });
-            var ann = Assert.Single(found);
-            Assert.Equal(("C0", "Ann Lee", "Acme"), (ann.Id, ann.ContactName, ann.CompanyName));
-            Assert.Equal("0113 496 0000", ann.Fields.Single(f => f.Descriptor.FieldType == FieldType.Telephone).Value);
-            Assert.Equal("1 Park Row, Leeds, LS1", ann.Fields.Single(f => f.Descriptor.WellKnownName == FieldWellKnownName.Address).Value);
-            Assert.Empty(await addin.Search(new IXRIRIX.Common.Core.SearchParameters { TelephoneNumber = new PhoneNumber("+15550100", "+15550100", "+15550100", null) }));
-            Assert.Equal("Bob Ray", (await addin.Search(new IXRIRIX.Common.Core.SearchParameters { Id = "C1" })).Single().ContactName);
-
-            // Opening the record goes to the add-in's show-contact.
-            await addin.DoAction(ann.GetActions().Single());
-            Assert.Contains("C0", TestLegacyDirectory.Shown);
-
-            // The cache is read whole: Reset, then the records, one page at a time.
-            var cursor = addin.GetCursor(new CursorParameters { MaxPageSize = 1 });
+            // The cache is read whole, a page at a time: Reset, then the records.
+            var cursor = addin.GetCursor(new CursorParameters { MaxPageSize = 2 });
             var pages = new List<CursorOperation[]>();
             do
                 pages.Add(await cursor.MoveNext(CancellationToken.None));
             while (pages.Last().Length > 0);
-            Assert.Equal(new[] { "Reset Add", "Add", "" }, pages.Select(p => string.Join(" ", p.Select(o => o.OperationType))));
-            Assert.Equal("Bob Ray", pages[1][0].Record.ContactName);
+            Assert.Equal(new[] { "Reset Add Add", "Add", "" }, pages.Select(p => string.Join(" ", p.Select(o => o.OperationType))));
+            var ada = pages[0][1].Record;
+            Assert.Equal(("Contacts:101", "Ada Lovelace", "Analytical Engines"), (ada.Id, ada.ContactName, ada.CompanyName));
+            Assert.Equal("+44 20 7946 0101", ada.Fields.Single(f => f.Descriptor.FieldType == FieldType.Telephone).Value);
+            Assert.Equal("London", ada.Fields.Single(f => f.Descriptor.WellKnownName == FieldWellKnownName.Address).Value);
+
+            Assert.Equal("Analytical Engines", (await addin.Search(new SearchParameters { Id = "Companies:5001" })).Single().CompanyName);
+            var e = await Assert.ThrowsAsync<InvalidOperationException>(() => addin.DoAction(new AddinAction(new AddressBookRecord(ada.Type, "Deals:1"), LegacyAddin.ShowContactAction)));
+            Assert.Contains("Do not know how to pop Deals", e.Message);
             await addin.Unload();
         }
+
+        [Fact]
+        public void EachAddinsPage_OpensAsTheAddinOffersIt() => OnUiThread(() =>
+        {
+            // Autotask's page is an older UserControl (Config, Test), shown in the host's dialog.
+            var autotask = (LegacyConfiguration)Create("Addins.Autotask").Addin.CreateConfiguration();
+            var titles = ShowPage(autotask, dialog =>
+            {
+                Field<TextBox>(dialog.Controls.OfType<cfgAutotask>().Single(), "textBoxUsername").Text = "agent";
+                ((Button)dialog.AcceptButton).PerformClick();
+            });
+            Assert.Equal(new[] { "Autotask - Configuration" }, titles);
+            Assert.Equal("agent", autotask.Config["Username"]);
+
+            // Salesforce has its own settings dialog.
+            var salesforce = (LegacyConfiguration)Create("Addins.SalesForce").Addin.CreateConfiguration();
+            titles = ShowPage(salesforce, dialog =>
+            {
+                Field<TextBox>(Field<cfgSalesForce>(dialog, "page"), "textBoxUser").Text = "alice@example.com";
+                ((Button)dialog.AcceptButton).PerformClick();
+            });
+            Assert.Equal(new[] { "Salesforce CRM" }, titles);
+            Assert.Equal("alice@example.com", salesforce.Config["user"]);
+
+            // Zoho CRM with nothing configured yet shows its page, not the sign-in.
+            titles = ShowPage(Create("Addins.ZohoCrm").Addin.CreateConfiguration(), dialog => dialog.DialogResult = DialogResult.Cancel);
+            Assert.Equal(new[] { "Zoho CRM - Configuration" }, titles);
+        });
+
+        [Fact]
+        public async Task WithoutTheirService_AddinsGiveTheirOwnError()
+        {
+            // SuperOffice Online with no entities chosen: its cache is empty.
+            var (superOffice, _) = Create("Addins.SuperOfficeOnline");
+            var ops = await superOffice.GetCursor(new CursorParameters()).MoveNext(CancellationToken.None);
+            Assert.Equal(CursorOperationType.Reset, Assert.Single(ops).OperationType);
+
+            // Salesforce without a saved (machine-protected) password takes its encrypted one and logs in.
+            var config = new dbPacket("Config");
+            config["user"] = "127.0.0.1:alice@example.com";
+            config["EncryptedPassword"] = Utility.EncryptAes("secret", "Salesforce");
+            var (salesforce, storage) = Create("Addins.SalesForce", config);
+            var log = new List<string>();
+            salesforce.Legacy.LogRowAdded += (s, row) => log.Add(row);
+            await Assert.ThrowsAsync<InvalidOperationException>(() => salesforce.Load(storage));
+            Assert.StartsWith("ERROR: Login failed while calling login", log.First());
+        }
+
+        [Fact]
+        public void TestApp_CreatesTheClassBoxesAddin_FillsItsCache_AndShowsAFailureAtOnce() => OnUiThread(() =>
+        {
+            File.Delete(Path.Combine(Path.GetTempPath(), "TELLEREN.settings.json"));
+            var server = new HubSpotServer();
+            global::Addins.Properties.Settings.Default.HubspotApiUrl = $"http://127.0.0.1:{server.Start(0)}/";
+            using (server)
+            using (var form = new MainForm())
+            {
+                form.Show();
+                var addins = Field<ComboBoxEx>(form, "comboBoxAddin");
+                WaitFor(() => addins.Enabled && Field<object>(form, "_demo") != null);
+
+                // Mirage at the top, HubSpot picked in the class box: Create makes HubSpot.
+                addins.SelectedItem = addins.AllItems.Cast<CrmAddinInfo>().Single(i => i.Type.TypeFullName == "Addins.Mirage");
+                var classes = Field<ComboBox>(form, "comboBoxClass");
+                classes.SelectedIndex = classes.FindStringExact("Addins.Hubspot");
+                Field<Button>(form, "buttonCreate").PerformClick();
+                WaitFor(() => Field<Button>(form, "buttonLoad").Enabled);
+                var addin = Field<LegacyAddin>(form, "_addin");
+                Assert.IsType<Hubspot>(addin.Legacy);
+
+                // Its key as its page keeps it; loaded, the Cache button reads the whole cache.
+                var config = new dbPacket("Config");
+                config["EncryptedPassword"] = Utility.EncryptAes("demo-key", "Hubspot");
+                config.get_SubPacket("entities").AppendValues("Contacts,Companies");
+                Field<IKeyValueStorageFactory>(form, "_keyValueStorageFactory").GetCrmAddinStorage(addin.Id).SetString(LegacyAddin.ConfigKey, config.OuterXml).Wait();
+                Field<Button>(form, "buttonLoad").PerformClick();
+                Field<TabControl>(form, "tabControl1").SelectedTab = Field<TabPage>(form, "tabPageCursor");
+                var cache = Field<Button>(form, "buttonCache");
+                WaitFor(() => cache.Enabled);
+                cache.PerformClick();
+                var log = Field<ObjectTreeView>(form, "_treeView1");
+                WaitFor(() => log.Nodes.Cast<TreeNode>().Any(n => n.Text.StartsWith("Reached end of cursor")));
+                Assert.StartsWith("Progress: 3 added", Field<Label>(form, "labelCursorProgress").Text);
+
+                // With the service gone the cache fails: its exception shows at once, its properties when opened.
+                server.Dispose();
+                cache.PerformClick();
+                WaitFor(() => log.Nodes.Cast<TreeNode>().Any(n => n.Text.StartsWith("CACHE FAILED")));
+                var failed = log.Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith("CACHE FAILED"));
+                failed.Expand();
+                Assert.Contains(failed.Nodes.Cast<TreeNode>(), n => n.Text.StartsWith("Message = Legacy cache failed"));
+            }
+        });
     }
 }

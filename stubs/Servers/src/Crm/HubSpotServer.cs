@@ -93,7 +93,7 @@ namespace StubServers.Crm
                 return (401, Error("The API key provided is invalid."));
             var path = request.Url.AbsolutePath.Trim('/').Split('/');
             var wanted = q.GetValues("property");
-            switch (string.Join("/", path.Take(4)))
+            switch (string.Join("/", path.Take(path[0] == "companies" ? 3 : 4)))
             {
                 case "integrations/v1/me":
                     return (200, new JObject { ["portalId"] = portal });
