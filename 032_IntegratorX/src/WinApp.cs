@@ -10,8 +10,13 @@ using Autofac.Features.GeneratedFactories;
 using CrmAddin.Legacy;
 using IntegratorX.Properties;
 using IntegratorX.Shared;
+using Device.NetSapiens;
 using Device.Sip;
 using Device.UcOne;
+using Device.UcServer;
+using Device.VeldeDor;
+using Device.Webex;
+using Device.Xsi;
 using MyWebWindow;
 using MyWebWindow.Native;
 using MyWebWindow.WinformsCef;
@@ -123,8 +128,7 @@ namespace IntegratorX
                         // tray view.
                         builder.RegisterType<WindowsTrayView>().AsSelf().Named<IView>("ViewRole.Main").ExternallyOwned();
 
-                        builder.RegisterType<SipProvider>().AsImplementedInterfaces().SingleInstance();
-                        builder.RegisterType<UcOneProvider>().AsImplementedInterfaces().SingleInstance();
+                        RegisterProviders(builder);
 
                         // A single WinApp per scope, so Run and WindowsXViewService share the same
                         // Context.
@@ -137,6 +141,22 @@ namespace IntegratorX
                     }
                 } while (restart);
             }
+        }
+
+        /// <summary>
+        /// The phone systems' providers of a pass: the profile providers the login offers (one
+        /// connection method each) and VeldeDor's credentials provider (its OAuth sign-in).
+        /// </summary>
+        public static void RegisterProviders(ContainerBuilder builder)
+        {
+            builder.RegisterType<SipProvider>().AsImplementedInterfaces().SingleInstance();
+            builder.RegisterType<UcOneProvider>().AsImplementedInterfaces().SingleInstance();
+            builder.RegisterType<CtiXsiProvider>().AsImplementedInterfaces().SingleInstance();
+            builder.RegisterType<UcServerProvider>().AsImplementedInterfaces().SingleInstance();
+            builder.RegisterType<WebexProvider>().AsImplementedInterfaces().SingleInstance();
+            builder.RegisterType<NetSapiensProvider>().AsImplementedInterfaces().SingleInstance();
+            builder.RegisterType<VeldeDorProvider>().AsImplementedInterfaces().SingleInstance();
+            builder.RegisterType<BoomProvider>().AsImplementedInterfaces().SingleInstance();
         }
 
         public WinApp(IViewFactory viewFactory)

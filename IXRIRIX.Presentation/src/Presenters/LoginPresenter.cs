@@ -23,19 +23,21 @@ namespace IXRIRIX.Presentation.Presenters
     /// </summary>
     public class LoginPresenter : CommonPresenter
     {
-        /// <summary>Connection method (as the view lists it) → id of the provider that logs in with it.</summary>
-        public static readonly IReadOnlyDictionary<string, string> ProvidersByConnectionMethod = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        /// <summary>
+        /// The connection methods of the profile providers the program holds: the method (as the view
+        /// lists it), its text, the profile provider that logs in with it and the credentials provider
+        /// that first turns the typed credentials into the ones the phone system takes (null: the
+        /// profile provider itself when it is one). A profile provider not named here is its own method.
+        /// </summary>
+        public static readonly IReadOnlyList<(string Method, string Text, string Profile, string Credentials)> KnownConnectionMethods = new[]
         {
-            { nameof(ConnectionMethod.Http), "UcOneProvider" },
-            { nameof(ConnectionMethod.Cti), "CtiXsiProvider" },
-            { "Sip", "SipProvider" },
-        };
-
-        private static readonly Dictionary<string, string> Descriptions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
-        {
-            { nameof(ConnectionMethod.Http), "BroadWorks (HTTP)" },
-            { nameof(ConnectionMethod.Cti), "BroadWorks (CTI)" },
-            { "Sip", "SIP" },
+            (nameof(ConnectionMethod.Http), "BroadWorks (HTTP)", "UcOneProvider", (string)null),
+            (nameof(ConnectionMethod.Cti), "BroadWorks (CTI)", "CtiXsiProvider", null),
+            ("Sip", "SIP", "SipProvider", null),
+            ("UcServer", "UcServer", "UcServerProvider", null),
+            ("Webex", "Webex", "WebexProvider", null),
+            ("NetSapiens", "NetSapiens", "NetSapiensProvider", null),
+            ("VeldeDor", "VeldeDor", "VeldeDorProvider", "BoomProvider"),
         };
 
         public const string UsernameKey = "Login.Username";
@@ -48,6 +50,8 @@ namespace IXRIRIX.Presentation.Presenters
         public const string IgnoreInvalidCertificatesKey = "Login.IgnoreInvalidCertificates";
 
         private readonly ProductCodeDiscovery _discovery;
+        private string _shownMethod;
+        private string _shownServer;
 
         public LoginPresenter(CommonServices services, ProductCodeDiscovery discovery) : base(services)
         {
@@ -59,14 +63,37 @@ namespace IXRIRIX.Presentation.Presenters
         private static string BrandingString(string key, string defaultValue = null) =>
             Branding.Current?.TryGetStringOrDefault(key, null).NullIfEmpty() ?? defaultValue;
 
-        /// <summary>The connection methods whose provider the program has, in the branding's order (LoginConnectionMethodStringArray) when it names them.</summary>
+        private static string[] BrandingList(string key) =>
+            BrandingString(key)?.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).ToArray();
+
+        private static (string Method, string Text, string Profile, string Credentials) MethodOfProvider(string providerId)
+        {
+            var known = KnownConnectionMethods.FirstOrDefault(m => m.Profile == providerId);
+            return known.Method != null ? known : (providerId, providerId, providerId, null);
+        }
+
+        /// <summary>
+        /// The connection methods of the registered profile providers that the branding names
+        /// (ProviderProfileStringArray; all of them when it names none), in the order of
+        /// LoginConnectionMethodStringArray when it names them.
+        /// </summary>
         public IEnumerable<string> AvailableConnectionMethods()
         {
-            var registered = new HashSet<string>(Services.Session.Providers.OfType<IProfileProvider>().Select(p => p.Id));
-            var methods = BrandingString("LoginConnectionMethodStringArray")?.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim())
-                          ?? ProvidersByConnectionMethod.Keys;
-            return methods.Where(m => ProvidersByConnectionMethod.TryGetValue(m, out var id) && registered.Contains(id)).ToArray();
+            var profiles = BrandingList("ProviderProfileStringArray");
+            var methods = Services.Session.Providers.OfType<IProfileProvider>().Select(p => p.Id)
+                .Where(id => profiles == null || profiles.Contains(id, StringComparer.OrdinalIgnoreCase))
+                .Select(id => MethodOfProvider(id).Method).ToArray();
+            var order = BrandingList("LoginConnectionMethodStringArray");
+            return order == null ? methods : order.Select(o => methods.FirstOrDefault(m => string.Equals(m, o, StringComparison.OrdinalIgnoreCase))).Where(m => m != null).ToArray();
         }
+
+        /// <summary>The registered connection method of that name; its Method is null when there is none.</summary>
+        private (string Method, string Text, string Profile, string Credentials) Method(string method) =>
+            Services.Session.Providers.OfType<IProfileProvider>().Select(p => MethodOfProvider(p.Id))
+                .FirstOrDefault(m => string.Equals(m.Method, method, StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>The server the last login with this method used, else the branding's.</summary>
+        private static string ServerOf(string method) => Prefs.GetString(ServerKey, method) ?? BrandingString("ProfileServerString");
 
         protected override void BindView(IView view)
         {
@@ -74,7 +101,7 @@ namespace IXRIRIX.Presentation.Presenters
                 return;
 
             var methods = AvailableConnectionMethods().ToArray();
-            f.ConnectionMethods = methods.Select(m => new EnumViewModel(m, Descriptions[m])).ToArray();
+            f.ConnectionMethods = methods.Select(m => new EnumViewModel(m, Method(m).Text)).ToArray();
             var method = Prefs.GetString(ConnectionMethodKey);
             f.SelectedConnectionMethod = methods.FirstOrDefault(m => string.Equals(m, method, StringComparison.OrdinalIgnoreCase)) ?? methods.FirstOrDefault();
             f.DirectoryModes = Enum.GetValues(typeof(DirectoryMode)).Cast<DirectoryMode>().Select(m => new EnumViewModel(m, m.ToString())).ToArray();
@@ -87,7 +114,8 @@ namespace IXRIRIX.Presentation.Presenters
             f.CanChangeServer = true;
             f.ProductCode = _discovery.ProductCode;
             f.CanChangeProductCode = UcEnvironment.CanChangeProductCode;
-            f.Server = Prefs.GetString(ServerKey) ?? BrandingString("ProfileServerString");
+            _shownMethod = f.SelectedConnectionMethod;
+            f.Server = _shownServer = _shownMethod == null ? BrandingString("ProfileServerString") : ServerOf(_shownMethod);
             f.UseProxy = Prefs.GetString(UseProxyKey).To(false);
             f.IgnoreInvalidCertificates = Prefs.GetString(IgnoreInvalidCertificatesKey).To(false);
 
@@ -115,9 +143,14 @@ namespace IXRIRIX.Presentation.Presenters
         {
             // The view's fields are read on the UI thread, before the work leaves it.
             var method = f.SelectedConnectionMethod;
+            // The server shown belongs to the method shown first: another method chosen since logs
+            // in to its own server.
+            var server = f.Server;
+            if (server == _shownServer && !string.Equals(method, _shownMethod, StringComparison.OrdinalIgnoreCase))
+                server = ServerOf(method);
             var creds = new LoginCredentials
             {
-                Server = f.Server,
+                Server = server,
                 Username = f.Username,
                 Password = f.Password,
                 Extension = f.Extension,
@@ -129,15 +162,17 @@ namespace IXRIRIX.Presentation.Presenters
             var ignoreSsl = f.IgnoreInvalidCertificates;
             var directoryMode = f.SelectedDirectoryMode;
 
-            if (method.IsNullOrEmpty() || !ProvidersByConnectionMethod.TryGetValue(method, out var providerId))
+            var chosen = Method(method);
+            if (chosen.Method == null)
                 throw new UserFriendlyException("Choose how to connect.");
             if (UcEnvironment.CanChangeProductCode && !productCode.IsNullOrEmpty() && productCode != _discovery.ProductCode)
                 await _discovery.Discover(productCode).ConfigureAwait(false);
 
-            await Services.Session.Login(creds, providerId, auto: e.IsAuto).ConfigureAwait(false);
+            // The branding's credentials provider (ProviderCredentialsString) before the method's own.
+            await Services.Session.Login(creds, chosen.Profile, BrandingString("ProviderCredentialsString") ?? chosen.Credentials, e.IsAuto).ConfigureAwait(false);
 
             Prefs.SetString(ConnectionMethodKey, method);
-            Prefs.SetString(ServerKey, creds.Server);
+            Prefs.SetString(ServerKey, creds.Server, method);
             Prefs.SetString(DirectoryModeKey, directoryMode);
             Prefs.SetString(UseProxyKey, useProxy.ToString());
             Prefs.SetString(IgnoreInvalidCertificatesKey, ignoreSsl.ToString());

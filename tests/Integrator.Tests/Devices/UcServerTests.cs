@@ -141,7 +141,8 @@ namespace Integrator.Tests.Devices
             await Login("bob", "bob123");
             // Bob has no DDI of his own: it is made from his desk phone's area.
             Assert.Equal("+3120", _session.UserProfile.ExternalTel);
-            Assert.Equal("Team", _session.Licences.Single().Name);
+            // the licence service grants no licence tier: the user logs in unlicensed
+            Assert.Empty(_session.Licences);
             Assert.Single(_session.AvailableDevices);
             await _session.Logout();
 

@@ -182,7 +182,12 @@ namespace StubServers.Sip
                 {
                     data.AddRange(buffer.Take(n));
                     while (SipMsg.TryFrame(data, out var text))
-                        OnMessage(text, flow);
+                    {
+                        if (text.Split('\r')[0].Contains(" HTTP/1."))
+                            ServeControl(text, stream);
+                        else
+                            OnMessage(text, flow);
+                    }
                 }
             }
             catch (Exception)
@@ -190,6 +195,32 @@ namespace StubServers.Sip
                 // connection closed
             }
             client.Close();
+        }
+
+        /// <summary>
+        /// An HTTP request on the TCP port, to the stand-in itself: `POST /stub/incoming?from=LINE&amp;to=ACCOUNT`
+        /// has the line call the registered account (as a caller from outside would).
+        /// </summary>
+        private void ServeControl(string request, NetworkStream stream)
+        {
+            var target = request.Split(' ')[1];
+            var q = System.Web.HttpUtility.ParseQueryString(target.Contains("?") ? target.Substring(target.IndexOf('?')) : "");
+            string status = "200 OK", body;
+            try
+            {
+                if (!target.StartsWith("/stub/incoming"))
+                    throw new InvalidOperationException("no such request");
+                var line = Line(q["from"] ?? "") ?? throw new InvalidOperationException($"{q["from"]} is no line");
+                line.Dial(q["to"] ?? "");
+                body = $"{line.Number} calls {q["to"]}";
+            }
+            catch (InvalidOperationException e)
+            {
+                status = "404 Not Found";
+                body = e.Message;
+            }
+            var bytes = Encoding.UTF8.GetBytes($"HTTP/1.1 {status}\r\nContent-Type: text/plain\r\nContent-Length: {Encoding.UTF8.GetByteCount(body + "\n")}\r\nConnection: close\r\n\r\n{body}\n");
+            stream.Write(bytes, 0, bytes.Length);
         }
 
         public void Dispose()

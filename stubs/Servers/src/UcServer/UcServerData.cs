@@ -5,8 +5,6 @@ namespace StubServers.UcServer
     internal static class UcServerData
     {
         public const string Default = @"<UcServer ExternalAnswerDelayMs='1500'>
-  <Licence Name='Unite' Count='0' />
-  <Licence Name='Team' Count='10' />
   <Policy Id='P1' Agent='1' ViewAb='1' History='1' Forward='1' Control='1' OtherHistory='0' EditOwn='1' Pickup='1' Presence='1' />
   <Equipment Id='E1' LocalArea='3120' LocationCountry='31' />
   <User Id='U1' Username='alice' Password='alice123' Name='Alice Archer' Email='alice@example.test' Department='Sales' Ddi='+31205550201' DeskDevice='201' MobileDevice='601' PolicyId='P1' />

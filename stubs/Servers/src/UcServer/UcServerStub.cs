@@ -233,8 +233,8 @@ namespace StubServers.UcServer
             switch (command)
             {
                 case "REQUESTRESOURCE":
-                    var lic = _data.Elements("Licence").FirstOrDefault(l => l.Attr("Name") == V("Resource"));
-                    return lic == null ? Fail("UnknownResource") : Ok(new XElement("Count", lic.Attr("Count")));
+                    // The stand-in of the licence service: it grants no licence.
+                    return Fail("NoLicence");
                 case "GET":
                     return Get(entity, rq);
                 case "MONITOR":
