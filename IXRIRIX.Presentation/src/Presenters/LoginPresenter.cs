@@ -75,14 +75,15 @@ namespace IXRIRIX.Presentation.Presenters
         /// <summary>
         /// The connection methods of the registered profile providers that the branding names
         /// (ProviderProfileStringArray; all of them when it names none), in the order of
-        /// LoginConnectionMethodStringArray when it names them.
+        /// LoginConnectionMethodStringArray when it names them, else in the order above.
         /// </summary>
         public IEnumerable<string> AvailableConnectionMethods()
         {
             var profiles = BrandingList("ProviderProfileStringArray");
-            var methods = Services.Session.Providers.OfType<IProfileProvider>().Select(p => p.Id)
-                .Where(id => profiles == null || profiles.Contains(id, StringComparer.OrdinalIgnoreCase))
-                .Select(id => MethodOfProvider(id).Method).ToArray();
+            var registered = Services.Session.Providers.OfType<IProfileProvider>().Select(p => p.Id)
+                .Where(id => profiles == null || profiles.Contains(id, StringComparer.OrdinalIgnoreCase)).ToArray();
+            var methods = KnownConnectionMethods.Where(k => registered.Contains(k.Profile)).Select(k => k.Method)
+                .Concat(registered.Where(id => KnownConnectionMethods.All(k => k.Profile != id))).ToArray();
             var order = BrandingList("LoginConnectionMethodStringArray");
             return order == null ? methods : order.Select(o => methods.FirstOrDefault(m => string.Equals(m, o, StringComparison.OrdinalIgnoreCase))).Where(m => m != null).ToArray();
         }

@@ -45,8 +45,10 @@ namespace IXRIRIX.Presentation.Presenters
                 var bytes = Branding.Current?.GetByteArray(key);
                 if (bytes == null || bytes.Length == 0)
                     return null;
+                // A 32-bit copy, kept: under Mono the icon made from its handle draws from it (from a
+                // disposed or palette bitmap the tray icon fails to show).
                 using (var bmp = new Bitmap(new MemoryStream(bytes)))
-                    return Icon.FromHandle(bmp.GetHicon());
+                    return Icon.FromHandle(new Bitmap(bmp).GetHicon());
             }
             catch (Exception e)
             {
