@@ -62,7 +62,8 @@ namespace IXRIRIX.Common.Windows.OAuth
                 }
                 catch (Exception e)
                 {
-                    Logger.Exception(e);
+                    // Without a browser the user opens the address by hand: it is in the window and the log.
+                    Logger.Warning($"No browser for the sign-in ({e.Message}): open {url}");
                     form.ShowAddress(url);
                 }
                 var code = WaitForCode(listener, state);

@@ -146,12 +146,15 @@ namespace Integrator.Tests.Client
             Assert.Null(await Login("Webex", null, null, branding));
         }
 
+        /// <summary>The user's lines come with the login, so a call goes out from the user's own line.</summary>
         [Fact]
         public async Task NetSapiens()
         {
             var branding = $"ProfileServerString=http://{Serve(new NetSapiensServer { EventsUrl = NetSapiensTests.EventServer.Url })}";
             Assert.IsType<AuthoritiveFailureException>(await Login("NetSapiens", "1001@stub.ns", "wrong", branding));
             Assert.Null(await Login("NetSapiens", "1001@stub.ns", "secret1", branding));
+            // the call is placed from the user's own line (a dialing endpoint of the platform)
+            await _session.MergedCallHub.MakeCall((PreparedNumber)"1002", _session.DeviceHub.PreferredDialingEndpointOrDefault);
         }
 
         /// <summary>VeldeDor's sign-in goes through BoomProvider's OAuth form, which gives the portal credentials.</summary>

@@ -148,6 +148,8 @@ namespace StubServers.NetSapiens
                 {
                     if (path == "/ns-api/oauth2/token") result = Grant(p);
                     else if (path == "/ns-api") result = Api(p, Authorize(ctx.Request.Headers["Authorization"]));
+                    // the stand-in's own request: an outside caller rings a subscriber (POST /stub/incoming?from=NUMBER&to=USER)
+                    else if (path == "/stub/incoming") result = new { session = OfferCall(p["from"], p["name"] ?? "", p["to"]) };
                     else throw new StubError(404, "no such path");
                 }
             }
