@@ -236,8 +236,9 @@ namespace UC.Domain.Managers
                 {
                     await f.UpdateMyAvailability(availability).ConfigureAwait(false);
                 }
-                catch (NotSupportedException)
+                catch (NotSupportedException e)
                 {
+                    Logger.Info($"Availability {availability.Availability}: {e.Message}");
                 }
             }
         }

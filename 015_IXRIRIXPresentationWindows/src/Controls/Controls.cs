@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using IXRIRIX.Common.Extensions;
 using IXRIRIX.Common.Windows.Controls;
@@ -73,20 +75,26 @@ namespace IXRIRIX.Presentation.Windows.Controls
     public class SearchControl : UserControl
     {
         private readonly WatermarkTextBox _textBox = new WatermarkTextBox { Dock = DockStyle.Fill, BorderStyle = BorderStyle.None, Watermark = "Search" };
-        private readonly Timer _delay = new Timer { Interval = 300 };
         private Color _searchBackColor = Color.White;
+        private CancellationTokenSource _delay;
 
         public SearchControl()
         {
             Controls.Add(_textBox);
-            _textBox.TextChanged += (s, e) =>
+            // A delay on the UI thread's context, not a Windows Forms timer: under Mono those don't
+            // tick while the main form (the hidden tray window) has never been shown.
+            _textBox.TextChanged += async (s, e) =>
             {
-                _delay.Stop();
-                _delay.Start();
-            };
-            _delay.Tick += (s, e) =>
-            {
-                _delay.Stop();
+                _delay?.Cancel();
+                var delay = _delay = new CancellationTokenSource();
+                try
+                {
+                    await Task.Delay(300, delay.Token);
+                }
+                catch (TaskCanceledException)
+                {
+                    return;
+                }
                 DelayedSearchQueryChanged.Raise(this);
             };
             _textBox.EnterPressed += (s, e) => SearchAction.Raise(this, e);
@@ -129,7 +137,7 @@ namespace IXRIRIX.Presentation.Windows.Controls
         {
             if (disposing)
             {
-                _delay.Dispose();
+                _delay?.Cancel();
             }
 
             base.Dispose(disposing);

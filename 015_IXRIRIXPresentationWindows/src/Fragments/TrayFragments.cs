@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using IXRIRIX.Common;
 using IXRIRIX.Common.Extensions;
+using IXRIRIX.Common.Logging;
 using IXRIRIX.Common.Misc;
 using IXRIRIX.Common.Presentation;
 using IXRIRIX.Common.Windows.Utils;
@@ -108,7 +109,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             var panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
             foreach (MainMenuMode m in Enum.GetValues(typeof(MainMenuMode)))
             {
-                var b = new Button { Text = m.ToString(), Tag = m, Width = 46, FlatStyle = FlatStyle.Flat };
+                var b = new Button { Text = m.ToString(), Tag = m, Width = 46, FlatStyle = FlatStyle.Flat, ForeColor = Color.White };
                 b.Click += (s, e) =>
                 {
                     Mode = (MainMenuMode)((Control)s).Tag;
@@ -269,7 +270,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
     /// <summary>
     /// A list of calls of the history (the latest ones in the tray menu).
     /// </summary>
-    public class CallHistoryControlFragment : BaseControl
+    public class CallHistoryControlFragment : BaseControl, ICommonActionsFragment
     {
         private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false, DrawMode = DrawMode.OwnerDrawFixed, ItemHeight = 32 };
         private ObservableCollectionEx<CallHistoryViewModel> _calls;
@@ -286,7 +287,15 @@ namespace IXRIRIX.Presentation.Windows.Fragments
                 var text = DisplayGroups ? $"{c.TranslatedGroupName} {c.TranslatedDateTimeFormatted}" : c.TranslatedDateTimeFormatted;
                 TextRenderer.DrawText(e.Graphics, $"{c.DisplayName}\n{text}", e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Left);
             };
+            // A double click calls the other party back.
+            _list.DoubleClick += (s, e) =>
+            {
+                if (_list.SelectedItem is CallHistoryViewModel c && !(c.OtherParty?.DialString).IsNullOrEmpty())
+                    Action.Raise(this, FragmentActionEventArgs.MakeCall(c.OtherParty.DialString, c.OtherParty, MessageBoxUtils.MakeCallExceptionHandler));
+            };
         }
+
+        public event EventHandler<FragmentActionEventArgs> Action;
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -462,23 +471,34 @@ namespace IXRIRIX.Presentation.Windows.Fragments
     }
 
     /// <summary>
-    /// A browser that sends pages which want a new window to the default browser when
-    /// <see cref="OpenNewWindowsInDefaultBrowser"/> is on.
+    /// The help page's browser: Windows' browser engine can't be had here, so pages are shown by the
+    /// chromium control that stands in for the browser engine (stubs/ChromiumHost), with the
+    /// navigation events the tray menu takes. A page there opens no new windows.
     /// </summary>
-    public class WebBrowserEx : WebBrowser
+    public class WebBrowserEx : ChromiumHost.ChromiumControl
     {
         [DefaultValue(false)]
         public bool OpenNewWindowsInDefaultBrowser { get; set; }
 
-        protected override void OnNewWindow(CancelEventArgs e)
+        public event WebBrowserNavigatingEventHandler Navigating;
+
+        public event WebBrowserDocumentCompletedEventHandler DocumentCompleted;
+
+        public new void Navigate(string url)
         {
-            base.OnNewWindow(e);
-            var url = StatusText;
-            if (OpenNewWindowsInDefaultBrowser && Uri.IsWellFormedUriString(url, UriKind.Absolute))
+            var e = new WebBrowserNavigatingEventArgs(new Uri(url), null);
+            Navigating?.Invoke(this, e);
+            if (e.Cancel)
+                return;
+            try
             {
-                e.Cancel = true;
-                Common.Platform.Platform.Current.OpenUrlInBrowser(url);
+                base.Navigate(url);
             }
+            catch (Exception ex)
+            {
+                Logger.Warning($"Help page {url}: {ex.Message}");
+            }
+            DocumentCompleted?.Invoke(this, new WebBrowserDocumentCompletedEventArgs(new Uri(url)));
         }
     }
 

@@ -52,9 +52,15 @@ namespace MyWebWindow.WinformsCef
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// The program ends: the browser engine is shut, and the process ends once Main has returned,
+        /// as on Windows. Mono would wait there for pool threads it cannot stop (work blocked inside a
+        /// finally, where Mono's sockets run their callbacks).
+        /// </summary>
         public void Destroy()
         {
             ChromiumProcess.Shutdown();
+            System.AppDomain.CurrentDomain.ProcessExit += (s, e) => System.Environment.Exit(System.Environment.ExitCode);
         }
 
         public IEnumerable<Screen> Screens =>

@@ -3,9 +3,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using IXRIRIX.Common;
 using IXRIRIX.Common.Core;
+using IXRIRIX.Common.Branding;
 using IXRIRIX.Common.CrmAddin;
 using IXRIRIX.Common.Device;
 using IXRIRIX.Common.Device.Features;
+using IXRIRIX.Common.Extensions;
 using IXRIRIX.Common.Misc;
 using IXRIRIX.Common.Presentation;
 using IXRIRIX.Presentation;
@@ -24,7 +26,8 @@ namespace IntegratorX.Shared
     /// binds only what every presenter does): the address-book search in the directory and the CRM
     /// add-ins, the recent calls, the own availability, the line calls are made from (the session's
     /// default line when the devices list none), the call centres and agent state of the agent
-    /// feature, and what every presenter does (open views, dial, quit). Its own tray icon stays
+    /// feature, the help page (branding ExternalHelpUrlString, {0} the text searched) and what every
+    /// presenter does (open views, dial, quit). Its own tray icon stays
     /// hidden: the X tray's icon opens it, and the X tray's handler takes the event-bus messages.
     /// </summary>
     public class TrayMenuPresenter : CommonPresenter
@@ -76,16 +79,14 @@ namespace IntegratorX.Shared
             lines.DialingEndpoints = endpoints.Select(ep => new EnumViewModel(ep.Id, ep.Name)).ToArray();
             lines.PreferredDialingEndpointChanged += (s, e) => hub.PreferredDialingEndpoint = endpoints.First(ep => ep.Id == lines.PreferredDialingEndpointId);
 
-            var agent = devices.Select(d => d.AgentFeature()).FirstOrDefault(a => a != null);
-            if (agent == null)
-                return;
-            var acd = menu.Fragments.OfType<AcdFullControlFragment>().Single();
-            acd.AgentStates = agent.SupportedAgentStates.Select(a => new AgentStateViewModel(a.State.ToString(), a)).ToArray();
-            acd.SelectedAgentState = agent.AgentState?.AgentState.ToString();
-            agent.AgentStateChanged += (s, e) => OnUi(() => acd.SelectedAgentState = agent.AgentState?.AgentState.ToString());
-            acd.ChangeAgentState += (s, e) => RunAsync(e, () => agent.ChangeState(new AgentStatePair(e.AgentState.AgentState.State)));
-            RunAsync(new AsyncEventArgs(), async () => acd.CallCenters = new ObservableCollectionEx<CallCenterViewModel>(
-                (await agent.FetchCallCenters()).Select(c => new CallCenterViewModel(c, CallCenterLevel.Group))));
+            var help = Branding.Current?.TryGetStringOrDefault("ExternalHelpUrlString");
+            menu.SearchTextChanged += (s, e) =>
+            {
+                if (!help.IsNullOrEmpty())
+                    menu.OpenUrl(string.Format(help, Uri.EscapeDataString(menu.SearchText ?? "")));
+            };
+
+            ServeCallCentre(menu.Fragments.ToArray());
         }
 
         /// <summary>

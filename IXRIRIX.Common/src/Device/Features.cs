@@ -203,7 +203,22 @@ namespace IXRIRIX.Common.Device.Features
             MyAvailabilityChanged?.Invoke(this, new AvailabilityPairEventArgs(availability));
 
         public virtual Task<AvailabilityPair> FetchMyAvailability() => Task.FromResult(new AvailabilityPair(Availability.Unknown));
-        public virtual Task UpdateMyAvailability(AvailabilityPair availability) => Task.FromException(new NotSupportedException());
+
+        /// <summary>
+        /// A device without a presence of its own sets what its code can: its do-not-disturb service,
+        /// on for DoNotDisturb and off for any other choice.
+        /// </summary>
+        public virtual async Task UpdateMyAvailability(AvailabilityPair availability)
+        {
+            var settings = Device.ProfileSettingsFeature() ?? throw new NotSupportedException(Device.DeviceType + " sets no availability");
+            var dnd = (DoNotDisturbProfileSetting)await settings.FetchSetting(typeof(DoNotDisturbProfileSetting)).ConfigureAwait(false);
+            var on = availability.Availability == Availability.DoNotDisturb;
+            if (dnd.Enabled == on)
+                return;
+            dnd.Enabled = on;
+            await settings.UpdateSetting(dnd).ConfigureAwait(false);
+        }
+
         public virtual Task<Peer[]> FetchPeers() => Task.FromResult(new Peer[0]);
         public virtual Task<Peer> FetchPeerById(string id) => Task.FromException<Peer>(new NotSupportedException());
         public virtual Task<PeerProfile> FetchPeerProfile(Peer peer) => Task.FromResult<PeerProfile>(null);

@@ -20,11 +20,13 @@ namespace IXRIRIX.Presentation.Presenters
     /// The call toolbar: the session's calls, kept current as they change, the other party of each
     /// with the CRM records the add-ins found for it; the call actions the toolbar asks for (answer,
     /// hang up, hold, transfers, conference, digits) go through the merged call hub manager, making
-    /// a call through CommonPresenter. The toolbar is given the call-control capability.
+    /// a call through CommonPresenter. The toolbar is given the call-control capability, and for an
+    /// agent the call-centre parts (agent state, queues, outgoing numbers, outcomes).
     /// </summary>
     public class CallToolbarPresenter : CommonPresenter
     {
         private static readonly ISet<AppCap> Caps = new HashSet<AppCap> { AppCap.AgileCallControlUi };
+        private static readonly AppCap[] CallCentreCaps = { AppCap.ShowCallCentresFragment, AppCap.SetAgentState, AppCap.SetOutgoingSet, AppCap.SetOutcome };
 
         private readonly IMergedCallHubManager _calls;
         private readonly ICrmAddinManager _crm;
@@ -56,8 +58,9 @@ namespace IXRIRIX.Presentation.Presenters
 
             foreach (var actions in fragments.OfType<ICallActionsFragment>())
                 actions.CallAction += OnCallAction;
+            var caps = ServeCallCentre(fragments) == null ? Caps : new HashSet<AppCap>(Caps.Concat(CallCentreCaps));
             var capsFragments = fragments.OfType<IAppCapsFragment>().ToArray();
-            OnUi(() => capsFragments.ForEach(f => f.ApplyCaps(Caps)));
+            OnUi(() => capsFragments.ForEach(f => f.ApplyCaps(caps)));
         }
 
         private void OnMergedCallsChanged(object sender, System.EventArgs e) => OnUi(ShowCalls);

@@ -3,14 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using IXRIRIX.Common;
 using IXRIRIX.Common.Application;
 using IXRIRIX.Common.Core;
+using IXRIRIX.Common.Device;
+using IXRIRIX.Common.Device.Features;
 using IXRIRIX.Common.Extensions;
 using IXRIRIX.Common.Logging;
+using IXRIRIX.Common.Misc;
 using IXRIRIX.Common.Presentation;
 using IXRIRIX.Presentation.EventArgs;
 using IXRIRIX.Presentation.Fragments;
 using IXRIRIX.Presentation.Services;
+using IXRIRIX.Presentation.ViewModels;
 using UC.Domain;
 
 namespace IXRIRIX.Presentation.Presenters
@@ -20,11 +25,13 @@ namespace IXRIRIX.Presentation.Presenters
     /// fragments: the fragments' requests (open a view, quit, dial, mail, open a web site), event-bus
     /// messages for the fragments that take them (unless <see cref="TakesEventBusMessages"/> is off),
     /// and the configuration items fragments ask for. The view and its fragments are told they are
-    /// attached once the navigation that made the view is over (the view service gives the view its
-    /// state only after the view handed itself over).
+    /// attached once the navigation that made the view has given it its state (the view service does
+    /// that only after the view handed itself over, and while the page loads the UI thread's queued
+    /// work already runs); a view made outside a navigation, after the current work.
     /// </summary>
     public abstract class CommonPresenter : IViewPresenter
     {
+        [ThreadStatic] private static int _navigations;
         private readonly List<IFragment> _fragments = new List<IFragment>();
         private IView _view;
 
@@ -54,7 +61,18 @@ namespace IXRIRIX.Presentation.Presenters
                     Bind(f);
                 value.Gone += (s, e) => Unbind();
                 BindView(value);
-                OnUi(() => _fragments.ForEach(f => f.Attached()));
+                var fragments = _fragments.ToArray();
+                if (_navigations > 0)
+                {
+                    EventHandler attach = null;
+                    value.StateChanged += attach = (s, e) =>
+                    {
+                        value.StateChanged -= attach;
+                        fragments.ForEach(f => f.Attached());
+                    };
+                }
+                else
+                    OnUi(() => fragments.ForEach(f => f.Attached()));
             }
         }
 
@@ -97,6 +115,60 @@ namespace IXRIRIX.Presentation.Presenters
             }
 
             OnUi(() => e.Completed?.Invoke(failure));
+        }
+
+        /// <summary>
+        /// The call-centre parts among the fragments, from the agent feature of the session's devices:
+        /// the agent's state and the states offered, the call centres (queues) with their outcomes and
+        /// outgoing numbers (after the agent's own), and what the agent asks for (a state, an outcome
+        /// for a call, an outgoing number, a supervisor's assistance). Null when no device has an agent.
+        /// </summary>
+        protected IAgentFeature ServeCallCentre(IFragment[] fragments)
+        {
+            var agent = Services.Session.DeviceHub.Devices.Select(d => d.AgentFeature()).FirstOrDefault(a => a != null);
+            if (agent == null)
+                return null;
+            var states = fragments.OfType<IAgentStateFragment>().ToArray();
+            var numbers = fragments.OfType<IOutgoingNumbersFragment>().ToArray();
+            void ShowState()
+            {
+                foreach (var f in states)
+                    f.SelectedAgentState = agent.AgentState?.AgentState.ToString();
+                foreach (var f in numbers.Where(f => f.OutgoingNumbers != null))
+                    f.SelectedOutgoingNumberId = agent.OutgoingNumberId ?? "";
+            }
+
+            foreach (var f in states)
+            {
+                f.AgentStates = agent.SupportedAgentStates.Select(a => new AgentStateViewModel(a.State.ToString(), a)).ToArray();
+                f.ChangeAgentState += (s, e) => RunAsync(e, () => agent.ChangeState(new AgentStatePair(e.AgentState.AgentState.State)));
+            }
+            foreach (var f in numbers)
+                f.ChangeNumber += (s, e) => RunAsync(e, () => e.Number.IsDefault ? agent.SetDefaultOutgoingNumber() : agent.SetOutgoingNumber(e.Number.Number));
+            foreach (var f in fragments.OfType<IOutcomesFragment>())
+                f.SetOutcome += (s, e) => RunAsync(e, () => Services.Session.DeviceHub.TelephonyFeature().SetOutcome(e.Outcome.OutcomeModel.Code, e.Call.MergedCall.MainCall));
+            foreach (var f in fragments.OfType<ICallCenterActionsFragment>())
+                f.CallCenterAction += (s, e) => RunAsync(e, agent.RequestAssistance);
+            EventHandler changed = (s, e) => OnUi(ShowState);
+            agent.AgentStateChanged += changed;
+            _view.Gone += (s, e) => agent.AgentStateChanged -= changed;
+            ShowState();
+            RunAsync(new AsyncEventArgs(), async () =>
+            {
+                var centres = await agent.FetchCallCenters().ConfigureAwait(false);
+                OnUi(() =>
+                {
+                    foreach (var f in fragments.OfType<ICallCenterListFragment>())
+                        f.CallCenters = new ObservableCollectionEx<CallCenterViewModel>(centres.Select(c => new CallCenterViewModel(c, CallCenterLevel.Group)));
+                    foreach (var f in fragments.OfType<IOutcomesFragment>())
+                        f.Outcomes = centres.SelectMany(c => c.Outcomes).Select(o => new OutcomeViewModel(o, false)).ToArray();
+                    foreach (var f in numbers)
+                        f.OutgoingNumbers = new ObservableCollectionEx<OutgoingNumberViewModel>(centres.SelectMany(c => c.OutgoingNumbers)
+                            .Select(n => new OutgoingNumberViewModel(n, false)).Prepend(new OutgoingNumberViewModel(new OutgoingNumber(null, "", "Own number", null), true)));
+                    ShowState();
+                });
+            });
+            return agent;
         }
 
         private void Bind(IFragment f)
@@ -150,10 +222,17 @@ namespace IXRIRIX.Presentation.Presenters
                 {
                     case FragmentActionEventArgs.ActionType.Navigate:
                         var n = (NavigateFragmentActionEventArgs)e;
-                        if (n.ViewType != null)
-                            await Services.Views.NavigateTo(n.ViewType, this, n.State);
-                        else
-                            await Services.Views.NavigateTo(n.Role, this, n.State);
+                        Task navigation;
+                        _navigations++;
+                        try
+                        {
+                            navigation = n.ViewType != null ? Services.Views.NavigateTo(n.ViewType, this, n.State) : Services.Views.NavigateTo(n.Role, this, n.State);
+                        }
+                        finally
+                        {
+                            _navigations--;
+                        }
+                        await navigation;
                         break;
                     case FragmentActionEventArgs.ActionType.Restore:
                         await Services.Views.Restore(this);

@@ -257,36 +257,42 @@ namespace IXRIRIX.Presentation.ViewModels
         };
 
         private MergedCallModel _mergedCall;
+        private (CallState State, string AcdGroupId, string Outcome, CallAction Actions) _shown;
 
         public MergedCallViewModel(MergedCallModel mergedCall)
         {
             _mergedCall = mergedCall;
+            _shown = Shown(mergedCall);
             Caller = new ContactViewModel(mergedCall.CallerContact);
             Called = new ContactViewModel(mergedCall.CalledContact);
         }
 
+        /// <summary>What the call showed when it was last set (the model reads its live calls).</summary>
+        private static (CallState, string, string, CallAction) Shown(MergedCallModel m) => (m.CallState, m.AcdGroupId, m.Outcome, m.Actions);
+
         /// <summary>
-        /// Set to the new state of the same call; listeners are told what changed.
+        /// Set to the new state of the same call; listeners are told what changed since it was last set.
         /// </summary>
         public MergedCallModel MergedCall
         {
             get => _mergedCall;
             set
             {
-                var old = _mergedCall;
+                var old = _shown;
                 _mergedCall = value;
+                _shown = Shown(value);
                 Caller.Contact = value.CallerContact;
                 Called.Contact = value.CalledContact;
-                if (old.CallState != value.CallState)
+                if (old.State != _shown.State)
                     OnPropertyChanged(nameof(CallState));
-                if (old.AcdGroupId != value.AcdGroupId)
+                if (old.AcdGroupId != _shown.AcdGroupId)
                 {
                     OnPropertyChanged(nameof(AcdGroupId));
                     OnPropertyChanged(nameof(AcdGroup));
                 }
-                if (old.Outcome != value.Outcome)
+                if (old.Outcome != _shown.Outcome)
                     OnPropertyChanged(nameof(Outcome));
-                if (old.Actions != value.Actions)
+                if (old.Actions != _shown.Actions)
                 {
                     foreach (var c in Cans)
                         OnPropertyChanged(c);

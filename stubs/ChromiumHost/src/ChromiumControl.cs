@@ -278,7 +278,13 @@ namespace ChromiumHost
         {
             base.OnSizeChanged(e);
             if (ClientSize.Width > 0 && ClientSize.Height > 0)
+            {
                 _page?.Post("Emulation.setDeviceMetricsOverride", Metrics());
+                // The screencast sends no frame for a new size until the page changes: started again,
+                // it sends the page as it is now.
+                _page?.Post("Page.stopScreencast");
+                _page?.Post("Page.startScreencast", new { format = "png", everyNthFrame = 1 });
+            }
         }
 
         #region input

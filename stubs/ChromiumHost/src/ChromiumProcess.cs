@@ -1,6 +1,6 @@
 // Stand-in for the CEF browser engine (CefSharp): the one headless chromium process shared by all
 // ChromiumControls of this program. It is started on first use and ended by Shutdown or when the
-// program exits; each control gets its own page target in it.
+// program ends (also by a signal); each control gets its own page target in it.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -88,8 +88,11 @@ namespace ChromiumHost
 
             _profileDir = Path.Combine(Path.GetTempPath(), "chromiumhost-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(_profileDir);
-            var psi = new ProcessStartInfo(ExecutablePath,
-                "--headless --no-sandbox --disable-gpu --disable-quic --no-first-run --disable-background-networking " +
+            // Through sh, whose background watcher ends chromium (exec'd in its place) when this program
+            // ends, also by a signal, as CEF's processes end with their host.
+            var psi = new ProcessStartInfo("/bin/sh",
+                "-c '(while kill -0 $PPID && kill -0 $$; do sleep 1; done; kill $$) >/dev/null 2>&1 & exec \"$0\" \"$@\"' " +
+                $"\"{ExecutablePath}\" --headless --no-sandbox --disable-gpu --disable-quic --no-first-run --disable-background-networking " +
                 "--disable-component-update --disable-sync --disable-extensions --disable-dev-shm-usage --hide-scrollbars --mute-audio " +
                 $"--remote-debugging-port=0 --user-data-dir=\"{_profileDir}\" about:blank")
             {

@@ -224,6 +224,19 @@ namespace Integrator.Tests.Devices
             await session.Logout();
         }
 
+        /// <summary>The own availability reaches what the device can set: its do-not-disturb service.</summary>
+        [Fact]
+        public async Task Availability_SetsTheDoNotDisturbService()
+        {
+            var (session, device) = await Login("http");
+            var peers = new UC.Domain.Managers.PeerHubManager(session);
+            await peers.SetMyAvailability(new AvailabilityPair(Availability.DoNotDisturb));
+            await Until(() => device.TelephonyFeature().IsDnd);
+            await peers.SetMyAvailability(new AvailabilityPair(Availability.Available));
+            await Until(() => !device.TelephonyFeature().IsDnd);
+            await session.Logout();
+        }
+
         [Theory]
         [InlineData("http")]
         [InlineData("cti")]

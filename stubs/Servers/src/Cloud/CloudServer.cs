@@ -6,7 +6,8 @@
 // subscription served here too: DELETE /sb/notifications/subscriptions/{name}/messages/head?timeout=N
 // ("receive and delete", long-polled, signed with a shared access signature) gives one message, its
 // label ("ConfigurationUpdated", "PoliciesUpdated") in the BrokerProperties header, or 204.
-// Users, tokens, each user's configuration, notes and policies and the pending messages are kept here.
+// Users (also the XSI and SIP stand-ins' accounts, which a run of the client logs in with), tokens, each
+// user's configuration, notes and policies and the pending messages are kept here.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -55,6 +56,10 @@ namespace StubServers.Cloud
             Users["alice"] = new User { Password = "secret1", Partner = "stub" };
             Users["alice"].Policies.AddRange(new[] { ("Configuration", "Configuration", true), ("CRM", "CRM integration", true), ("Presence", "Presence", false) });
             Users["bob"] = new User { Password = "secret2", Partner = "stub" };
+            // The client logs in here with its phone login: the accounts of the XSI and SIP stand-ins.
+            foreach (var (name, password) in new[] { ("alice@xsi.test", "alice-pass"), ("bob@xsi.test", "bob-pass"), ("carol@xsi.test", "carol-pass"), ("201", "secret") })
+                Users[name] = new User { Password = password, Partner = "stub" };
+            Users["alice@xsi.test"].Policies.AddRange(Users["alice"].Policies);
         }
 
         public int Start(int port)
