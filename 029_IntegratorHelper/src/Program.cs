@@ -354,7 +354,7 @@ namespace IntegratorHelper
 			var currentSessionId = Process.GetCurrentProcess().SessionId;
 			var exe = File.Exists(IntegratorXExe) ? IntegratorXExe : IntegratorExe;
 			var name = Path.GetFileNameWithoutExtension(exe);
-			return Process.GetProcesses().Where(w => { try { return w.ProcessName.Equals(name, StringComparison.OrdinalIgnoreCase) && w.SessionId == currentSessionId; } catch (InvalidOperationException) { return false; } }).ToArray(); // Mono: a process that exits meanwhile throws
+			return Process.GetProcesses().Where(w => { try { return w.GetProgramName().Equals(name, StringComparison.OrdinalIgnoreCase) && w.SessionId == currentSessionId; } catch (InvalidOperationException) { return false; } }).ToArray(); // Mono: a process that exits meanwhile throws
 		}
 
 		private static bool IsIntegratorRunning()

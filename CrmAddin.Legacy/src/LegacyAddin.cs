@@ -6,9 +6,12 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using IXRIRIX.AddinHost;
+using IXRIRIX.AddinHost.Models;
 using IXRIRIX.Common.CrmAddin;
+using IXRIRIX.Common;
 using IXRIRIX.Common.Logging;
 using IXRIRIX.Common.Storage;
+using UC.Domain.Models;
 using UCClient;
 using SearchParameters = IXRIRIX.Common.Core.SearchParameters;
 
@@ -19,7 +22,8 @@ namespace CrmAddin.Legacy
     /// add-ins assembly, named by <see cref="CrmAddinType.TypeFullName"/>). The legacy add-in is
     /// made on first use and kept until disposed; loading gives it the configuration packet stored
     /// under <see cref="ConfigKey"/>. Lookups, the cache and "show contact" go to its host methods,
-    /// one call at a time, and its contact packets become address-book records.
+    /// one call at a time, and its contact packets become address-book records. A legacy add-in that
+    /// follows calls (ContactsWithEventsBase) gets the host's calls and its call control.
     /// </summary>
     public class LegacyAddin : ICrmAddin, ISearchFeature, ICursorFeature, IActionFeature, IDisposable
     {
@@ -55,6 +59,7 @@ namespace CrmAddin.Legacy
         private readonly CrmAddinType _type;
         private readonly IAddinHost _host;
         private readonly SemaphoreSlim _calls = new SemaphoreSlim(1, 1);
+        private readonly Dictionary<string, dbPacket> _connections = new Dictionary<string, dbPacket>();
         private addinsBase _legacy;
 
         public LegacyAddin(string id, CrmAddinType type, IAddinHost host)
@@ -88,6 +93,12 @@ namespace CrmAddin.Legacy
         public async Task Load(IKeyValueStorage storage)
         {
             var config = await ReadConfig(storage).ConfigureAwait(false);
+            if (Legacy is ContactsWithEventsBase withEvents && _host != null)
+            {
+                withEvents.Attach(DoCallAction);
+                _host.Event -= OnHostEvent;
+                _host.Event += OnHostEvent;
+            }
             await Call(() =>
             {
                 Check(Legacy.Initialize(config), "initialize");
@@ -96,7 +107,78 @@ namespace CrmAddin.Legacy
             Logger.Debug($"Legacy add-in {Id} loaded: {_type.TypeFullName}");
         }
 
-        public Task Unload() => _legacy == null ? Task.CompletedTask : Call(() => Check(_legacy.Unload(), "unload"));
+        public Task Unload()
+        {
+            if (_host != null)
+                _host.Event -= OnHostEvent;
+            return _legacy == null ? Task.CompletedTask : Call(() => Check(_legacy.Unload(), "unload"));
+        }
+
+        /// <summary>
+        /// The host's calls as the legacy add-in's connection packets (as the UC Server sends them): ADD for a
+        /// new call, UPDATE for one it knows, REMOVE (DISCONNECTED) once a call is gone.
+        /// </summary>
+        private void OnHostEvent(object sender, AddinHostEventEventArgs e)
+        {
+            if (!(e.Event is CallsChangedEventModel changed) || !(_legacy is ContactsWithEventsBase legacy))
+                return;
+            var calls = changed.Payload?.Calls ?? new MergedCallModel[0];
+            lock (_connections)
+            {
+                foreach (var call in calls)
+                {
+                    var packet = new dbPacket("Connection");
+                    packet["Id"] = call.Id;
+                    packet["State"] = call.IsHeld ? "HELD" : call.CallState switch
+                    {
+                        CallState.Setup => "DIALING",
+                        CallState.Ringing => "RINGING",
+                        CallState.Talking or CallState.Conference => "CONNECTED",
+                        CallState.LocalHold or CallState.RemoteHold => "HELD",
+                        CallState.Unknown => "",
+                        _ => "DISCONNECTED",
+                    };
+                    packet["Direction"] = call.Direction == CallDirection.Outgoing ? "Outbound" : "Inbound";
+                    packet["CallerTel"] = call.CallerContact?.Tel ?? "";
+                    packet["CalledTel"] = call.CalledContact?.Tel ?? "";
+                    packet["Internal"] = call.OtherParty?.Type == ContactModel.ContactType.User ? "1" : "0";
+                    legacy.OnConnectionChanged(_connections.ContainsKey(call.Id) ? "UPDATE" : "ADD", packet);
+                    _connections[call.Id] = packet;
+                }
+
+                foreach (var gone in _connections.Keys.Except(calls.Select(c => c.Id)).ToArray())
+                {
+                    _connections[gone]["State"] = "DISCONNECTED";
+                    legacy.OnConnectionChanged("REMOVE", _connections[gone]);
+                    _connections.Remove(gone);
+                }
+            }
+        }
+
+        /// <summary>The legacy add-in's call control (as dbSession.DoAction) carried out by the host.</summary>
+        private dbResult DoCallAction(string action, dbPacket values)
+        {
+            var id = values.get_Value("Id", "").ToString();
+            try
+            {
+                var task = action switch
+                {
+                    "MAKECALL" => _host.MakeCall(values.get_Value("Destination", "").ToString()),
+                    "ANSWER" => _host.DoCallAction(CallAction.Answer, id, null),
+                    "HOLD" => _host.DoCallAction(CallAction.Hold, id, null),
+                    "UNHOLD" => _host.DoCallAction(CallAction.Unhold, id, null),
+                    "HANGUP" => _host.DoCallAction(CallAction.Hangup, id, null),
+                    _ => throw new NotSupportedException(action),
+                };
+                task.GetAwaiter().GetResult();
+                return new dbResult("SUCCESS");
+            }
+            catch (Exception e)
+            {
+                Logger.Exception(e, $"[{Id}] {action}");
+                return new dbResult("FAILURE", "UNDERLYING", e.Message);
+            }
+        }
 
         /// <summary>
         /// A record by Id (GetContactData), else a lookup: the number with its area's prefixes,
@@ -152,6 +234,8 @@ namespace CrmAddin.Legacy
 
         public void Dispose()
         {
+            if (_host != null)
+                _host.Event -= OnHostEvent;
             _legacy?.Dispose();
             _legacy = null;
         }

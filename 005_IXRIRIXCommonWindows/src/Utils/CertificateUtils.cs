@@ -8,6 +8,7 @@ using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Generators;
 using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Utilities;
 using Org.BouncyCastle.Pkcs;
@@ -130,7 +131,17 @@ namespace IXRIRIX.Common.Windows.Utils
         {
             var generator = new RsaKeyPairGenerator();
             generator.Init(new KeyGenerationParameters(Random, strength));
-            return generator.GenerateKeyPair();
+            // Mono's HttpListener hands a key to its TLS (BoringSSL) with each private value padded to full width,
+            // which BoringSSL refuses where a value starts with a zero byte (one key in ten or so): off Windows
+            // such a key is drawn again.
+            while (true)
+            {
+                var keys = generator.GenerateKeyPair();
+                var k = (RsaPrivateCrtKeyParameters)keys.Private;
+                if (IsWindows || k.Exponent.BitLength > strength - 8 &&
+                    new[] { k.P, k.Q, k.DP, k.DQ, k.QInv }.All(v => v.BitLength > strength / 2 - 8))
+                    return keys;
+            }
         }
 
         private static X509V3CertificateGenerator NewGenerator(string subjectName, string issuerName, DateTime from, DateTime to,

@@ -10,7 +10,8 @@ namespace UCClient
     /// A directory add-in that also follows the calls of the user's line: once it called
     /// InitializeConnectionEvents, each connection change the host passes in (Attach(session) or
     /// OnConnectionChanged) that passes the configured filter reaches ConnectionUpdate, with the
-    /// connection's state kept across updates. TelephonyDevice carries out call control.
+    /// connection's state kept across updates. TelephonyDevice carries out call control, on the
+    /// session or through the host (Attach(doAction)).
     /// </summary>
     public abstract class ContactsWithEventsBase : ContactsBase
     {
@@ -24,7 +25,7 @@ namespace UCClient
         protected IEnumerable<Connection> Connections => connections.Values.ToArray();
 
         /// <summary>Call control on the user's line.</summary>
-        protected TelephonyDevice TelephonyDevice { get; private set; } = new TelephonyDevice(null);
+        protected TelephonyDevice TelephonyDevice { get; private set; } = new TelephonyDevice((dbSession)null);
 
         protected void InitializeConnectionEvents(ConnectionProcessorConfig config) => eventConfig = config;
 
@@ -42,6 +43,9 @@ namespace UCClient
             if (session != null)
                 session.ConnectionChanged += Session_ConnectionChanged;
         }
+
+        /// <summary>Connects the add-in to a host that is no UC session: call control goes to doAction (as dbSession.DoAction), connection changes come through OnConnectionChanged.</summary>
+        public void Attach(Func<string, dbPacket, dbResult> doAction) => TelephonyDevice = new TelephonyDevice(doAction);
 
         private void Session_ConnectionChanged(dbSession sender, string sEvent, dbPacket xConnection) => OnConnectionChanged(sEvent, xConnection);
 
@@ -91,12 +95,14 @@ namespace UCClient
         }
     }
 
-    /// <summary>Call control on the line of the host's session.</summary>
+    /// <summary>Call control on the line of the host's session, or through the host's own action handler.</summary>
     public class TelephonyDevice
     {
-        private readonly dbSession session;
+        private readonly Func<string, dbPacket, dbResult> doAction;
 
-        public TelephonyDevice(dbSession session) => this.session = session;
+        public TelephonyDevice(dbSession session) => doAction = session == null ? null : (Func<string, dbPacket, dbResult>)session.DoAction;
+
+        public TelephonyDevice(Func<string, dbPacket, dbResult> doAction) => this.doAction = doAction;
 
         public dbResult MakeCall(string destination, string callerId) => Do("MAKECALL", "Destination", destination);
 
@@ -110,11 +116,11 @@ namespace UCClient
 
         private dbResult Do(string action, string key, string value)
         {
-            if (session == null)
+            if (doAction == null)
                 return new dbResult("FAILURE", "WRONGSTATE", "No telephony device");
             var values = new dbValues();
             values.set_Value(key, null, value ?? "");
-            return session.DoAction(action, values);
+            return doAction(action, values);
         }
     }
 }

@@ -6,6 +6,7 @@
 // .mono/keypairs/<thumbprint>.pvk in the machine data folder, where the program's CertificateUtils puts it).
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -26,14 +27,17 @@ namespace SslCertBinding.Net
             return Load().Where(b => ipPort == null || b.IpPort.Equals(ipPort)).ToArray();
         }
 
-        /// <summary>Binds the certificate to the endpoint, replacing its binding; true if there was one.</summary>
+        /// <summary>
+        /// Binds the certificate to the endpoint, replacing its binding; true if there was one. A certificate
+        /// whose private key is missing is refused, as http.sys refuses it (error 1312), and nothing is bound.
+        /// </summary>
         public bool Bind(CertificateBinding binding)
         {
+            if (!IsWindows) ExportForHttpListener(binding);
             var all = Load();
             var existed = all.RemoveAll(b => b.IpPort.Equals(binding.IpPort)) > 0;
             all.Add(binding);
             Save(all);
-            if (!IsWindows) ExportForHttpListener(binding);
             return existed;
         }
 
@@ -55,11 +59,13 @@ namespace SslCertBinding.Net
             {
                 var found = store.Certificates.Find(X509FindType.FindByThumbprint, binding.Thumbprint, false);
                 if (found.Count == 0) throw new InvalidOperationException("Certificate " + binding.Thumbprint + " is not in the store");
-                Directory.CreateDirectory(ListenerFolder);
-                File.WriteAllBytes(Path.Combine(ListenerFolder, binding.IpPort.Port + ".cer"), found[0].RawData);
                 var key = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), ".mono", "keypairs",
                     binding.Thumbprint + ".pvk");
-                if (File.Exists(key)) File.Copy(key, Path.Combine(ListenerFolder, binding.IpPort.Port + ".pvk"), true);
+                if (!File.Exists(key))
+                    throw new Win32Exception(1312, "The private key of certificate " + binding.Thumbprint + " is missing");
+                Directory.CreateDirectory(ListenerFolder);
+                File.WriteAllBytes(Path.Combine(ListenerFolder, binding.IpPort.Port + ".cer"), found[0].RawData);
+                File.Copy(key, Path.Combine(ListenerFolder, binding.IpPort.Port + ".pvk"), true);
             }
             finally
             {

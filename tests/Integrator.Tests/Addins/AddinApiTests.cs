@@ -44,6 +44,7 @@ namespace Integrator.Tests.Addins
     /// The add-in host (025) over a UcSession logged in to the UcServer stand-in, with the API add-in
     /// (027/010) on DefaultWebServer and the named-pipes add-in (036) on the pipes server the program uses.
     /// </summary>
+    [Collection("ClientPipe")]
     public class AddinApiTests : IDisposable
     {
         private readonly UcServerStub _server = new UcServerStub { ExternalAnswerDelayMs = 200 };

@@ -31,6 +31,7 @@ namespace Integrator.Tests.Client
     /// the start view, and a whole pass of WinApp (Bootstrapper container, presenters, the real views
     /// on the chromium platform) logging in to the XSI stand-in.
     /// </summary>
+    [Collection("ClientPipe")]
     public class IntegratorXTests : IDisposable
     {
         private readonly string _appData = FileName.AppData.FullPath;

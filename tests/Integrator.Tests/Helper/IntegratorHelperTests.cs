@@ -21,7 +21,8 @@ using Xunit;
 namespace Integrator.Tests.Helper
 {
     /// <summary>IntegratorHelper.exe (029) run through its own Main, as the OS or the client starts it.</summary>
-    [Collection("IntegratorHelper")]
+    // The tests that host the client's pipe Integrator-<session> run one at a time: in one process all its servers share one listener.
+    [Collection("ClientPipe")]
     public class IntegratorHelperTests
     {
         private static readonly MethodInfo Main = Assembly.Load("IntegratorHelper").EntryPoint;
@@ -188,18 +189,22 @@ namespace Integrator.Tests.Helper
         }
 
         /// <summary>
-        /// A stand-in for the running client process: a shell copied under the name IntegratorHelper looks for
-        /// beside itself (IntegratorX, else Integrator), in this session, with the user on its command line.
+        /// A stand-in for the running client process as Mono runs it: a shell copied as "mono", its command line
+        /// naming the client IntegratorHelper looks for beside itself (IntegratorX.exe, else Integrator.exe) and the
+        /// user; returned once it runs under that name.
         /// </summary>
         private static Process StartFakeClient(string user)
         {
             var dir = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
-            var name = File.Exists(Path.Combine(dir, "IntegratorX.exe")) ? "IntegratorX" : "Integrator";
-            var exe = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), name);
-            Directory.CreateDirectory(Path.GetDirectoryName(exe));
-            File.Copy("/bin/sh", exe);
-            // The shell waits reading its stdin, which stays open until it is killed.
-            return Process.Start(new ProcessStartInfo(exe, "-c \"read x\" " + user) { UseShellExecute = false, RedirectStandardInput = true });
+            var client = Path.Combine(dir, File.Exists(Path.Combine(dir, "IntegratorX.exe")) ? "IntegratorX.exe" : "Integrator.exe");
+            var mono = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "mono");
+            Directory.CreateDirectory(Path.GetDirectoryName(mono));
+            File.Copy("/bin/sh", mono);
+            // The shell says it runs, then waits reading its stdin, which stays open until it is killed.
+            var p = Process.Start(new ProcessStartInfo(mono, $"-c \"echo; read x\" {client} {user}")
+                { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
+            p.StandardOutput.ReadLine();
+            return p;
         }
     }
 }

@@ -12,7 +12,8 @@ namespace Integrator.Tests.Mirage
 {
     /// <summary>
     /// Addins.Mirage.Server.exe (001) started as the Mirage add-in starts it, against the hub stand-in
-    /// (stubs/MirageHub, net10.0, run with dotnet); the test plays the add-in's side of the two pipes.
+    /// (stubs/MirageHub, net10.0, run with dotnet) over https with its certificate (stubs/MirageHub/cert.sh
+    /// makes it and has Mono trust it); the test plays the add-in's side of the two pipes.
     /// </summary>
     public class MirageServerTests
     {
@@ -71,11 +72,16 @@ namespace Integrator.Tests.Mirage
         public async Task Call_events_reach_the_hub_and_its_call_control_reaches_the_addin()
         {
             var hubOut = new BlockingCollection<string>();
-            var hub = Start("dotnet", $"\"{Built("stubs/MirageHub", "MirageHub.dll")}\" --urls http://127.0.0.1:0 --Participants:alice=s3cret", hubOut);
+            using (var cert = Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(Root, "stubs/MirageHub/cert.sh")}\"") { UseShellExecute = false }))
+                Assert.True(cert.WaitForExit(60000) && cert.ExitCode == 0, "stubs/MirageHub/cert.sh");
+            var pem = Path.Combine(Root, "stubs/MirageHub/hub");
+            var hub = Start("dotnet", $"\"{Built("stubs/MirageHub", "MirageHub.dll")}\" --urls https://127.0.0.1:0 --Participants:alice=s3cret " +
+                $"--Kestrel:Certificates:Default:Path=\"{pem}.crt\" --Kestrel:Certificates:Default:KeyPath=\"{pem}.key\"", hubOut);
             Process bridge = null;
             try
             {
-                var url = Next(hubOut, "Listening on ").Substring(13).Trim();
+                // The certificate names localhost, which Mono checks.
+                var url = Next(hubOut, "Listening on ").Substring(13).Trim().Replace("127.0.0.1", "localhost");
                 var http = new HttpClient { BaseAddress = new Uri(url), Timeout = TimeSpan.FromSeconds(20) };
                 var name = Guid.NewGuid().ToString();
                 // As Mirage.LoadCore: start the bridge, connect to its "_tx", then host "_rx" for it.
