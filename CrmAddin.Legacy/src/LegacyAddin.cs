@@ -129,14 +129,14 @@ namespace CrmAddin.Legacy
                 {
                     var packet = new dbPacket("Connection");
                     packet["Id"] = call.Id;
-                    packet["State"] = call.IsHeld ? "HELD" : call.CallState switch
+                    packet["State"] = call.SimpleCallState switch
                     {
-                        CallState.Setup => "DIALING",
-                        CallState.Ringing => "RINGING",
-                        CallState.Talking or CallState.Conference => "CONNECTED",
-                        CallState.LocalHold or CallState.RemoteHold => "HELD",
-                        CallState.Unknown => "",
-                        _ => "DISCONNECTED",
+                        SimpleCallState.Setup => "DIALING",
+                        SimpleCallState.Ringing => "RINGING",
+                        SimpleCallState.Talking => "CONNECTED",
+                        SimpleCallState.Held => "HELD",
+                        SimpleCallState.Ended => "DISCONNECTED",
+                        _ => "",
                     };
                     packet["Direction"] = call.Direction == CallDirection.Outgoing ? "Outbound" : "Inbound";
                     packet["CallerTel"] = call.CallerContact?.Tel ?? "";

@@ -1,7 +1,8 @@
 // Replaces the Mirage server's SignalR hub (/octi), the Open CTI side that Addins.Mirage.Server (001) bridges
 // the Mirage add-in's pipes to. Written from 001's calls and 017's pipe protocol only.
-// Start: dotnet bin/Debug/MirageHub.dll --urls http://127.0.0.1:0 --Participants:alice=token1 [...]
-// Prints "Listening on <url>" once bound. Call control: POST /participants/{p}/dial?number=N,
+// Start: dotnet bin/Debug/MirageHub.dll --urls https://localhost:5080 --Participants:alice=token1 [...]
+//   --Kestrel:Certificates:Default:Path=hub.crt --Kestrel:Certificates:Default:KeyPath=hub.key (made by cert.sh; the
+// add-in reaches the hub over https only). Prints "Listening on <url>" once bound. Call control: POST /participants/{p}/dial?number=N,
 // POST /participants/{p}/{answer|hold|unhold|hangup}/{callId}; state: GET /state.
 using System.Collections.Concurrent;
 using System.Text.Json;
