@@ -84,8 +84,10 @@ namespace Integrator.Tests.Mirage
                 var url = Next(hubOut, "Listening on ").Substring(13).Trim().Replace("127.0.0.1", "localhost");
                 var http = new HttpClient { BaseAddress = new Uri(url), Timeout = TimeSpan.FromSeconds(20) };
                 var name = Guid.NewGuid().ToString();
-                // As Mirage.LoadCore: start the bridge, connect to its "_tx", then host "_rx" for it.
-                bridge = Start("mono", $"\"{Built("001_AddinsMirageServer", "Addins.Mirage.Server.exe")}\" {url}/octi alice s3cret {name}", new BlockingCollection<string>());
+                // As Mirage.LoadCore: start the bridge from MirageServer beside Addins.dll, connect to its "_tx", then host "_rx" for it.
+                // (xunit loads a shadow copy: the folder Addins.dll was built into is its CodeBase's.)
+                var exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(global::Addins.Mirage).Assembly.CodeBase).LocalPath), "MirageServer", "Addins.Mirage.Server.exe");
+                bridge = Start("mono", $"\"{exe}\" {url}/octi alice s3cret {name}", new BlockingCollection<string>());
                 using (var tx = new NamedPipeClientStream(name + "_tx"))
                 using (var rx = new NamedPipeServerStream(name + "_rx"))
                 {
