@@ -113,7 +113,7 @@ namespace Device.Xsi
                 Email = profile.additionalDetails.emailAddress,
                 UserId = profile.details.userId,
                 InternalTel = profile.details.extension,
-                ExternalTel = "+" + number.Tel,
+                ExternalTel = number.Tel,
             };
 
             return res;

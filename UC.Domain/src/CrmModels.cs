@@ -40,8 +40,9 @@ namespace UC.Domain.Models
 
         public CrmAddinType Type => Info?.Type;
 
-        /// <summary>The add-in class can look records up (legacy add-ins declare it).</summary>
-        public bool HasSearchFeature => Type != null && (Type.IsLegacy ? Type.LegacySearchFeature : typeof(ISearchFeature).IsAssignableFrom(Type.GetRealType() ?? typeof(object)));
+        /// <summary>The add-in class can look records up, itself or in a local copy of its address book (legacy add-ins declare it).</summary>
+        public bool HasSearchFeature => Type != null && (Type.IsLegacy ? Type.LegacySearchFeature || Type.LegacyCursorFeature
+            : typeof(ISearchFeature).IsAssignableFrom(Type.GetRealType() ?? typeof(object)) || typeof(ICursorFeature).IsAssignableFrom(Type.GetRealType() ?? typeof(object)));
 
         [JsonIgnore] public CrmAddinInfo Info { get; }
 

@@ -215,6 +215,25 @@ namespace UC.Domain.Managers
                     f.MyAvailabilityChanged += OnMyAvailabilityChanged;
                 }
             };
+            session.LoggedIn += (s, e) => _ = MonitorPeers();
+        }
+
+        /// <summary>Monitors every colleague of each device's directory, so their hook state is known.</summary>
+        private async Task MonitorPeers()
+        {
+            foreach (var f in PeerFeatures)
+            {
+                try
+                {
+                    foreach (var peer in await f.FetchPeers().ConfigureAwait(false))
+                        if (f.GetMonitoredPeerById(peer.Id) == null)
+                            await f.MonitorPeer(peer).ConfigureAwait(false);
+                }
+                catch (Exception e)
+                {
+                    Logger.Warning("Monitoring of the colleagues: " + e.Message);
+                }
+            }
         }
 
         private IEnumerable<IPeerFeature> PeerFeatures => _session.DeviceHub.Devices.Select(d => d.PeerFeature()).Where(f => f != null);
@@ -250,7 +269,10 @@ namespace UC.Domain.Managers
                 var f = d.PeerFeature();
                 if (f == null)
                     continue;
-                var peers = await f.SearchPeers(new SearchParameters { Query = p.Query, Offset = 0, Count = int.MaxValue }).ConfigureAwait(false);
+                var parameters = CrmAddinManager.ToSearchParameters(p);
+                parameters.Offset = 0;
+                parameters.Count = int.MaxValue;
+                var peers = await f.SearchPeers(parameters).ConfigureAwait(false);
                 foreach (var peer in peers)
                 {
                     var m = f.GetMonitoredPeerById(peer.Id);

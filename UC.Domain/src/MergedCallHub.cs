@@ -48,9 +48,13 @@ namespace UC.Domain.Models
         /// <summary>The merged call a device call belongs to.</summary>
         public MergedCallModel FindByCall(Call call) => MergedCalls.FirstOrDefault(m => m.Calls.Contains(call));
 
-        /// <summary>Tells the add-ins that a call is being placed, then places it on the endpoint's device.</summary>
+        /// <summary>
+        /// Tells the add-ins that a call is being placed, then places it on the endpoint's device
+        /// (the preferred line when none is named).
+        /// </summary>
         public async Task<MergedCallModel> MakeCall(PreparedNumber destination, DialingEndpoint dialingEndpoint = null, string origin = null)
         {
+            dialingEndpoint ??= _session.DeviceHub.PreferredDialingEndpointOrDefault;
             MakeCallRequest?.Invoke(this, new MakeCallRequestEventArgs(new MakeCallRequestModel
             {
                 Destination = destination.DialString,

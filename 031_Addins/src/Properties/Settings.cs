@@ -11,6 +11,14 @@ namespace Addins.Properties
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
+        /// <summary>Takes the values of the host's userSettings section, which Mono's settings provider leaves unread.</summary>
+        public Settings()
+        {
+            if (ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).GetSection("userSettings/" + GetType().FullName) is ClientSettingsSection section)
+                foreach (SettingElement e in section.Settings)
+                    this[e.Name] = e.Value.ValueXml.InnerText.Trim();
+        }
+
         /// <summary>The HubSpot API (Hubspot, ConfigHubspot).</summary>
         [UserScopedSetting, DefaultSettingValue("https://api.hubapi.com/")]
         public string HubspotApiUrl

@@ -1,14 +1,15 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using IXRIRIX.Common;
+using IXRIRIX.Common.CrmAddin;
 using IXRIRIX.Common.Extensions;
 using IXRIRIX.Common.Misc;
 using IXRIRIX.Common.Presentation;
 using IXRIRIX.Presentation.EventArgs;
 using IXRIRIX.Presentation.Fragments;
+using IXRIRIX.Presentation.Services.EventBusMessages;
 using IXRIRIX.Presentation.ViewModels;
 using UC.Domain.EventArgs;
 using UC.Domain.Managers;
@@ -20,7 +21,8 @@ namespace IXRIRIX.Presentation.Presenters
     /// The call toolbar: the session's calls, kept current as they change, the other party of each
     /// with the CRM records the add-ins found for it; the call actions the toolbar asks for (answer,
     /// hang up, hold, transfers, conference, digits) go through the merged call hub manager, making
-    /// a call through CommonPresenter. The toolbar is given the call-control capability.
+    /// a call through CommonPresenter; the actions of a found record go to its add-in, or open it.
+    /// The toolbar is given the call-control capability.
     /// </summary>
     public class CallToolbarPresenter : CommonPresenter
     {
@@ -28,7 +30,6 @@ namespace IXRIRIX.Presentation.Presenters
 
         private readonly IMergedCallHubManager _calls;
         private readonly ICrmAddinManager _crm;
-        private readonly ConcurrentDictionary<string, CrmContactInfoModel> _found = new ConcurrentDictionary<string, CrmContactInfoModel>();
         private ICallListFragment _list;
 
         public CallToolbarPresenter(CommonServices services, IMergedCallHubManager calls, ICrmAddinManager crm) : base(services)
@@ -56,17 +57,15 @@ namespace IXRIRIX.Presentation.Presenters
 
             foreach (var actions in fragments.OfType<ICallActionsFragment>())
                 actions.CallAction += OnCallAction;
+            foreach (var crm in Fragments.OfType<ICrmAddinActionFragment>())
+                crm.PerformCrmAction += OnCrmAction;
             var capsFragments = fragments.OfType<IAppCapsFragment>().ToArray();
             OnUi(() => capsFragments.ForEach(f => f.ApplyCaps(Caps)));
         }
 
         private void OnMergedCallsChanged(object sender, System.EventArgs e) => OnUi(ShowCalls);
 
-        private void OnCallInfoFetched(object sender, FetchCrmInfoEventArgs e)
-        {
-            _found[e.Call.Id] = e.Result;
-            OnUi(ShowCalls);
-        }
+        private void OnCallInfoFetched(object sender, FetchCrmInfoEventArgs e) => OnUi(ShowCalls);
 
         /// <summary>
         /// Brings the list in line with the hub: an ended call is removed, a new one added, one still
@@ -76,10 +75,7 @@ namespace IXRIRIX.Presentation.Presenters
         {
             var merged = Services.Session.MergedCallHub.MergedCalls;
             foreach (var gone in _list.Calls.Where(vm => merged.All(m => m.Id != vm.MergedCall.Id)).ToArray())
-            {
                 _list.Calls.Remove(gone);
-                _found.TryRemove(gone.MergedCall.Id, out _);
-            }
 
             foreach (var call in merged)
             {
@@ -88,10 +84,29 @@ namespace IXRIRIX.Presentation.Presenters
                     _list.Calls.Add(vm = new MergedCallViewModel(call));
                 else
                     vm.MergedCall = call;
-                if (_found.TryGetValue(call.Id, out var info))
-                    (call.Direction == CallDirection.Outgoing ? vm.Called : vm.Caller).CrmInfo ??= new CrmContactInfoViewModel(info);
+                var contact = call.Direction == CallDirection.Outgoing ? vm.Called : vm.Caller;
+                var info = _crm.GetCallInfo(call.Id);
+                if (info != null && contact.CrmInfo == null)
+                {
+                    contact.CrmInfo = new CrmContactInfoViewModel(info);
+                    foreach (var action in info.Records.SelectMany(r => r.Actions))
+                        contact.Actions.Add(new CrmAddinActionViewModel(action, null));
+                }
             }
         }
+
+        /// <summary>
+        /// An action of the found record: showing it goes through the event bus (to the contact
+        /// window), the add-in's own actions to the add-in.
+        /// </summary>
+        private void OnCrmAction(object sender, CrmAddinActionViewModelEventArgs e) => RunAsync(new AsyncEventArgs(), () =>
+        {
+            var action = e.Action.Model;
+            if (action.SpecialKind != AddinActionKind.Search)
+                return _crm.DoAction(action);
+            Services.EventBus.Post(new CrmActionEventBusMessage(action));
+            return Task.CompletedTask;
+        });
 
         private void OnCallAction(object sender, CallActionEventArgs e) => RunAsync(e, () => Do(e.Action, e.Call.MergedCall, e.Tel));
 

@@ -35,6 +35,9 @@ namespace IXRIRIX.Presentation.Presenters
 
         protected CommonServices Services { get; }
 
+        /// <summary>The view and its fragments, each followed by the fragments of it when it is a compound one.</summary>
+        protected IEnumerable<IFragment> Fragments => _fragments;
+
         /// <summary>The UI thread of the view.</summary>
         protected SynchronizationContext Ui { get; private set; }
 
@@ -121,14 +124,15 @@ namespace IXRIRIX.Presentation.Presenters
             Services.EventBus.EventPosted -= OnEventPosted;
         }
 
-        private void OnEventPosted(object sender, EventPostedEventArgs e)
+        /// <summary>A message reaches the fragments on the view's UI thread, whatever thread posted it.</summary>
+        private void OnEventPosted(object sender, EventPostedEventArgs e) => OnUi(() =>
         {
             foreach (var f in _fragments.OfType<IEventBusFragment>())
             {
                 if (f.HandleEventBusMessage(e.Message))
                     break;
             }
-        }
+        });
 
         private void LoadConfiguration(IConfigurationFragment f)
         {

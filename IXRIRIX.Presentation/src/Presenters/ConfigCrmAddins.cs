@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using IXRIRIX.Common;
 using IXRIRIX.Common.Core;
 using IXRIRIX.Common.CrmAddin;
 using IXRIRIX.Common.Extensibility.WebServer;
@@ -109,13 +110,13 @@ namespace IXRIRIX.Presentation.Presenters
             }
         }
 
-        /// <summary>Unloads the entry's instance if loaded, then loads a new one when enabled.</summary>
+        /// <summary>Unloads the entry's instance if loaded, then loads a new one when enabled (with its cache when chosen).</summary>
         public async Task Reload(Entry e)
         {
             await _manager.UnloadAddin(e.AddinId).ConfigureAwait(false);
             if (!e.Enabled)
                 return;
-            await _manager.LoadAddin(ModelOf(e), Create(e), StorageOf(e.AddinId)).ConfigureAwait(false);
+            await _manager.LoadAddin(ModelOf(e), Create(e), StorageOf(e.AddinId), e.Cached ? TimeSpan.FromMinutes(Math.Max(1, e.CacheFrequencyMinutes)) : (TimeSpan?)null).ConfigureAwait(false);
         }
 
         public async Task Remove(Entry e)
@@ -144,7 +145,8 @@ namespace IXRIRIX.Presentation.Presenters
 
     /// <summary>
     /// Configuration items ("ConfigurationItems.ToolBarAlwaysOnTop" ...): kept by the session's
-    /// configuration providers (the cloud's first), in the preferences when none is there.
+    /// configuration providers (the cloud's first, unless started with --nocloudconfig), in the
+    /// preferences when none is there.
     /// </summary>
     public static class ConfigItems
     {
@@ -172,7 +174,7 @@ namespace IXRIRIX.Presentation.Presenters
         }
 
         private static IConfigurationProvider Provider(UcSession session) =>
-            session?.Providers.Where(p => !(p is IProfileProvider)).OfType<IConfigurationProvider>().FirstOrDefault()
+            session?.Providers.Where(p => !(p is IProfileProvider) && !UcEnvironment.NoCloudConfig).OfType<IConfigurationProvider>().FirstOrDefault()
             ?? session?.ProfileProvider as IConfigurationProvider;
     }
 }

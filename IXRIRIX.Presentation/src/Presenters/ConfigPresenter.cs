@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using IXRIRIX.Common;
 using IXRIRIX.Common.Addin;
 using IXRIRIX.Common.Analytics;
+using IXRIRIX.Common.Application;
 using IXRIRIX.Common.Branding;
 using IXRIRIX.Common.CrmAddin;
 using IXRIRIX.Common.Extensions;
@@ -12,6 +13,7 @@ using IXRIRIX.Common.Graphics;
 using IXRIRIX.Common.IO;
 using IXRIRIX.Common.Localization;
 using IXRIRIX.Common.Logging;
+using IXRIRIX.Common.Networking;
 using IXRIRIX.Common.Presentation;
 using IXRIRIX.Common.Storage;
 using IXRIRIX.Presentation.EventArgs;
@@ -19,6 +21,7 @@ using IXRIRIX.Presentation.Fragments;
 using IXRIRIX.Presentation.Fragments.Configuration;
 using IXRIRIX.Presentation.ViewModels;
 using UC.Domain;
+using UC.Domain.Managers;
 using UC.Domain.Models;
 
 namespace IXRIRIX.Presentation.Presenters
@@ -43,6 +46,7 @@ namespace IXRIRIX.Presentation.Presenters
         private const string CrmPrefix = "crm:";
         private const string AddinPrefix = "addin:";
         private const string AddCrm = "crm:add";
+        private const string OtherApplication = "#OtherApplication";
 
         private readonly UcSession _session;
         private readonly ConfigCrmAddins _crmAddins;
@@ -90,7 +94,7 @@ namespace IXRIRIX.Presentation.Presenters
         /// <summary>The latest page made for the view (through ContentWanted).</summary>
         public Task PageMade { get; private set; } = Task.CompletedTask;
 
-        /// <summary>The latest check or test search.</summary>
+        /// <summary>The latest check, test search, update step or unlock.</summary>
         public Task TestDone { get; private set; } = Task.CompletedTask;
 
         private ConfigGroupMenuItemViewModel[] BuildMenu()
@@ -101,6 +105,8 @@ namespace IXRIRIX.Presentation.Presenters
             general.Items.Add(new ConfigMenuItemViewModel("preview", "Preview window"));
             general.Items.Add(new ConfigMenuItemViewModel("analytics", "Customer feedback"));
             general.Items.Add(new ConfigMenuItemViewModel("logs", "Logs"));
+            if (VersionCheckerService.Current?.Url != null && Branding.Current.TryGetStringOrDefault("GeneralUpdateEnabledBoolean").To(false))
+                general.Items.Add(new ConfigMenuItemViewModel("updates", "Updates"));
             var groups = new List<ConfigGroupMenuItemViewModel> { general };
 
             var addins = new ConfigGroupMenuItemViewModel("addins", "Add-ins", Icon("ConfigurationSectionsEventImage"));
@@ -213,12 +219,26 @@ namespace IXRIRIX.Presentation.Presenters
                     return new IFragment[] { logs };
                 case "about":
                     return new[] { _menu.ConfigFragmentProvider.CreateConfigFragment(ConfigFragmentType.BrandingLogo) };
+                case "updates":
+                    var updates = Make<IUpdateCfgFragment>(ConfigFragmentType.Updates);
+                    if (updates != null)
+                        ShowUpdates(updates);
+                    return new IFragment[] { updates };
                 case AddCrm:
                     var add = Make<IAddNewCrmAddinCfgFragment>(ConfigFragmentType.AddNewCrmAddin);
                     if (add != null)
                     {
-                        add.AvailableAddins = _crmAddins.AvailableAddins.Select(a => new CrmAddinInfoViewModel(a)).ToArray();
+                        add.AvailableAddins = AddableAddins();
                         add.Added += (s, e) => AddCrmAddin(add, e);
+                        add.Unlock += (s, e) =>
+                        {
+                            var code = add.UnlockCode;
+                            TestDone = Run(e.Starting, e.Completed, async () =>
+                            {
+                                await Unlock(code).ConfigureAwait(true);
+                                add.AvailableAddins = AddableAddins();
+                            });
+                        };
                     }
                     return new IFragment[] { add };
             }
@@ -266,8 +286,11 @@ namespace IXRIRIX.Presentation.Presenters
             edit.PerformTestLoad += (s, e) => TestDone = Test(e.Starting, e.Completed, async _ => { }, entry, cfg);
             edit.PerformTestSearch += (s, e) => TestDone = Test(e.Starting, x => e.Completed?.Invoke(null, x), async addin =>
             {
-                var search = addin as ISearchFeature ?? throw new NotSupportedException("The integration can't search");
-                var records = await search.Search(ConfigCrmAddins.TestSearchParameters(e.Text ?? string.Empty)).ConfigureAwait(true) ?? new AddressBookRecord[0];
+                // With "Cache" on, the search runs in the address book as the cache reads it.
+                var parameters = ConfigCrmAddins.TestSearchParameters(e.Text ?? string.Empty);
+                var records = vm.Cached && addin is ICursorFeature cursor
+                    ? CrmAddinManager.Find(await CrmAddinManager.ReadAll(cursor).ConfigureAwait(true), parameters)
+                    : await (addin as ISearchFeature ?? throw new NotSupportedException("The integration can't search")).Search(parameters).ConfigureAwait(true) ?? new AddressBookRecord[0];
                 var model = _crmAddins.ModelOf(entry);
                 e.Completed?.Invoke(records.Select(r =>
                 {
@@ -317,6 +340,74 @@ namespace IXRIRIX.Presentation.Presenters
                 Logger.Warning($"Test of {entry.Name}: {ex.Message}");
                 completed?.Invoke(ex);
             }
+        }
+
+        /// <summary>The integrations that can be added, and the entry that asks for an unlock code.</summary>
+        private CrmAddinInfoViewModel[] AddableAddins() =>
+            _crmAddins.AvailableAddins.Select(a => new CrmAddinInfoViewModel(a))
+                .Concat(UnlockUrl.IsNullOrEmpty() ? new CrmAddinInfoViewModel[0] : new[] { new CrmAddinInfoViewModel(OtherApplication, "Other application...") }).ToArray();
+
+        private static string UnlockUrl => Branding.Current?.TryGetStringOrDefault("UnlockCrmAddinUrlString");
+
+        /// <summary>Asks the unlock service (branding UnlockCrmAddinUrlString) to accept the code; a refusal throws.</summary>
+        private static async Task Unlock(string code)
+        {
+            using (var http = HttpClientFactory.Default.CreateHttpClient())
+            using (var rs = await http.PostAsync(UnlockUrl, new System.Net.Http.FormUrlEncodedContent(new Dictionary<string, string> { ["code"] = code ?? "" })).ConfigureAwait(true))
+                rs.EnsureSuccessStatusCode();
+        }
+
+        /// <summary>
+        /// The Updates page: what the update service offers; Download fetches its installer
+        /// (showing the progress, cancelled by the same button), Install starts it.
+        /// </summary>
+        private void ShowUpdates(IUpdateCfgFragment page)
+        {
+            var service = VersionCheckerService.Current;
+            var state = new UpdateViewModel { State = "Looking for updates..." };
+            page.UpdateState = state;
+            UpdateInfo update = null;
+            string file = null;
+            TestDone = Run(null, x => { if (x != null) state.State = "The update service can't be reached"; }, async () =>
+            {
+                update = await service.Check().ConfigureAwait(true);
+                state.State = update == null ? "The newest version is installed" : $"Version {update.Version} is available";
+                state.CanDownload = update != null;
+            });
+            page.Download += (s, e) => TestDone = Run(e.Starting, e.Completed, async () =>
+            {
+                state.CanDownload = false;
+                try
+                {
+                    file = await service.Download(update, new Progress<double>(p => state.DownloadProgress = p), e.CancellationToken).ConfigureAwait(true);
+                }
+                catch (Exception)
+                {
+                    state.CanDownload = true;
+                    throw;
+                }
+                state.State = $"Version {update.Version} is downloaded";
+                state.CanInstall = true;
+            });
+            page.Install += (s, e) => TestDone = Run(e.Starting, e.Completed, () => service.Install(file));
+        }
+
+        /// <summary>Runs work the page asked for: Starting first (false cancels), then Completed with the failure or null.</summary>
+        private static async Task Run(Func<Task<bool>> starting, Action<Exception> completed, Func<Task> work)
+        {
+            try
+            {
+                if (starting != null && !await starting().ConfigureAwait(true))
+                    return;
+                await work().ConfigureAwait(true);
+            }
+            catch (Exception ex)
+            {
+                Logger.Warning("Configuration: " + ex.Message);
+                completed?.Invoke(ex);
+                return;
+            }
+            completed?.Invoke(null);
         }
 
         private void AddCrmAddin(IAddNewCrmAddinCfgFragment add, AsyncEventArgs e)

@@ -22,9 +22,10 @@ using UC.Domain.Models;
 namespace IXRIRIX.Presentation.Presenters
 {
     /// <summary>
-    /// The presence list: the colleagues of every device's directory, monitored while the view is
-    /// open so their pictures carry the hook state; grouped by department and sorted by name as the
-    /// view asks, filtered through the peer hub's search while a search text is typed.
+    /// The presence list: the colleagues of every device's directory, monitored (by the peer hub,
+    /// else while the view is open) so their pictures carry the hook state; grouped by department
+    /// and sorted by name as the view asks, filtered through the peer hub's search while a search
+    /// text is typed.
     /// </summary>
     public class PresencePresenter : IViewPresenter
     {
@@ -94,8 +95,10 @@ namespace IXRIRIX.Presentation.Presenters
                         var vm = new PeerHubModelViewModel(model);
                         lock (_all)
                             _all[peer.Id] = vm;
-                        var monitored = await feature.MonitorPeer(peer).ConfigureAwait(false);
-                        _monitored.Add((feature, peer, monitored));
+                        // A colleague the peer hub monitors already stays monitored when the view closes.
+                        var monitored = feature.GetMonitoredPeerById(peer.Id);
+                        if (monitored == null)
+                            _monitored.Add((feature, peer, monitored = await feature.MonitorPeer(peer).ConfigureAwait(false)));
                         Apply(vm, monitored.Info);
                         monitored.Info.Updated += (s, e) => OnUi(() => Apply(vm, monitored.Info));
                         model.Picture = (await SafeProfile(feature, peer).ConfigureAwait(false))?.Photo?.Buffer;

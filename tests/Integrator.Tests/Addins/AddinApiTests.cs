@@ -160,10 +160,10 @@ namespace Integrator.Tests.Addins
             Assert.Equal("crm1", (string)(await Send(HttpMethod.Get, "AddressBooks", h)).json[0]["AddinId"]);
             var found = (await Send(HttpMethod.Post, "Search", h, ("query", "Dave"))).json[0];
             Assert.Equal("Dave Outside", (string)found["Records"][0]["DisplayName"]);
-            Assert.Equal(new[] { "Open" }, found["Records"][0]["Actions"].Select(a => (string)a["ActionId"]));
+            Assert.Equal(new[] { "ShowRecord", "Open" }, found["Records"][0]["Actions"].Select(a => (string)a["ActionId"]));
             var withActivities = (await Send(HttpMethod.Post, "Search", h, ("query", "Dave"), ("includeActivities", "true"))).json[0]["Records"][0]["Actions"];
-            Assert.Equal(2, withActivities.Count());
-            Assert.Equal(HttpStatusCode.NoContent, (await Send(HttpMethod.Post, "DoAction", h, ("actionId", (string)found["Records"][0]["Actions"][0]["UniqueId"]))).code);
+            Assert.Equal(3, withActivities.Count());
+            Assert.Equal(HttpStatusCode.NoContent, (await Send(HttpMethod.Post, "DoAction", h, ("actionId", (string)found["Records"][0]["Actions"][1]["UniqueId"]))).code);
             Assert.Equal("Open c1", crm.Done.Single());
 
             Assert.Equal(HttpStatusCode.NoContent, (await Send(HttpMethod.Post, "ShowWindow", h, ("window", "configuration"))).code);

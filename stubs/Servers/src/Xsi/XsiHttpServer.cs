@@ -1,6 +1,7 @@
 // Stand-in for a BroadWorks Xsi-Actions / Xsi-Events server over HTTP (`StubServers xsi [port]`), which also serves
 // the access devices' config.xml files. The demo data: users alice@xsi.test / alice-pass (1001), bob@xsi.test /
 // bob-pass (1002), carol@xsi.test / carol-pass (1003, with a desk phone), call centre sales@xsi.test.
+// POST /stub/incoming?from=NUMBER&name=NAME&to=USER rings the user with a call from outside.
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -65,6 +66,11 @@ namespace StubServers.Xsi
         {
             if (r.Path.StartsWith(ConfigRoot))
                 return XsiDeviceConfig.Serve(Pbx, r.Path.Substring(ConfigRoot.Length), r.Headers.TryGetValue("Authorization", out var a) ? a : null);
+            if (r.Path == "/stub/incoming" && r.Method == "POST")
+            {
+                var q = HttpUtility.ParseQueryString(r.Query ?? "");
+                return Pbx.FindUser(q["to"]) == null ? (404, "text/plain", "No such user", null) : (200, "text/plain", Pbx.OfferCall(q["to"], q["from"], q["name"]).Id, null);
+            }
 
             var user = Authenticate(r);
             if (user == null)
