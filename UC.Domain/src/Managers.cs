@@ -214,25 +214,38 @@ namespace UC.Domain.Managers
                     f.MyAvailabilityChanged -= OnMyAvailabilityChanged;
                     f.MyAvailabilityChanged += OnMyAvailabilityChanged;
                 }
+                foreach (var d in session.DeviceHub.Devices)
+                {
+                    d.ReadyChanged -= OnDeviceReadyChanged;
+                    d.ReadyChanged += OnDeviceReadyChanged;
+                }
             };
-            session.LoggedIn += (s, e) => _ = MonitorPeers();
+            session.LoggedIn += (s, e) =>
+            {
+                foreach (var d in session.DeviceHub.Devices)
+                    OnDeviceReadyChanged(d, System.EventArgs.Empty);
+            };
         }
 
-        /// <summary>Monitors every colleague of each device's directory, so their hook state is known.</summary>
-        private async Task MonitorPeers()
+        /// <summary>
+        /// Once a device of the logged-in session is ready, every colleague of its directory is
+        /// monitored, so their hook state is known.
+        /// </summary>
+        private async void OnDeviceReadyChanged(object sender, System.EventArgs e)
         {
-            foreach (var f in PeerFeatures)
+            var device = (IDevice)sender;
+            var f = device.PeerFeature();
+            if (!_session.IsLoggedIn || !device.IsReady || f == null)
+                return;
+            try
             {
-                try
-                {
-                    foreach (var peer in await f.FetchPeers().ConfigureAwait(false))
-                        if (f.GetMonitoredPeerById(peer.Id) == null)
-                            await f.MonitorPeer(peer).ConfigureAwait(false);
-                }
-                catch (Exception e)
-                {
-                    Logger.Warning("Monitoring of the colleagues: " + e.Message);
-                }
+                foreach (var peer in await f.FetchPeers().ConfigureAwait(false))
+                    if (f.GetMonitoredPeerById(peer.Id) == null)
+                        await f.MonitorPeer(peer).ConfigureAwait(false);
+            }
+            catch (Exception ex)
+            {
+                Logger.Warning("Monitoring of the colleagues: " + ex.Message);
             }
         }
 

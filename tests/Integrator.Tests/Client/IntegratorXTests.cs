@@ -31,7 +31,7 @@ namespace Integrator.Tests.Client
     /// the start view, and a whole pass of WinApp (Bootstrapper container, presenters, the real views
     /// on the chromium platform) logging in to the XSI stand-in.
     /// </summary>
-    public class IntegratorXTests : IDisposable
+    public partial class IntegratorXTests : IDisposable
     {
         private readonly string _appData = FileName.AppData.FullPath;
 
@@ -41,6 +41,7 @@ namespace Integrator.Tests.Client
             UcEnvironment.NewAccessCode = false;
             UcEnvironment.RestartNumber = 0;
             UcEnvironment.PartnerUser = null;
+            UcEnvironment.NoCloudConfig = false;
             // The pass made its (now idle) window thread the UI context: later tests run without one again.
             typeof(IXRIRIX.Common.Platform.UiContext).GetField("_context", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             var discovered = Path.Combine(_appData, UcEnvironment.DiscoveredBrandingFile);
