@@ -214,7 +214,39 @@ namespace UC.Domain.Managers
                     f.MyAvailabilityChanged -= OnMyAvailabilityChanged;
                     f.MyAvailabilityChanged += OnMyAvailabilityChanged;
                 }
+                foreach (var d in session.DeviceHub.Devices)
+                {
+                    d.ReadyChanged -= OnDeviceReadyChanged;
+                    d.ReadyChanged += OnDeviceReadyChanged;
+                }
             };
+            session.LoggedIn += (s, e) =>
+            {
+                foreach (var d in session.DeviceHub.Devices)
+                    OnDeviceReadyChanged(d, System.EventArgs.Empty);
+            };
+        }
+
+        /// <summary>
+        /// Once a device of the logged-in session is ready, every colleague of its directory is
+        /// monitored, so their hook state is known.
+        /// </summary>
+        private async void OnDeviceReadyChanged(object sender, System.EventArgs e)
+        {
+            var device = (IDevice)sender;
+            var f = device.PeerFeature();
+            if (!_session.IsLoggedIn || !device.IsReady || f == null)
+                return;
+            try
+            {
+                foreach (var peer in await f.FetchPeers().ConfigureAwait(false))
+                    if (f.GetMonitoredPeerById(peer.Id) == null)
+                        await f.MonitorPeer(peer).ConfigureAwait(false);
+            }
+            catch (Exception ex)
+            {
+                Logger.Warning("Monitoring of the colleagues: " + ex.Message);
+            }
         }
 
         private IEnumerable<IPeerFeature> PeerFeatures => _session.DeviceHub.Devices.Select(d => d.PeerFeature()).Where(f => f != null);
@@ -251,7 +283,10 @@ namespace UC.Domain.Managers
                 var f = d.PeerFeature();
                 if (f == null)
                     continue;
-                var peers = await f.SearchPeers(new SearchParameters { Query = p.Query, Offset = 0, Count = int.MaxValue }).ConfigureAwait(false);
+                var parameters = CrmAddinManager.ToSearchParameters(p);
+                parameters.Offset = 0;
+                parameters.Count = int.MaxValue;
+                var peers = await f.SearchPeers(parameters).ConfigureAwait(false);
                 foreach (var peer in peers)
                 {
                     var m = f.GetMonitoredPeerById(peer.Id);

@@ -32,7 +32,7 @@ namespace Integrator.Tests.Client
     /// on the chromium platform) logging in to the XSI stand-in.
     /// </summary>
     [Collection("ClientPipe")]
-    public class IntegratorXTests : IDisposable
+    public partial class IntegratorXTests : IDisposable
     {
         private readonly string _appData = FileName.AppData.FullPath;
 
@@ -42,6 +42,7 @@ namespace Integrator.Tests.Client
             UcEnvironment.NewAccessCode = false;
             UcEnvironment.RestartNumber = 0;
             UcEnvironment.PartnerUser = null;
+            UcEnvironment.NoCloudConfig = false;
             // The pass made its (now idle) window thread the UI context: later tests run without one again.
             typeof(IXRIRIX.Common.Platform.UiContext).GetField("_context", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             var discovered = Path.Combine(_appData, UcEnvironment.DiscoveredBrandingFile);
