@@ -159,7 +159,7 @@ namespace Integrator.Tests.Client
                 new ResourceBranding(new FileName(Path.Combine(bin, "UC.Static.Resources.resources"))),
             }));
             Preferences.Initialize(new JsonFilePreferences(new FileName(Path.GetTempFileName())));
-            Preferences.Default.SetString(LoginPresenter.ServerKey, xsi.ActionsUrl);
+            Preferences.Default.SetString(LoginPresenter.ServerKey, xsi.ActionsUrl, "Http");
             Preferences.Default.SetString(LoginPresenter.ConnectionMethodKey, "Http");
             Preferences.Default.SetString(LoginPresenter.UsernameKey, "alice@xsi.test");
             Preferences.Default.SetString(LoginPresenter.AutoLoginKey, "True");
