@@ -230,6 +230,8 @@ namespace Integrator.Tests.Client
                 failed = e;
             }
 
+            // Quit once the pass runs its message loop: an Exit while the start view still loads would close its main form first.
+            WaitFor(() => (bool)_ui.Invoke(new Func<bool>(() => Application.MessageLoop)));
             _ui.BeginInvoke(new Action(Application.Exit));
             var done = ended.Wait(60000);
             if (failed != null)
