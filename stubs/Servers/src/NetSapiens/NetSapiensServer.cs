@@ -3,7 +3,7 @@
 // with a form (or multipart) body and a Bearer token. It keeps subscribers, devices, contacts, ui configs, call
 // queues and agents, call records and live calls. Call events are POSTed to the socket.io stand-in
 // (stubs/NetSapiensEvents, EventsUrl) which pushes them to the subscribed sockets. The far end of a call is
-// played through OfferCall / RemoteAnswer / RemoteHangup.
+// played through OfferCall / AnswerAt / RemoteAnswer / RemoteHangup (the exe: POST /stub/incoming, /stub/answer).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -150,6 +150,8 @@ namespace StubServers.NetSapiens
                     else if (path == "/ns-api") result = Api(p, Authorize(ctx.Request.Headers["Authorization"]));
                     // the stand-in's own request: an outside caller rings a subscriber (POST /stub/incoming?from=NUMBER&to=USER)
                     else if (path == "/stub/incoming") result = new { session = OfferCall(p["from"], p["name"] ?? "", p["to"]) };
+                    // and the phone of a number answers the call ringing at it (POST /stub/answer?to=NUMBER)
+                    else if (path == "/stub/answer") result = new { session = AnswerAt(p["to"]) };
                     else throw new StubError(404, "no such path");
                 }
             }
@@ -483,6 +485,23 @@ namespace StubServers.NetSapiens
                 c.Orig.Info = c.Term.Info = "active";
                 c.Answered = DateTime.UtcNow;
                 Push(c);
+            }
+        }
+
+        /// <summary>
+        /// The phone of <paramref name="number"/> answers the call ringing at it: the far party of a call a
+        /// subscriber placed, or a subscriber's device called from outside. Returns the session id.
+        /// </summary>
+        public string AnswerAt(string number)
+        {
+            lock (_sync)
+            {
+                var c = _calls.FirstOrDefault(x => x.Answered == null && (x.CallToTalk
+                            ? x.Dnis == number && x.Term.Info == "progressing"
+                            : x.Term.User == number && x.Term.Info == "alerting"))
+                        ?? throw new StubError(404, "No call ringing at " + number);
+                RemoteAnswer(c.Id);
+                return c.Id;
             }
         }
 
