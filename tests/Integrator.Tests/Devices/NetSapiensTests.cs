@@ -247,7 +247,11 @@ namespace Integrator.Tests.Devices
             public void Dispose()
             {
                 if (_node != null && !_node.HasExited)
+                {
+                    // Waited for, so the next class's fixture doesn't find the dying server still listening.
                     _node.Kill();
+                    _node.WaitForExit();
+                }
             }
         }
     }
