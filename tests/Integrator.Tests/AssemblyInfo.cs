@@ -13,6 +13,11 @@ namespace Integrator.Tests
 
     public class ClientFirst : ITestCollectionOrderer
     {
+        // Made before the first test. Each XSI device's subscription loop keeps a pool thread for the life of
+        // the process (nothing ends it), and the run makes dozens of devices: without room in the pool, the
+        // pool's slow growth held a CTI connect's completion past its 5 s timeout.
+        public ClientFirst() => System.Threading.ThreadPool.SetMinThreads(64, 64);
+
         public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections) =>
             testCollections.OrderBy(c => c.DisplayName.EndsWith(".IntegratorXTests") ? 0 : 1);
     }

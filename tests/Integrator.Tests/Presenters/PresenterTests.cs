@@ -10,6 +10,7 @@ using IXRIRIX.Common.Core;
 using IXRIRIX.Common.CrmAddin;
 using IXRIRIX.Common.Device;
 using IXRIRIX.Common.IO;
+using IXRIRIX.Common.Preferences;
 using IXRIRIX.Common.Misc;
 using IXRIRIX.Common.Presentation;
 using IXRIRIX.Common.Storage;
@@ -48,6 +49,8 @@ namespace Integrator.Tests.Presenters
 
         public PresenterTests()
         {
+            // Preferences of their own: an earlier test's saved configuration is not this one's.
+            Preferences.Initialize(new JsonFilePreferences(new FileName(Path.GetTempFileName())));
             var port = _server.Start(0);
             _session.Login(new LoginCredentials { Server = "127.0.0.1:" + port, Username = "alice", Password = "alice123" }, UcServerProvider.ProviderId).Wait();
             Until(() => _session.DeviceHub.Devices.All(d => d.IsReady), "devices ready").Wait();
