@@ -19,6 +19,7 @@ using Presentation.Misc;
 using Presentation.ViewModels;
 using Presentation.X.Extensions;
 
+[BrandableField(nameof(System.Windows.Forms.Control.MinimumSize), nameof(Branding.Skin.CallHistoryWindowMinSize), nameof(NativeWebWindow))]
 public class CallHistoryView : BaseView, ICallHistoryFragment, IThumbnailImageProfileProvider
 {
   private ThumbnailImageProfile _thumbnailImageProfile;

@@ -31,6 +31,7 @@ namespace IXRIRIX.Presentation.X.Views
     /// Window hosting the presence list in an embedded data grid; it acts as its own avatar and
     /// availability image profile provider.
     /// </summary>
+    [BrandableField(nameof(System.Windows.Forms.Control.MinimumSize), nameof(Branding.Skin.PresenceWindowMinSize), nameof(NativeWebWindow))]
     public class PresenceView : BaseView, IAdvancedPresenceListFragment, IAvailabilityImageProfileProvider, IHookStateImageProfileProvider, IHookStateThumbnailImageProfileProvider
     {
         private readonly IViewPresenter _presenter;

@@ -72,6 +72,7 @@ namespace IXRIRIX.Common.Branding
         public static class Skin
         {
             public static LazyBrandingValue<string> PresenceWindowMinSize { get; } = LazyBrandingValue.Optional<string>(nameof(PresenceWindowMinSize), null);
+            public static LazyBrandingValue<string> CallHistoryWindowMinSize { get; } = LazyBrandingValue.Optional<string>(nameof(CallHistoryWindowMinSize), null);
             public static LazyBrandingValue<string> GeneralDarkHeaderBackColor { get; } = LazyBrandingValue.Optional<string>(nameof(GeneralDarkHeaderBackColor), null);
             public static LazyBrandingValue<byte[]> PresenceWindowIconImage { get; } = LazyBrandingValue.Optional<byte[]>(nameof(PresenceWindowIconImage), null);
         }

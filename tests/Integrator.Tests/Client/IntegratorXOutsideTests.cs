@@ -47,7 +47,7 @@ namespace Integrator.Tests.Client
             using (var hubspot = new HubSpotServer())
             using (var http = new HttpClient())
             {
-                var api = Prepare(xsi, hubspot, "");
+                var api = Prepare(xsi, hubspot, "CallHistoryWindowMinSize=300,400\n");
                 var alice = pbx.FindUser("alice@xsi.test");
                 RunPass(() =>
                 {
@@ -63,6 +63,10 @@ namespace Integrator.Tests.Client
                     Pipe("dial", "tel:1003");
                     WaitFor(() => Peer(http, api, "carol")?["HookState"]?.ToString() == "Ringing");
                     Release(pbx, alice);
+
+                    // The call history opens at its branded minimum size, not the window's default 150x150.
+                    http.PostAsync(api + "ShowWindow", new FormUrlEncodedContent(new Dictionary<string, string> { ["window"] = "callhistory" })).Result.EnsureSuccessStatusCode();
+                    WaitFor(() => OpenForm(f => f.Visible && f.Text == "Call History" && f.Width >= 300 && f.Height >= 400) != null);
 
                     // HubSpot knows the caller: the toolbar shows the contact, ShowRecord opens it.
                     WaitFor(() => Post(http, api + "Search", ("query", "Ada")).SelectMany(r => r["Records"]).Any(r => (string)r["DisplayName"] == "Ada Lovelace"));
