@@ -44,7 +44,7 @@ public class CallHistoryView : BaseView, ICallHistoryFragment, IThumbnailImagePr
     _presenter = presenter;
   }
 
-  public override bool IsRoot => true;
+  public override bool IsRoot => false;
 
   public IEnumerable<CallHistoryViewModel> VisibleItems => CallHistory.ToEnumerableWithNullCheck().Where(w => _visibleIds.Contains(w.Id));
 

@@ -58,7 +58,7 @@ namespace IXRIRIX.Presentation.X.Views
             _presenter = presenter;
         }
 
-        public override bool IsRoot => true;
+        public override bool IsRoot => false;
 
         /// <summary>
         /// The grid element exists only after the HTML has loaded, so it is looked up here rather
