@@ -19,6 +19,7 @@ using Presentation.Misc;
 using Presentation.ViewModels;
 using Presentation.X.Extensions;
 
+[BrandableField(nameof(System.Windows.Forms.Control.MinimumSize), nameof(Branding.Skin.CallHistoryWindowMinSize), nameof(NativeWebWindow))]
 public class CallHistoryView : BaseView, ICallHistoryFragment, IThumbnailImageProfileProvider
 {
   private ThumbnailImageProfile _thumbnailImageProfile;
@@ -43,7 +44,7 @@ public class CallHistoryView : BaseView, ICallHistoryFragment, IThumbnailImagePr
     _presenter = presenter;
   }
 
-  public override bool IsRoot => true;
+  public override bool IsRoot => false;
 
   public IEnumerable<CallHistoryViewModel> VisibleItems => CallHistory.ToEnumerableWithNullCheck().Where(w => _visibleIds.Contains(w.Id));
 
