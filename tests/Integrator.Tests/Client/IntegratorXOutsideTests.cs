@@ -141,13 +141,12 @@ namespace Integrator.Tests.Client
 
         /// <summary>
         /// The pass's settings: branding with the stand-ins' addresses, an automatic login to the XSI
-        /// stand-in, no cloud configuration, and a HubSpot integration (cache on) with its key;
-        /// gives the REST API's address.
+        /// stand-in, no cloud configuration, and (given its stand-in) a HubSpot integration (cache on)
+        /// with its key; gives the REST API's address.
         /// </summary>
         private static string Prepare(XsiHttpServer xsi, HubSpotServer hubspot, string branding)
         {
             xsi.Start(0);
-            global::Addins.Properties.Settings.Default.HubspotApiUrl = $"http://127.0.0.1:{hubspot.Start(0)}/";
             IXRIRIX.Common.Platform.Platform.Initialize(new MessagePlatform());
             IXRIRIX.Common.Application.VersionCheckerService.Initialize(new IXRIRIX.Common.Windows.Application.WindowsDefaultVersionCheckerService());
             var bin = Path.GetDirectoryName(typeof(WinApp).Assembly.Location);
@@ -164,19 +163,29 @@ namespace Integrator.Tests.Client
             Preferences.Default.SetString(LoginPresenter.UsernameKey, "alice@xsi.test");
             Preferences.Default.SetString(LoginPresenter.AutoLoginKey, "True");
             Preferences.Default.SetEncryptedString(LoginPresenter.PasswordKey, "alice-pass");
-            var id = Guid.NewGuid().ToString("N");
-            Preferences.Default.SetString(ConfigCrmAddins.Key, JsonConvert.SerializeObject(new[]
+            if (hubspot != null)
             {
-                new ConfigCrmAddins.Entry { AddinId = id, TypeFullName = typeof(global::Addins.Hubspot).FullName, AssemblyLocation = typeof(global::Addins.Hubspot).Assembly.Location, IsLegacy = true, Name = "HubSpot", Cached = true },
-            }));
-            var key = new dbPacket("Config");
-            key["EncryptedPassword"] = global::Addins.Utility.EncryptAes("demo-key", "Hubspot");
-            key.get_SubPacket("entities").AppendValues("Contacts,Companies");
-            new FileKeyValueStorageFactory(FileName.AppData).GetCrmAddinStorage(id).SetString(CrmAddin.Legacy.LegacyAddin.ConfigKey, key.OuterXml).Wait();
+                global::Addins.Properties.Settings.Default.HubspotApiUrl = $"http://127.0.0.1:{hubspot.Start(0)}/";
+                var key = new dbPacket("Config");
+                key["EncryptedPassword"] = global::Addins.Utility.EncryptAes("demo-key", "Hubspot");
+                key.get_SubPacket("entities").AppendValues("Contacts,Companies");
+                AddLegacyIntegration(typeof(global::Addins.Hubspot), "HubSpot", true, key);
+            }
             UcEnvironment.ProductCodeOverride = "ACME";
             UcEnvironment.RestartNumber = 1;
             UcEnvironment.NoCloudConfig = true;
             return web + "api/v1/";
+        }
+
+        /// <summary>The configured integrations: this legacy add-in, with its configuration as its page saves it.</summary>
+        private static void AddLegacyIntegration(Type addin, string name, bool cached, dbPacket config)
+        {
+            var id = Guid.NewGuid().ToString("N");
+            Preferences.Default.SetString(ConfigCrmAddins.Key, JsonConvert.SerializeObject(new[]
+            {
+                new ConfigCrmAddins.Entry { AddinId = id, TypeFullName = addin.FullName, AssemblyLocation = addin.Assembly.Location, IsLegacy = true, Name = name, Cached = cached },
+            }));
+            new FileKeyValueStorageFactory(FileName.AppData).GetCrmAddinStorage(id).SetString(CrmAddin.Legacy.LegacyAddin.ConfigKey, config.OuterXml).Wait();
         }
 
         private static JToken Post(HttpClient http, string url, params (string, string)[] form)
@@ -219,8 +228,19 @@ namespace Integrator.Tests.Client
             RecordingXPlatform.Made.Except(RecordingXPlatform.Closed).FirstOrDefault(w =>
                 Eval(w, "document.body ? document.body.innerText + Array.from(document.querySelectorAll('input')).map(i => i.value).join(' ') : ''").Contains(text));
 
+        /// <summary>The script's result in the window's page; nothing once its browser is disposed (a window being closed).</summary>
         private static string Eval(MyWebWindow.Native.INativeWebWindow w, string script) =>
-            (string)_ui.Invoke(new Func<string>(() => w.Browser.EvaluateJavaScript(script)));
+            (string)_ui.Invoke(new Func<string>(() =>
+            {
+                try
+                {
+                    return w.Browser.EvaluateJavaScript(script);
+                }
+                catch (ObjectDisposedException)
+                {
+                    return "";
+                }
+            }));
 
         /// <summary>Clicks the button or menu item of the page that reads the text.</summary>
         private static void Click(MyWebWindow.Native.INativeWebWindow w, string text) =>

@@ -58,7 +58,7 @@ namespace Integrator.Tests.Mirage
         }
 
         /// <summary>The hub's state once <paramref name="ready"/> holds (the hub handles a sent message a little later).</summary>
-        private static async Task<JObject> State(HttpClient http, Func<JObject, bool> ready)
+        internal static async Task<JObject> State(HttpClient http, Func<JObject, bool> ready)
         {
             for (var until = DateTime.UtcNow.AddSeconds(20); ; await Task.Delay(100))
             {
@@ -68,8 +68,11 @@ namespace Integrator.Tests.Mirage
             }
         }
 
-        [Fact]
-        public async Task Call_events_reach_the_hub_and_its_call_control_reaches_the_addin()
+        /// <summary>
+        /// The hub stand-in over https with its certificate (made and trusted first), participant alice with
+        /// token s3cret; <paramref name="url"/> is its address by the name the certificate has (localhost, which Mono checks).
+        /// </summary>
+        internal static Process StartHub(out string url)
         {
             var hubOut = new BlockingCollection<string>();
             using (var cert = Process.Start(new ProcessStartInfo("bash", $"\"{Path.Combine(Root, "stubs/MirageHub/cert.sh")}\"") { UseShellExecute = false }))
@@ -77,11 +80,25 @@ namespace Integrator.Tests.Mirage
             var pem = Path.Combine(Root, "stubs/MirageHub/hub");
             var hub = Start("dotnet", $"\"{Built("stubs/MirageHub", "MirageHub.dll")}\" --urls https://127.0.0.1:0 --Participants:alice=s3cret " +
                 $"--Kestrel:Certificates:Default:Path=\"{pem}.crt\" --Kestrel:Certificates:Default:KeyPath=\"{pem}.key\"", hubOut);
+            try
+            {
+                url = Next(hubOut, "Listening on ").Substring(13).Trim().Replace("127.0.0.1", "localhost");
+                return hub;
+            }
+            catch
+            {
+                hub.Kill();
+                throw;
+            }
+        }
+
+        [Fact]
+        public async Task Call_events_reach_the_hub_and_its_call_control_reaches_the_addin()
+        {
+            var hub = StartHub(out var url);
             Process bridge = null;
             try
             {
-                // The certificate names localhost, which Mono checks.
-                var url = Next(hubOut, "Listening on ").Substring(13).Trim().Replace("127.0.0.1", "localhost");
                 var http = new HttpClient { BaseAddress = new Uri(url), Timeout = TimeSpan.FromSeconds(20) };
                 var name = Guid.NewGuid().ToString();
                 // As Mirage.LoadCore: start the bridge from MirageServer beside Addins.dll, connect to its "_tx", then host "_rx" for it.

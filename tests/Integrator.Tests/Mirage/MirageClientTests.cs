@@ -1,0 +1,61 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using Integrator.Tests.Mirage;
+using StubServers.Xsi;
+using UCClient;
+using Xunit;
+
+namespace Integrator.Tests.Client
+{
+    // The Mirage add-in (017) in the client's pass, with its bridge (001) and the hub stand-in.
+    public partial class IntegratorXTests
+    {
+        /// <summary>
+        /// Logged in on the XSI stand-in with the Mirage integration configured as its page saves it (Url
+        /// without scheme, participant, token): the add-in's bridge connects to the hub, a call to the user
+        /// shows there as ringing, and the hub's dial makes the client place the call.
+        /// </summary>
+        [Fact]
+        public void Mirage_CallsReachTheHub_HubsDialPlacesTheCall()
+        {
+            var pbx = XsiHttpServer.Demo();
+            var hub = MirageServerTests.StartHub(out var url);
+            try
+            {
+                using (var xsi = new XsiHttpServer(pbx))
+                using (var http = new HttpClient { BaseAddress = new Uri(url), Timeout = TimeSpan.FromSeconds(20) })
+                {
+                    Prepare(xsi, null, "");
+                    var config = new dbPacket("Config");
+                    config["Url"] = new Uri(url).Authority;
+                    config["Participant"] = "alice";
+                    config["EncryptedToken"] = global::Addins.Utility.EncryptAes("s3cret", "Mirage");
+                    AddLegacyIntegration(typeof(global::Addins.Mirage), "Mirage", false, config);
+                    var alice = pbx.FindUser("alice@xsi.test");
+                    RunPass(() =>
+                    {
+                        WaitFor(() => MirageServerTests.State(http, s => s["connected"].HasValues).Result["connected"].Any(p => (string)p == "alice"));
+                        WaitFor(() => Subscribed(pbx, "alice@xsi.test", "Advanced Call"));
+                        pbx.OfferCall("alice@xsi.test", "+15557770000", "Outside Caller");
+                        WaitFor(() => MirageServerTests.State(http, s => s["events"].HasValues).Result["events"]
+                            .Any(e => (string)e["event"]["Action"] == "ring" && (string)e["event"]["From"] == "+15557770000" && (string)e["event"]["Direction"] == "incoming"));
+                        Release(pbx, alice);
+
+                        http.PostAsync("/participants/alice/dial?number=1002", null).Result.EnsureSuccessStatusCode();
+                        WaitFor(() =>
+                        {
+                            lock (pbx.Sync)
+                                return pbx.Calls.Any(c => c.Owner == alice.UserId && c.Personality == "Originator" && (c.RemoteNumber ?? "").EndsWith("1002") && c.State != "Released");
+                        });
+                        Release(pbx, alice);
+                    });
+                }
+            }
+            finally
+            {
+                hub.Kill();
+            }
+        }
+    }
+}
