@@ -102,8 +102,7 @@ namespace Integrator.Tests.Mirage
                 var http = new HttpClient { BaseAddress = new Uri(url), Timeout = TimeSpan.FromSeconds(20) };
                 var name = Guid.NewGuid().ToString();
                 // As Mirage.LoadCore: start the bridge from MirageServer beside Addins.dll, connect to its "_tx", then host "_rx" for it.
-                // (xunit loads a shadow copy: the folder Addins.dll was built into is its CodeBase's.)
-                var exe = Path.Combine(Path.GetDirectoryName(new Uri(typeof(global::Addins.Mirage).Assembly.CodeBase).LocalPath), "MirageServer", "Addins.Mirage.Server.exe");
+                var exe = Path.Combine(Path.GetDirectoryName(typeof(global::Addins.Mirage).Assembly.Location), "MirageServer", "Addins.Mirage.Server.exe");
                 bridge = Start("mono", $"\"{exe}\" {url}/octi alice s3cret {name}", new BlockingCollection<string>());
                 using (var tx = new NamedPipeClientStream(name + "_tx"))
                 using (var rx = new NamedPipeServerStream(name + "_rx"))
