@@ -399,7 +399,7 @@ namespace IXRIRIX.AddinHost {
 					await _session.Logout();
 				}
 			} finally {
-				_app.End();
+				UiContext.Execute(_app.End);
 			}
 		}
 

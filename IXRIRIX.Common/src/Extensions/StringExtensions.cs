@@ -269,7 +269,7 @@ namespace IXRIRIX.Common.Extensions
 
         /// <summary>
         /// AES encryption with a key derived from <paramref name="key"/>; the result is Base64
-        /// (the random IV first).
+        /// (the random IV first, then a check of the key that Decrypt compares).
         /// </summary>
         public static string Encrypt(this string s, string key)
         {
@@ -280,6 +280,8 @@ namespace IXRIRIX.Common.Extensions
                 using (var ms = new MemoryStream())
                 {
                     ms.Write(aes.IV, 0, aes.IV.Length);
+                    var check = KeyCheck(aes);
+                    ms.Write(check, 0, check.Length);
                     using (var cs = new CryptoStream(ms, aes.CreateEncryptor(), CryptoStreamMode.Write))
                     {
                         var bytes = Encoding.UTF8.GetBytes(s);
@@ -299,13 +301,23 @@ namespace IXRIRIX.Common.Extensions
                 var iv = new byte[aes.BlockSize / 8];
                 Array.Copy(data, iv, iv.Length);
                 aes.IV = iv;
-                using (var ms = new MemoryStream(data, iv.Length, data.Length - iv.Length))
+                var check = KeyCheck(aes);
+                if (data.Length < iv.Length + check.Length || !check.SequenceEqual(data.Skip(iv.Length).Take(check.Length)))
+                    throw new CryptographicException("Encrypted with another key");
+                using (var ms = new MemoryStream(data, iv.Length + check.Length, data.Length - iv.Length - check.Length))
                 using (var cs = new CryptoStream(ms, aes.CreateDecryptor(), CryptoStreamMode.Read))
                 using (var reader = new StreamReader(cs, Encoding.UTF8))
                 {
                     return reader.ReadToEnd();
                 }
             }
+        }
+
+        /// <summary>The first bytes of the key's hash over the IV: a wrong key may still pass the padding check.</summary>
+        private static byte[] KeyCheck(Aes aes)
+        {
+            using (var hmac = new HMACSHA256(aes.Key))
+                return hmac.ComputeHash(aes.IV).Take(8).ToArray();
         }
 
         private static Aes CreateAes(string key)

@@ -14,11 +14,11 @@ namespace IXRIRIX.Common.X.Utils
         }
 
         /// <summary>
-        /// Shows why a call could not be made.
+        /// Shows why a call could not be made (nothing on success).
         /// </summary>
         public static void MakeCallExceptionHandler(Exception exception)
         {
-            ShowException(exception, "Error");
+            if (exception != null) ShowException(exception, "Error");
         }
     }
 }
