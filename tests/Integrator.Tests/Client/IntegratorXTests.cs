@@ -168,7 +168,7 @@ namespace Integrator.Tests.Client
         /// The program's UI thread, one for every pass of the test run as in the program (the desktop
         /// synchronization context of Mono marshals to the first UI thread of the process).
         /// </summary>
-        private static readonly System.Collections.Concurrent.BlockingCollection<Action> UiWork = StartUiThread();
+        internal static readonly System.Collections.Concurrent.BlockingCollection<Action> UiWork = StartUiThread();
 
         private static System.Collections.Concurrent.BlockingCollection<Action> StartUiThread()
         {

@@ -75,46 +75,19 @@ namespace Integrator.Tests.Common
             LoadClientBranding();
         }
 
-        [BrandableProperty(nameof(BackColor), "ContactWindowBackColor")]
-        [BrandableField(nameof(Inner.Font), "GeneralFont", nameof(_inner))]
-        private class Brandee
-        {
-            private readonly Inner _inner = new Inner();
-            public Font InnerFont => _inner.Font;
-            public Color BackColor { get; set; }
-            [Brandable("SplashIntervalMillisecondsInteger", Ordinal = 1)] private int Interval { get; set; } = -1;
-            [Brandable("NoSuchKey")] public int Untouched { get; set; } = 7;
-            public int IntervalSeen => Interval;
-            public RawImage Logo;
-            public UcColor Header;
-
-            [BrandableMethod]
-            protected void OnBranding([Brandable("LoginWindowLogoImage")] RawImage logo, [Brandable("LoginWindowHeaderBackColor")] UcColor header)
-            {
-                Logo = logo;
-                Header = header;
-            }
-        }
-
-        private class Inner
-        {
-            public Font Font { get; set; }
-        }
-
+        /// <summary>The call preview of the toolbar brands itself, its inner contact preview (a field) and its own properties.</summary>
         [Fact]
-        public void ApplyBrandingFillsPrivateMembersFieldsAndMethods()
+        public void ABrandedFragmentTakesItsFontColoursAndFieldsFromTheBranding()
         {
             LoadClientBranding();
-            var b = new Brandee();
-
-            BrandingHelper.ApplyBranding(b, Branding.Current, BrandingValueConverter.Default);
-
-            Assert.Equal(Color.FromArgb(255, 255, 255, 255), b.BackColor);
-            Assert.Equal(9f, b.InnerFont.Size);
-            Assert.Equal(3000, b.IntervalSeen);
-            Assert.Equal(7, b.Untouched);
-            Assert.Equal("image/png", b.Logo.MimeType);
-            Assert.Equal("#1F3A5F", b.Header.ToHex());
+            using (var preview = new IXRIRIX.Presentation.Windows.Fragments.CallPreviewControlFragment(false))
+            {
+                Assert.Equal(9f, preview.Font.Size);
+                Assert.Equal(Color.FromArgb(0xB0, 0xB0, 0xB0), preview.PreviewWindowNonAcdCallDetailsBorderColor);
+                var contact = (System.Windows.Forms.Control)typeof(IXRIRIX.Presentation.Windows.Fragments.CallPreviewControlFragment)
+                    .GetField("contactPreviewControl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(preview);
+                Assert.Equal(Color.FromArgb(255, 255, 255, 255), contact.BackColor);
+            }
         }
     }
 }

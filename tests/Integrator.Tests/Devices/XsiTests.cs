@@ -38,16 +38,12 @@ namespace Integrator.Tests.Devices
             if (Preferences.Default == null)
                 Preferences.Initialize(new JsonFilePreferences(new FileName(Path.GetTempFileName())));
             if (IXRIRIX.Common.Platform.Platform.Current == null)
-                IXRIRIX.Common.Platform.Platform.Initialize(new DesktopPlatform());
+                IXRIRIX.Common.Platform.Platform.Initialize(IXRIRIX.Common.Windows.Platform.WindowsPlatform.Default);
             _http = new XsiHttpServer(_pbx);
             _http.Start(0);
             // Frequent keepalives: on Mono a cancelled socket read of the CTI client only ends with the next data.
             _cti = new XsiCtiServer(_pbx) { KeepAliveInterval = TimeSpan.FromSeconds(1) };
             _cti.Start(0);
-        }
-
-        private class DesktopPlatform : IXRIRIX.Common.Platform.Platform
-        {
         }
 
         public void Dispose()

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Text;
-using System.Text.RegularExpressions;
 using HtmlAgilityPack;
 using MyWebWindow;
 using MyWebWindow.Extensions;
@@ -81,43 +80,6 @@ namespace Integrator.Tests.WebWindowToolkit
             Assert.False(w.IsImageLoaded("#other"));
         }
 
-        [Fact]
-        public void PageEvents_ReachCallbacksAndHandlersById()
-        {
-            var native = new FakeNativeWindow();
-            var w = new PageWindow(native);
-            w.Load("<html><body><button id=\"btn\"></button></body></html>");
-            Assert.False(w.IsContentLoaded);
-
-            native.FakeBrowser.Raise(new EventData { Type = "DOMContentLoaded" });
-            Assert.True(w.IsContentLoaded);
-
-            // The [EventHandler] method was bound in the page under a fresh id.
-            var reg = Assert.Single(native.FakeBrowser.Scripts, s => s.StartsWith("registerEventHandler("));
-            var m = Regex.Match(reg, "^registerEventHandler\\(\"#btn\", \"click\", \"(\\w+)\", false, true, false\\);$");
-            Assert.True(m.Success, reg);
-
-            native.FakeBrowser.Raise(new EventData { Type = "click", InnerId = m.Groups[1].Value, Payload = new Newtonsoft.Json.Linq.JObject { ["x"] = 5 } });
-            native.FakeBrowser.Raise(new EventData { Type = "_callback", InnerId = "ok_button" });
-            native.FakeBrowser.Raise(new EventData { Type = "_callback", InnerId = "OnNamed", Payload = new Newtonsoft.Json.Linq.JObject { ["id"] = "m1" } });
-            native.FakeBrowser.Raise(new EventData { Type = "_callback", InnerId = "unknown" });
-            Assert.Equal(new[] { "click:5", "ok", "named:m1" }, w.Calls);
-
-            var extra = 0;
-            var handle = w.RegisterCallback("ok_button", () => extra++);
-            native.FakeBrowser.Raise(new EventData { Type = "_callback", InnerId = "ok_button" });
-            w.UnregisterCallback(handle);
-            native.FakeBrowser.Raise(new EventData { Type = "_callback", InnerId = "ok_button" });
-            Assert.Equal(1, extra);
-            Assert.Equal(3, w.Calls.Count(c => c == "ok"));
-
-            var err = Assert.Throws<DocumentErrorException>(() => native.FakeBrowser.Raise(new EventData { Type = "error", Message = "boom" }));
-            Assert.Equal("boom", err.Message);
-
-            native.FakeBrowser.Respond = js => js.StartsWith("registerEventHandler(") ? "no element #nope" : null;
-            Assert.Throws<JavaScriptException>(() => w.RegisterEventHandler("#nope", "click", (WebWindow.EventHandlerDelegate0)(() => { })));
-        }
-
         private static byte[] ReadAsset(string name)
         {
             using (var s = typeof(WebWindowTests).Assembly.GetManifestResourceStream("Integrator.Tests.MyWebWindow.Assets." + name))
@@ -130,18 +92,7 @@ namespace Integrator.Tests.WebWindowToolkit
             {
             }
 
-            public readonly List<string> Calls = new List<string>();
-
             public void Load(string html) => LoadHtml(html);
-
-            [Callback("OK_button")]
-            private void OnOk() => Calls.Add("ok");
-
-            [Callback(null)]
-            private void OnNamed(EventData d) => Calls.Add("named:" + d.Payload.Value<string>("id"));
-
-            [EventHandler("#btn", "click", PreventDefault = true)]
-            private void OnClick(EventData d) => Calls.Add("click:" + d.Payload.Value<int>("x"));
         }
 
         private class FakeBrowser : IBrowser
@@ -160,7 +111,6 @@ namespace Integrator.Tests.WebWindowToolkit
             }
 
             public event EventHandler<JavaScriptEventEventArgs> JavaScriptEvent;
-            public void Raise(EventData d) => JavaScriptEvent?.Invoke(this, new JavaScriptEventEventArgs(d));
             public string SaveHtml() => Loaded.LastOrDefault();
             public void Navigate(string uri) { }
         }

@@ -40,23 +40,27 @@ namespace Integrator.Tests.Presenters
     /// session logged in to the UcServer stand-in; the views are doubles of their fragment
     /// interfaces (the real ones are HTML pages).
     /// </summary>
+    [Collection("ClientPipe")]
     public partial class PresenterTests : IDisposable
     {
         private readonly UcServerStub _server = new UcServerStub { ExternalAnswerDelayMs = 300 };
-        private readonly UcSession _session = new UcSession(new IProvider[] { new UcServerProvider() });
+        private readonly ProgramScope _program = new ProgramScope();
+        private readonly UcSession _session;
         private readonly IKeyValueStorageFactory _storage = new FileKeyValueStorageFactory(new FileName(Path.Combine(Path.GetTempPath(), "presenters-" + Guid.NewGuid().ToString("N"))));
 
         public PresenterTests()
         {
+            _session = _program.Session;
             var port = _server.Start(0);
             _session.Login(new LoginCredentials { Server = "127.0.0.1:" + port, Username = "alice", Password = "alice123" }, UcServerProvider.ProviderId).Wait();
-            Until(() => _session.DeviceHub.Devices.All(d => d.IsReady), "devices ready").Wait();
+            // The phone system's line (the API add-in's device is never "ready").
+            Until(() => _session.DeviceHub.Devices.All(d => d.IsReady || d.DeviceType == DeviceType.API), "line ready").Wait();
             MemoryCrm.Records.Clear();
         }
 
         public void Dispose()
         {
-            _session.Logout().Wait(5000);
+            _program.Dispose();
             _server.Dispose();
         }
 
@@ -240,68 +244,6 @@ namespace Integrator.Tests.Presenters
             await presenter2.Saved;
             Assert.Empty(crm.LoadedAddins);
             Assert.Empty(store.Entries);
-        }
-
-        /// <summary>A CRM add-in holding its contacts in memory; it needs an owner set in its settings.</summary>
-        [Description("Memory CRM")]
-        public class MemoryCrm : CrmAddinBase, ISearchFeature, IModifyFeature
-        {
-            public static readonly Dictionary<string, Dictionary<string, object>> Records = new Dictionary<string, Dictionary<string, object>>();
-
-            private static readonly AddressBookRecordType Contact = new AddressBookRecordType("contact", "Contact", new[]
-            {
-                new FieldDescriptor("name", "Name", FieldType.Text, FieldWellKnownName.DisplayName),
-                new FieldDescriptor("tel", "Phone", FieldType.Telephone, FieldWellKnownName.Telephone),
-                new FieldDescriptor("company", "Company", FieldType.Text, FieldWellKnownName.Company),
-            });
-
-            public MemoryCrm(string id) : base(id)
-            {
-            }
-
-            public override IEnumerable<AddressBookRecordType> RecordTypes => new[] { Contact };
-
-            public override async Task Load(IKeyValueStorage storage)
-            {
-                if (string.IsNullOrEmpty(await storage.GetString("owner")))
-                    throw new InvalidOperationException("No owner set");
-            }
-
-            public override ICrmConfiguration CreateConfiguration() => new Settings();
-
-            public Task<AddressBookRecord[]> Search(SearchParameters p) => Task.FromResult(Records
-                .Where(r => (p.Id == null || r.Key == p.Id) && (p.Names == null || p.Names.All(n => r.Value["name"].ToString().Contains(n))))
-                .Select(r =>
-                {
-                    var record = new AddressBookRecord(Contact, r.Key) { Addin = this };
-                    record.Fields.AddRange(Contact.Fields.Where(f => r.Value.ContainsKey(f.Id)).Select(f => new AddressBookField(f, r.Value[f.Id])));
-                    return record;
-                }).ToArray());
-
-            public AddressBookRecord CreateEmptyRecord(string typeId) => new AddressBookRecord(Contact, null) { Addin = this };
-
-            public Task<AddressBookRecord> SaveRecord(AddressBookRecord record)
-            {
-                Records[record.Id] = record.Fields.ToDictionary(f => f.Descriptor.Id, f => f.Value);
-                return Task.FromResult(record);
-            }
-
-            public Task DeleteRecord(AddressBookRecord record)
-            {
-                Records.Remove(record.Id);
-                return Task.CompletedTask;
-            }
-
-            private class Settings : ICrmConfiguration
-            {
-                private readonly TextBox _owner = new TextBox { Id = "owner", Label = "Owner" };
-
-                public IEnumerable<BaseControl> Controls => new[] { _owner };
-
-                public async Task LoadConfig(IKeyValueStorage storage) => _owner.Value = await storage.GetString("owner");
-
-                public Task SaveConfig(IKeyValueStorage storage) => storage.SetString("owner", _owner.Value);
-            }
         }
     }
 }

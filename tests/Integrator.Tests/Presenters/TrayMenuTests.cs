@@ -1,17 +1,15 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
-using IntegratorX.Shared;
-using IXRIRIX.Common.Branding;
-using IXRIRIX.Common.Presentation;
-using IXRIRIX.Presentation.Presenters;
-using IXRIRIX.Presentation.ViewModels;
+using IXRIRIX.Presentation;
+using IXRIRIX.Presentation.Views;
 using IXRIRIX.Presentation.Windows.Fragments;
 using IXRIRIX.Presentation.Windows.Views;
 using UC.Domain.Managers;
 using Xunit;
+using static Integrator.Tests.Devices.WebexTests;
 using static Integrator.Tests.TestApp.TellerenAppTests;
 
 namespace Integrator.Tests.Presenters
@@ -26,55 +24,43 @@ namespace Integrator.Tests.Presenters
         /// calls are made from.
         /// </summary>
         [Fact]
-        public void TrayMenu_OpenedByTheTrayIcon_SearchesAndDials_ListsTheCallAndTheLines() => OnUiThread(() =>
+        public async Task TrayMenu_OpenedByTheTrayIcon_SearchesAndDials_ListsTheCallAndTheLines()
         {
-            Branding.Load(ApplicationInfoBranding.LoadFromString("ProductNameString=Integrator\n"));
-            var views = new Addins.AddinApiTests.Views();
-            var services = new CommonServices(_session, views, null, new EventBusService());
-            TrayMenuPresenter Presenter() => new TrayMenuPresenter(services, new PeerHubManager(_session), new CrmAddinManager(_session), new CallHistoryManager(_session));
-            var made = new Lazy<TrayFormView>(() => new TrayFormView(Presenter(), new PreviewFormView(Presenter()), new AppBarHostFormView(Presenter())));
-            try
-            {
-                var tray = new TrayDouble();
-                new XTrayPresenter(services, made).View = tray;
-                tray.Icon.RaiseIconClicked();
-                var view = Application.OpenForms.OfType<TrayFormView>().Single();
-                Assert.True(view.Visible);
-                var menu = view.Fragments.OfType<TrayMenuControlFragment>().Single();
+            // The program's main view (the X tray) with its presenter; a click on its icon opens the menu.
+            var tray = _program.Ui(() => (MyWebWindow.WebWindow)_program.Resolve<IViewFactory>().CreateView(ViewRole.Main));
+            _program.Ui(() => tray.WaitForContentLoaded());
+            _program.Ui(() => ((IXRIRIX.Common.Presentation.IView)tray).Fragments.OfType<NotifyIconOrFormFragment>().Single().RaiseIconClicked());
+            await Until(() => _program.Forms<TrayFormView>().Any(f => f.Visible), "menu shown");
+            var view = _program.Forms<TrayFormView>().Single();
+            var menu = view.Fragments.OfType<TrayMenuControlFragment>().Single();
 
-                menu.SearchQuery = "bob";
-                var search = menu.Fragments.OfType<AddressBookSearchControlFragment>().Single();
-                WaitFor(() => search.SearchResults?.Count > 0);
-                var bob = search.SearchResults.Single();
-                Assert.Equal("Bob Baker", bob.Name);
+            _program.Ui(() => menu.SearchQuery = "bob");
+            var search = menu.Fragments.OfType<AddressBookSearchControlFragment>().Single();
+            await Until(() => search.SearchResults?.Count > 0, "found");
+            var bob = search.SearchResults.Single();
+            Assert.Equal("Bob Baker", bob.Name);
+            _program.Ui(() =>
+            {
                 var results = Field<ListBox>(search, "_results");
                 results.SelectedItem = bob;
                 typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(results, new object[] { EventArgs.Empty });
-                WaitFor(() => _session.MergedCallHub.MergedCalls.SingleOrDefault()?.CalledContact?.Tel == "202");
+            });
+            await Until(() => _session.MergedCallHub.MergedCalls.SingleOrDefault()?.CalledContact?.Tel == "202", "Bob called");
 
-                new MergedCallHubManager(_session).Hangup(_session.MergedCallHub.MergedCalls.Single());
-                var recent = menu.Fragments.OfType<CallHistoryControlFragment>().Single();
-                WaitFor(() => recent.Calls.Count == 1);
-                Assert.Equal("Bob Baker", recent.Calls.Single().DisplayName);
+            await _program.Resolve<IMergedCallHubManager>().Hangup(_session.MergedCallHub.MergedCalls.Single());
+            var recent = menu.Fragments.OfType<CallHistoryControlFragment>().Single();
+            await Until(() => recent.Calls.Count == 1, "call listed");
+            Assert.Equal("Bob Baker", recent.Calls.Single().DisplayName);
+            _program.Ui(() =>
+            {
                 var all = Field<LinkLabel>(menu, "showCallHistoryLabel");
                 typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(all, new object[] { new LinkLabelLinkClickedEventArgs(all.Links[0]) });
-                WaitFor(() => views.Shown.Contains(IXRIRIX.Presentation.ViewRole.CallHistory));
+            });
+            // The program's view service opens the call-history window (013 CallHistoryView).
+            await Until(() => _program.Forms<Form>().Any(f => f.Visible && f.Text == "Call History"), "call history shown");
 
-                var lines = menu.Fragments.OfType<PreferedDeviceControlFragment>().Single();
-                Assert.Equal(new[] { _session.DeviceHub.PreferredDialingEndpointOrDefault.Id }, lines.DialingEndpoints.Select(e => e.StringValue));
-            }
-            finally
-            {
-                made.Value.Dispose();
-            }
-        });
-
-        /// <summary>The X tray (the main view) with its icon.</summary>
-        private class TrayDouble : ViewDouble, IView
-        {
-            public readonly NotifyIconOrFormFragment Icon = new NotifyIconOrFormFragment(null);
-
-            IEnumerable<IFragment> IView.Fragments => new IFragment[] { Icon };
+            var lines = menu.Fragments.OfType<PreferedDeviceControlFragment>().Single();
+            Assert.Equal(new[] { _session.DeviceHub.PreferredDialingEndpointOrDefault.Id }, lines.DialingEndpoints.Select(e => e.StringValue));
         }
     }
 }

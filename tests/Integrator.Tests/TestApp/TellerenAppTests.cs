@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -12,9 +11,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using CrmAddins.Telleren;
 using DeviceTestCommon.Controls;
-using IXRIRIX.AddinHost;
-using IXRIRIX.AddinHost.Models;
-using IXRIRIX.Common.Core;
+using IXRIRIX.Common.IO;
 using IXRIRIX.Common.CrmAddin;
 using IXRIRIX.Common.Storage;
 using IXRIRIX.Common.Windows.Controls;
@@ -24,39 +21,6 @@ using Button = System.Windows.Forms.Button;
 
 namespace Integrator.Tests.TestApp
 {
-    /// <summary>A native add-in for the test app to find: searches a small list by name and follows the host's calls.</summary>
-    [Description("Telleren test directory")]
-    public class TellerenTestAddin : CrmAddinBase, ISearchFeature
-    {
-        private static readonly AddressBookRecordType Person = new AddressBookRecordType("person", "Person",
-            new[] { new FieldDescriptor("name", "Name", FieldType.Text, FieldWellKnownName.DisplayName) });
-
-        public TellerenTestAddin(string id, IAddinHost host) : base(id)
-        {
-            Host = host;
-            host.Event += (s, e) => CallCounts.Enqueue((e.Event as CallsChangedEventModel)?.Payload.Calls?.Length ?? -1);
-        }
-
-        public IAddinHost Host { get; }
-
-        /// <summary>The number of calls of each calls-changed event of the host.</summary>
-        public ConcurrentQueue<int> CallCounts { get; } = new ConcurrentQueue<int>();
-
-        public override Task Load(IKeyValueStorage storage) => Task.CompletedTask;
-
-        public override IEnumerable<AddressBookRecordType> RecordTypes => new[] { Person };
-
-        public Task<AddressBookRecord[]> Search(SearchParameters parameters) => Task.FromResult(
-            new[] { "Ada Lovelace", "Alan Turing" }
-                .Where(n => parameters.Names?.All(w => n.IndexOf(w, StringComparison.OrdinalIgnoreCase) >= 0) == true)
-                .Select(n =>
-                {
-                    var r = new AddressBookRecord(Person, n.Split(' ')[1]);
-                    r.Fields.Add(new AddressBookField(Person.Fields[0], n));
-                    return r;
-                }).ToArray());
-    }
-
     /// <summary>Job 22: the CRM Addins Test App (019) as its MainForm wires it.</summary>
     public class TellerenAppTests
     {
@@ -77,8 +41,8 @@ namespace Integrator.Tests.TestApp
                 Assert.Equal((true, true, false, true), (hubspot.IsLegacy, hubspot.LegacyCursorFeature, hubspot.LegacySearchFeature, hubspot.LegacyActionFeature));
 
                 // Picking the native add-in fills in its assembly and class and offers a new instance.
-                var info = addins.AllItems.Cast<CrmAddinInfo>().Single(i => i.Type.TypeFullName == typeof(TellerenTestAddin).FullName);
-                Assert.Equal("Telleren test directory", info.GetDescription());
+                var info = addins.AllItems.Cast<CrmAddinInfo>().Single(i => i.Type.TypeFullName == typeof(MemoryCrm).FullName);
+                Assert.Equal("Memory CRM", info.GetDescription());
                 addins.SelectedItem = info;
                 Assert.Equal((info.Type.AssemblyLocation, info.Type.TypeFullName), (Field<TextBox>(form, "textBoxAssembly").Text, Field<ComboBox>(form, "comboBoxClass").Text));
                 var instances = Field<ComboBox>(form, "comboBoxInstance");
@@ -86,7 +50,12 @@ namespace Integrator.Tests.TestApp
                 Assert.Equal("(New instance)", instances.Text);
                 Click(form, "buttonCreate");
                 WaitFor(() => Field<Button>(form, "buttonLoad").Enabled);
-                var addin = Field<TellerenTestAddin>(form, "_addin");
+                var addin = Field<MemoryCrm>(form, "_addin");
+                // The instance is configured with its owner, as its settings page would save it.
+                new FileKeyValueStorageFactory(FileName.Temp).GetCrmAddinStorage(addin.Id).SetString("owner", "alice").Wait();
+                MemoryCrm.Records.Clear();
+                MemoryCrm.Records["Lovelace"] = new Dictionary<string, object> { ["name"] = "Ada Lovelace" };
+                MemoryCrm.Records["Turing"] = new Dictionary<string, object> { ["name"] = "Alan Turing" };
                 Click(form, "buttonLoad");
                 WaitFor(() => Field<Button>(form, "buttonSearch").Enabled);
 

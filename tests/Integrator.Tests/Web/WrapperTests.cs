@@ -1,13 +1,29 @@
 using System.Collections.Generic;
 using IXRIRIX.Common.X.Content;
 using IXRIRIX.Common.X.Content.Wrappers;
+using MyWebWindow;
 using MyWebWindow.Extensions;
+using MyWebWindow.Native;
 using Xunit;
 
 namespace Integrator.Tests.Web
 {
     public partial class BrowserWindowTests
     {
+        /// <summary>A page with a place for content; its "hello" callback tells that the page's earlier events are through.</summary>
+        private class TestWindow : WebWindow
+        {
+            public TestWindow() : base(new NativeWindowConfiguration { Size = new System.Drawing.Size(640, 400), Title = "Web test" })
+            {
+                LoadHtml("<html><body><div id=\"content\"></div></body></html>");
+            }
+
+            public object Hello;
+
+            [Callback("hello")]
+            private void OnHello(EventData d) => Hello = d;
+        }
+
         /// <summary>
         /// Wrappers shown by the page (xui.renderContent) carry state both ways: C# values appear
         /// in the real inputs, user changes come back as the wrappers' values and events.
