@@ -25,6 +25,7 @@ using IXRIRIX.Common.Windows.Platform;
 using IXRIRIX.Extensibility.Pipes.NetFramework;
 using IXRIRIX.Extensibility.WebServer.Default;
 using IXRIRIX.Presentation.Services;
+using IXRIRIX.Presentation.Views;
 using IXRIRIX.Presentation.X.Windows;
 using IXRIRIX.Presentation.X.Windows.Views;
 using MyWebWindow;
@@ -123,6 +124,19 @@ namespace Integrator.Tests
 
         /// <summary>The program's open windows of a type, looked at on its UI thread.</summary>
         public TForm[] Forms<TForm>() => Ui(() => Application.OpenForms.OfType<TForm>().ToArray());
+
+        /// <summary>A view of a role made by the program's view factory (with its presenter), its page loaded, as the view service makes it.</summary>
+        public TView View<TView>(string role) => Ui(() =>
+        {
+            var view = Resolve<IViewFactory>().CreateView(role);
+            ((WebWindow)view).WaitForContentLoaded();
+            return (TView)view;
+        });
+
+        /// <summary>The views of a type the program's view service has open.</summary>
+        public TView[] OpenViews<TView>() => Ui(() =>
+            ((System.Collections.IEnumerable)typeof(WindowsXViewService).GetField("_openedForms", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(Resolve<IViewService>())).OfType<TView>().ToArray());
 
         /// <summary>As WinApp.RunForever builds its root container (no legacy add-ins are registered by the folder here).</summary>
         private static IContainer BuildRootContainer() => Bootstrapper.BuildRootContainer(root =>

@@ -280,7 +280,7 @@ namespace Integrator.Tests.Client
         }
 
         /// <summary>The desktop platform with its message boxes recorded instead of shown.</summary>
-        private class RecordingPlatform : WindowsPlatform
+        internal class RecordingPlatform : WindowsPlatform
         {
             public readonly System.Collections.Concurrent.ConcurrentQueue<string> ErrorsQueue = new System.Collections.Concurrent.ConcurrentQueue<string>();
             public System.Collections.Generic.List<string> Errors => ErrorsQueue.ToList();

@@ -6,16 +6,13 @@ using System.Threading;
 using System.Windows.Forms;
 using Integrator.Tests.Common;
 using IXRIRIX.Common.Presentation;
-using IXRIRIX.Common.CrmAddin;
 using IXRIRIX.Presentation.EventArgs;
-using IXRIRIX.Presentation.ViewModels;
 using IXRIRIX.Presentation.X.Views;
 using MyWebWindow;
 using MyWebWindow.Extensions;
 using MyWebWindow.Native;
 using MyWebWindow.WinformsCef;
 using Newtonsoft.Json.Linq;
-using UC.Domain.Models;
 using Xunit;
 using static Integrator.Tests.Web.BrowserWindowTests;
 
@@ -71,48 +68,6 @@ namespace Integrator.Tests.Pages
                 Assert.Equal("secret", login.Password);
                 Assert.True(login.AutoLogin);
                 login.Close();
-
-                // a CRM record: its fields laid out by the page, the phone field's button dials what it holds
-                presenter = new Presenter();
-                var contact = new ContactView(presenter);
-                WaitFor(() => presenter.View != null);
-                contact.RecordViewModel = new AddressBookRecordViewModel(new CrmAddressBookRecordModel
-                {
-                    RecordId = "r1",
-                    Addin = new CrmAddinModel("a1", null, "Demo CRM", true),
-                    RecordType = new CrmAddressBookRecordTypeModel { Name = "Contact" },
-                    Fields = new[]
-                    {
-                        new CrmAddressBookFieldModel { Name = "Name", Value = "Alice", Ordinal = 1 },
-                        new CrmAddressBookFieldModel { Name = "Phone", Value = "100", WellKnownName = FieldWellKnownName.Telephone, Ordinal = 2 },
-                    },
-                }, null);
-                FragmentActionEventArgs action = null;
-                contact.Action += (s, e) => action = e;
-                Assert.Equal("Alice|100", contact.EvaluateJavaScript("Array.from(document.querySelectorAll('#content input')).map(i => i.value).join('|')"));
-                contact.Show();
-                Click(contact, "#content .x-action button");
-                WaitFor(() => action != null);
-                Assert.Equal(FragmentActionEventArgs.ActionType.MakeCall, action.Type);
-                Assert.Equal("100", action.Value);
-                contact.Close();
-
-                // configuration: the menu a presenter gives is shown, a click on an item reaches the view
-                presenter = new Presenter();
-                var config = new ConfigView(presenter);
-                WaitFor(() => presenter.View != null);
-                var group = new ConfigGroupMenuItemViewModel("general", "General", null);
-                group.Items.Add(new ConfigMenuItemViewModel("lang", "Language"));
-                group.Items.Add(new ConfigMenuItemViewModel("logs", "Logs") { IsSelected = true });
-                config.MenuItems = new[] { group };
-                Assert.Equal("Logs", config.GetText("#menu .item.selected"));
-                ConfigMenuItemViewModel clicked = null;
-                config.MenuItemClicked += (s, e) => clicked = e.Item;
-                config.Show();
-                Click(config, "#menu .item");
-                WaitFor(() => clicked != null);
-                Assert.Equal("lang", clicked.Id);
-                config.Close();
             });
         }
     }

@@ -1,10 +1,10 @@
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
-using IXRIRIX.Presentation.Presenters;
 using IXRIRIX.Presentation.Windows.Fragments;
 using IXRIRIX.Presentation.Windows.Views;
-using UC.Domain.Managers;
 using Xunit;
+using static Integrator.Tests.Devices.WebexTests;
 using static Integrator.Tests.TestApp.TellerenAppTests;
 
 namespace Integrator.Tests.Presenters
@@ -16,29 +16,21 @@ namespace Integrator.Tests.Presenters
         /// a ringing call offers Answer; answered, Send digits, Transfer and Hold; held, Unhold.
         /// </summary>
         [Fact]
-        public void CallToolbar_ButtonsFollowTheCallsState() => OnUiThread(() =>
+        public async Task CallToolbar_ButtonsFollowTheCallsState()
         {
-            var toolbar = new ToolbarFormView(new CallToolbarPresenter(new CommonServices(_session, null, null, new EventBusService()), new MergedCallHubManager(_session), new CrmAddinManager(_session)));
-            try
-            {
-                toolbar.Show();
-                var actions = toolbar.Fragments.OfType<CallActionsControlFragment2>().Single();
-                ToolStripButton B(int i) => Field<ToolStripButton>(actions, $"b{i}ToolStripButton");
-                string Offered(int i) => B(i).Enabled ? B(i).Text : null;
+            _server.OfferCall("+31201234567", "201");
+            await Until(() => _program.Forms<ToolbarFormView>().Any(t => t.Visible), "toolbar shown");
+            var actions = _program.Forms<ToolbarFormView>().Single().Fragments.OfType<CallActionsControlFragment2>().Single();
+            ToolStripButton B(int i) => Field<ToolStripButton>(actions, $"b{i}ToolStripButton");
+            string Offered(int i) => _program.Ui(() => B(i).Enabled ? B(i).Text : null);
 
-                _server.OfferCall("+31201234567", "201");
-                WaitFor(() => Offered(1) == "Answer");
-                B(1).PerformClick();
-                WaitFor(() => Offered(1) == "Send digits" && Offered(3) == "Transfer" && Offered(5) == "Hold");
-                B(5).PerformClick();
-                WaitFor(() => Offered(5) == "Unhold");
-                B(5).PerformClick();
-                WaitFor(() => Offered(5) == "Hold");
-            }
-            finally
-            {
-                toolbar.Close();
-            }
-        });
+            await Until(() => Offered(1) == "Answer", "Answer offered");
+            _program.Ui(() => B(1).PerformClick());
+            await Until(() => Offered(1) == "Send digits" && Offered(3) == "Transfer" && Offered(5) == "Hold", "talking");
+            _program.Ui(() => B(5).PerformClick());
+            await Until(() => Offered(5) == "Unhold", "held");
+            _program.Ui(() => B(5).PerformClick());
+            await Until(() => Offered(5) == "Hold", "unheld");
+        }
     }
 }

@@ -4,12 +4,13 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using IXRIRIX.Common;
 using IXRIRIX.Common.CrmAddin;
-using IXRIRIX.Presentation.Presenters;
+using IXRIRIX.Common.Storage;
 using IXRIRIX.Presentation.Windows.Fragments;
 using IXRIRIX.Presentation.Windows.Views;
 using UC.Domain.Managers;
 using UC.Domain.Models;
 using Xunit;
+using static Integrator.Tests.Devices.WebexTests;
 using static Integrator.Tests.TestApp.TellerenAppTests;
 using Label = System.Windows.Forms.Label;
 
@@ -26,39 +27,28 @@ namespace Integrator.Tests.Presenters
         public async Task CallToolbar_ShowsOfferedCallWithCrmContact_AnswersAndHangsUp()
         {
             MemoryCrm.Records["c1"] = new Dictionary<string, object> { ["name"] = "Dave Outside", ["tel"] = "+31201234567" };
-            var crm = new CrmAddinManager(_session);
-            var storage = _storage.GetCrmAddinStorage("crm1");
+            var storage = _program.Resolve<IKeyValueStorageFactory>().GetCrmAddinStorage("crm1");
             await storage.SetString("owner", "alice");
-            await crm.LoadAddin(CrmAddinModel.FromBlob("crm1", new CrmAddinInfo(CrmAddinType.FromType(typeof(MemoryCrm)), "Memory CRM"), null, null, true), new MemoryCrm("crm1"), storage);
+            await _program.Resolve<CrmAddinManager>().LoadAddin(CrmAddinModel.FromBlob("crm1", new CrmAddinInfo(CrmAddinType.FromType(typeof(MemoryCrm)), "Memory CRM"), null, null, true), new MemoryCrm("crm1"), storage);
             MergedCallModel Call() => _session.MergedCallHub.MergedCalls.SingleOrDefault();
 
-            OnUiThread(() =>
-            {
-                var toolbar = new ToolbarFormView(new CallToolbarPresenter(new CommonServices(_session, null, null, new EventBusService()), new MergedCallHubManager(_session), crm));
-                try
-                {
-                    toolbar.Show();
-                    var actions = toolbar.Fragments.OfType<CallActionsControlFragment2>().Single();
-                    var caller = Field<Label>(toolbar.Fragments.OfType<CallPreviewControlFragment2>().Single().Fragments.Single(), "nameLabel");
+            // The program opens its call toolbar for the new call.
+            _server.OfferCall("+31201234567", "201");
+            await Until(() => _program.Forms<ToolbarFormView>().Any(t => t.Visible), "toolbar shown");
+            var toolbar = _program.Forms<ToolbarFormView>().Single();
+            var actions = toolbar.Fragments.OfType<CallActionsControlFragment2>().Single();
+            var caller = Field<Label>(toolbar.Fragments.OfType<CallPreviewControlFragment2>().Single().Fragments.Single(), "nameLabel");
+            await Until(() => toolbar.Calls.Count == 1 && _program.Ui(() => caller.Text) == "Dave Outside", "caller shown");
+            var answer = Field<ToolStripButton>(actions, "b1ToolStripButton");
+            Assert.Equal("Answer", answer.Text);
+            _program.Ui(() => answer.PerformClick());
+            await Until(() => Call()?.CallState == CallState.Talking, "talking");
 
-                    _server.OfferCall("+31201234567", "201");
-                    WaitFor(() => toolbar.Calls.Count == 1 && caller.Text == "Dave Outside");
-                    var answer = Field<ToolStripButton>(actions, "b1ToolStripButton");
-                    Assert.Equal("Answer", answer.Text);
-                    answer.PerformClick();
-                    WaitFor(() => Call()?.CallState == CallState.Talking);
-
-                    var hangup = Field<ToolStripButton>(actions, "b4ToolStripButton");
-                    WaitFor(() => toolbar.Calls.Single().CallState == CallState.Talking && hangup.Enabled);
-                    Assert.Equal("Hangup", hangup.Text);
-                    hangup.PerformClick();
-                    WaitFor(() => Call() == null && toolbar.Calls.Count == 0);
-                }
-                finally
-                {
-                    toolbar.Close();
-                }
-            });
+            var hangup = Field<ToolStripButton>(actions, "b4ToolStripButton");
+            await Until(() => toolbar.Calls.Single().CallState == CallState.Talking && _program.Ui(() => hangup.Enabled), "hangup offered");
+            Assert.Equal("Hangup", hangup.Text);
+            _program.Ui(() => hangup.PerformClick());
+            await Until(() => Call() == null && toolbar.Calls.Count == 0, "call gone");
         }
     }
 }

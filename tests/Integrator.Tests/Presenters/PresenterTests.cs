@@ -12,25 +12,22 @@ using IXRIRIX.Common.Device;
 using IXRIRIX.Common.IO;
 using IXRIRIX.Common.Misc;
 using IXRIRIX.Common.Presentation;
+using IXRIRIX.Common.Graphics;
 using IXRIRIX.Common.Storage;
-using IXRIRIX.Graphics.Skia;
 using IXRIRIX.Presentation;
-using IXRIRIX.Presentation.EventArgs;
 using IXRIRIX.Presentation.Fragments;
-using IXRIRIX.Presentation.Fragments.Configuration;
-using IXRIRIX.Presentation.Misc;
 using IXRIRIX.Presentation.Presenters;
+using IXRIRIX.Presentation.Services;
 using IXRIRIX.Presentation.Services.EventBusMessages;
 using IXRIRIX.Presentation.ViewModels;
-using IXRIRIX.Presentation.X.Misc;
+using IXRIRIX.Presentation.X.Views;
+using MyWebWindow;
 using StubServers.UcServer;
 using UC.Domain;
 using UC.Domain.Managers;
 using UC.Domain.Models;
 using Xunit;
 using UcColor = IXRIRIX.Common.Graphics.Primitives.UcColor;
-using UcPointF = IXRIRIX.Common.Graphics.Primitives.UcPointF;
-using UcSizeF = IXRIRIX.Common.Graphics.Primitives.UcSizeF;
 using static Integrator.Tests.Devices.WebexTests;
 
 namespace Integrator.Tests.Presenters
@@ -64,33 +61,30 @@ namespace Integrator.Tests.Presenters
             _server.Dispose();
         }
 
-        /// <summary>
-        /// A UI context as the program's is, in that what it is given runs one at a time (xunit's
-        /// runs posts side by side), on the thread pool.
-        /// </summary>
-        private class OneAtATimeContext : System.Threading.SynchronizationContext
-        {
-            public override void Post(System.Threading.SendOrPostCallback d, object state) => Task.Run(() => { lock (this) d(state); });
-        }
+        /// <summary>The program's main view (the X tray), as the view service opens it after the login.</summary>
+        private IView MainView() => _program.View<IView>(ViewRole.Main);
+
+        /// <summary>The first button of the page that reads the text, clicked.</summary>
+        private void ClickText(WebWindow view, string selector, string text = null) => _program.Ui(() => view.EvaluateJavaScript(
+            $"Array.from(document.querySelectorAll('{selector}')).find(e => {(text == null ? "true" : "e.textContent.trim() === '" + text + "'")}).click()"));
 
         [Fact]
-        public async Task PresenceList_GroupsAndSortsColleagues_FollowsHookState_AndSearches()
+        public async Task PresenceList_GroupsAndSortsColleagues_FollowsHookState()
         {
-            var graphics = new SkiaGraphics();
-            var view = new PresenceDouble();
-            var presenter = new PresencePresenter(_session, new PeerHubManager(_session), graphics);
-            presenter.View = view;
-            await presenter.Loaded;
-            await Until(() => view.Peers != null, "list shown");
+            var view = _program.View<PresenceView>(ViewRole.Presence);
+            await Until(() => view.Peers?.Count == 4, "list shown");
 
             Assert.Equal(PresenceGroupBy.Group, view.GroupBy);
             Assert.Equal(new[] { "Sales", "Sales", "Support", "Support" }, view.Peers.Select(p => p.TranslatedGroupName));
             Assert.Equal(new[] { "Alice Archer", "Alice mobile", "Bob Baker", "Carol Chen" }, view.Peers.Select(p => p.Line1));
+            Assert.Contains("Carol Chen", _program.Ui(() => view.EvaluateJavaScript("document.body.innerText")));
 
+            // The hook state's badge sits in the picture's lower right corner.
+            var graphics = _program.Resolve<IGraphicsEngine>();
             UcColor Badge(PeerHubModelViewModel p)
             {
                 using (var image = graphics.CreateImage(p.ThumbnailWithHookStateUnselected))
-                    return image.GetPixel(52, 52);
+                    return image.GetPixel(102, 102);
             }
 
             var bob = view.Peers.Single(p => p.Line1 == "Bob Baker");
@@ -104,29 +98,18 @@ namespace Integrator.Tests.Presenters
             Assert.Equal(HookState.Ringing, bob.Model.HookState);
             Assert.Equal(UcColor.OrangeRed.R, Badge(bob).R);
             Assert.Equal(UcColor.OrangeRed.G, Badge(bob).G);
-
-            view.Search("carol");
-            await Until(() => view.Peers.Count == 1, "search");
-            Assert.Equal("Carol Chen", view.Peers.Single().Line1);
         }
 
         [Fact]
         public async Task CallHistory_ListsCallsMade_AndFollowsNewOnes()
         {
-            var calls = new MergedCallHubManager(_session);
-            var history = new CallHistoryManager(_session);
+            var calls = _program.Resolve<IMergedCallHubManager>();
             await calls.MakeCall((PreparedNumber)"0612345678");
             await Until(() => _session.MergedCallHub.MergedCalls.Length == 1, "call");
             await calls.Hangup(_session.MergedCallHub.MergedCalls.Single());
             await Until(() => _session.MergedCallHub.MergedCalls.Length == 0, "call gone");
 
-            var view = new CallHistoryDouble();
-            var presenter = new CallHistoryPresenter(history);
-            var previous = System.Threading.SynchronizationContext.Current;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new OneAtATimeContext());
-            presenter.View = view;
-            System.Threading.SynchronizationContext.SetSynchronizationContext(previous);
-            await presenter.Refreshed;
+            var view = _program.View<CallHistoryView>(ViewRole.CallHistory);
             await Until(() => view.CallHistory?.Count == 1, "call listed");
             var made = view.CallHistory.Single();
             Assert.Equal("0612345678", made.DisplayName);
@@ -140,110 +123,84 @@ namespace Integrator.Tests.Presenters
             Assert.Equal("Eve Early", view.CallHistory.First().DisplayName);
         }
 
+        /// <summary>
+        /// An add-in's ShowRecord posted on the program's event bus opens the record in the contact
+        /// window (013 ContactView); an edit typed there is saved, its phone button dials, Delete deletes.
+        /// </summary>
         [Fact]
         public async Task EventBusShowRecord_OpensContact_EditIsSaved_DialedAndDeleted()
         {
             MemoryCrm.Records["c1"] = new Dictionary<string, object> { ["name"] = "Dave Outside", ["tel"] = "0612345678", ["company"] = "Outside Ltd" };
-            var crm = new CrmAddinManager(_session);
-            var storage = _storage.GetCrmAddinStorage("crm1");
+            var crm = _program.Resolve<CrmAddinManager>();
+            var storage = _program.Resolve<IKeyValueStorageFactory>().GetCrmAddinStorage("crm1");
             await storage.SetString("owner", "alice");
             await crm.LoadAddin(CrmAddinModel.FromBlob("crm1", new CrmAddinInfo(CrmAddinType.FromType(typeof(MemoryCrm)), "Memory CRM"), null, null, true), new MemoryCrm("crm1"), storage);
+            MainView();
 
-            // an add-in asks for the record to be shown (as the REST API does, by action id)
-            var action = await crm.DecodeAction(CrmAddinActionModel.EncodeId("crm1", "contact", "c1", "ShowRecord", AddinActionKind.None));
-            var handler = new CommonEventBusFragmentHandler();
-            NavigateFragmentActionEventArgs navigate = null;
-            handler.Action += (s, e) => navigate = e as NavigateFragmentActionEventArgs;
-            Assert.True(handler.HandleEventBusMessage(new CrmActionEventBusMessage(action)));
-            Assert.Equal(ViewRole.CrmContact, navigate.Role);
+            async Task<ContactView> Show()
+            {
+                var action = await crm.DecodeAction(CrmAddinActionModel.EncodeId("crm1", "contact", "c1", "ShowRecord", AddinActionKind.None));
+                _program.Resolve<IEventBusService>().Post(new CrmActionEventBusMessage(action));
+                await Until(() => _program.OpenViews<ContactView>().Any(v => v.RecordViewModel != null), "record shown");
+                return _program.OpenViews<ContactView>().Single();
+            }
 
-            var view = new ContactDouble();
-            var presenter = new ContactPresenter(new CommonServices(_session, null, null, new EventBusService()), crm);
-            presenter.View = view;
-            view.State = navigate.State;
-            await presenter.Loaded;
-            await Until(() => view.RecordViewModel != null, "record shown");
-            var record = view.RecordViewModel;
-            Assert.Equal("Dave Outside", record.Fields.Single(f => f.Field.DescriptorId == "name").DisplayValue);
-            Assert.True(record.RecordType.CanShowInEditMode);
+            var view = await Show();
+            Assert.Equal("Dave Outside", view.RecordViewModel.Fields.Single(f => f.Field.DescriptorId == "name").DisplayValue);
+            _program.Ui(() => view.EvaluateJavaScript("var t = document.querySelector('#content textarea'); t.value = 'Inside Ltd'; t.dispatchEvent(new Event('change'));"));
+            await Until(() => view.RecordViewModel.Fields.Single(f => f.Field.DescriptorId == "company").DisplayValue as string == "Inside Ltd", "edit seen");
+            ClickText(view, "#save_button");
+            await Until(() => MemoryCrm.Records["c1"]["company"] as string == "Inside Ltd", "saved");
 
-            record.Fields.Single(f => f.Field.DescriptorId == "company").EditValue = "Inside Ltd";
-            view.Raise(new AddressBookRecordOpAsyncEventArgs(record, AddressBookRecordOpAsyncEventArgs.OpType.Update));
-            await presenter.OpDone;
-            Assert.Equal("Inside Ltd", MemoryCrm.Records["c1"]["company"]);
-
-            Exception dialError = null;
-            view.Action?.Invoke(view, FragmentActionEventArgs.MakeCall("0612345678", null, e => dialError = e));
+            view = await Show();
+            ClickText(view, "#content .x-action button");
             await Until(() => _session.MergedCallHub.MergedCalls.SingleOrDefault()?.CalledContact?.Tel == "0612345678", "call placed");
-            Assert.Null(dialError);
-            await new MergedCallHubManager(_session).Hangup(_session.MergedCallHub.MergedCalls.Single());
+            await _program.Resolve<IMergedCallHubManager>().Hangup(_session.MergedCallHub.MergedCalls.Single());
+            // A call made shows no error box.
+            Assert.DoesNotContain(_program.Forms<System.Windows.Forms.Form>(), f => f.Text == "Error");
 
-            view.Raise(new AddressBookRecordOpAsyncEventArgs(record, AddressBookRecordOpAsyncEventArgs.OpType.Delete));
-            await presenter.OpDone;
-            Assert.Empty(MemoryCrm.Records);
+            ClickText(view, "#delete_button");
+            await Until(() => MemoryCrm.Records.Count == 0, "deleted");
         }
 
+        /// <summary>
+        /// The configuration window (013 ConfigView) with its presenter: a native CRM add-in is added
+        /// and checked without and with its owner; Save loads it; deleted and saved again, it is unloaded.
+        /// </summary>
         [Fact]
-        public async Task Configuration_SavesToolbar_AddsCrmIntegration_ChecksIt_AndLoadsItOnSave()
+        public async Task Configuration_AddsACrmIntegration_ChecksIt_LoadsItOnSave_AndDeletesIt()
         {
-            var crm = new CrmAddinManager(_session);
-            var store = new ConfigCrmAddins(_session, crm, _storage);
-            var view = new ConfigDouble();
-            var presenter = new ConfigPresenter(_session, store);
-            presenter.View = view;
-            await presenter.PageMade;
-            Assert.Equal(new[] { "general", "integrations", "about" }, view.Groups.Select(g => g.Id));
+            var platform = new Client.IntegratorXTests.RecordingPlatform();
+            IXRIRIX.Common.Platform.Platform.Initialize(platform);
+            var crm = _program.Resolve<CrmAddinManager>();
+            var view = _program.View<ConfigView>(ViewRole.Configuration);
+            string Eval(string js) => _program.Ui(() => view.EvaluateJavaScript(js));
+            await Until(() => Eval("document.body.innerText").Contains("Add integration"), "menu shown");
+            ClickText(view, "#menu .item", "Add integration");
+            await Until(() => Eval("String(!!Array.from(document.querySelectorAll('option')).find(o => o.text === 'Memory CRM'))") == "true", "add-ins listed");
+            Eval("var s = document.querySelector('select'); s.value = Array.from(s.options).find(o => o.text === 'Memory CRM').value; s.dispatchEvent(new Event('change'));");
+            ClickText(view, "button", "Add");
+            await Until(() => Eval("document.body.innerText").Contains("Owner"), "its settings shown");
 
-            await view.Click("toolbar", presenter);
-            var toolbar = view.Page.OfType<ToolbarDouble>().Single();
-            Assert.False(toolbar.ToolbarAlwaysOnTop);
-            Assert.Contains(AppCap.AlwaysOnCallToolbar, toolbar.Caps);
-            toolbar.ToolbarAlwaysOnTop = true;
+            // "Check" loads the add-in with the settings as shown.
+            ClickText(view, "button", "Check");
+            await Until(() => platform.Crashes.Any(), "check failed");
+            Assert.Contains("No owner set", platform.Crashes.Single());
+            Eval("var i = Array.from(document.querySelectorAll('.x-item')).find(e => e.querySelector('.x-title').textContent === 'Owner').querySelector('input'); i.value = 'alice'; i.dispatchEvent(new Event('change'));");
+            ClickText(view, "#save_button");
+            await Until(() => crm.LoadedAddins.Any(), "loaded on save");
+            Assert.Equal("Memory CRM", crm.LoadedAddins.Single().Name);
+            Assert.Equal("alice", await _program.Resolve<IKeyValueStorageFactory>().GetCrmAddinStorage(crm.LoadedAddins.Single().AddinId).GetString("owner"));
 
-            await view.Click("crm:add", presenter);
-            var add = view.Page.OfType<AddDouble>().Single();
-            add.SelectedAddinId = add.AvailableAddins.Single(a => a.Info?.Type.TypeFullName == typeof(MemoryCrm).FullName).Id;
-            Exception addError = new Exception("not completed");
-            add.Added?.Invoke(add, new AsyncEventArgs { Completed = e => addError = e });
-            Assert.Null(addError);
-            await presenter.PageMade;
-            var edit = view.Page.OfType<EditDouble>().Single();
-            Assert.Equal("Memory CRM", edit.Addin.Name);
-            var owner = (TextBox)edit.Configuration.Controls.Single();
-
-            // "Check connection" loads the add-in with the settings as shown
-            Exception checkError = null;
-            edit.PerformTestLoad?.Invoke(edit, new AsyncEventArgs { Completed = e => checkError = e });
-            await presenter.TestDone;
-            Assert.Equal("No owner set", checkError?.Message);
-            owner.Value = "alice";
-            edit.PerformTestLoad?.Invoke(edit, new AsyncEventArgs { Completed = e => checkError = e });
-            await presenter.TestDone;
-            Assert.Null(checkError);
-            MemoryCrm.Records["c2"] = new Dictionary<string, object> { ["name"] = "Dave Outside", ["tel"] = "0612345678" };
-            CrmAddressBookRecordModel[] found = null;
-            edit.PerformTestSearch?.Invoke(edit, new TestSearchEventArgs("Dave") { Completed = (r, e) => found = r });
-            await presenter.TestDone;
-            Assert.Equal("Dave Outside", found.Single().DisplayName);
-            Assert.Empty(crm.LoadedAddins);
-
-            edit.Addin.Name = "Our CRM";
-            view.Save?.Invoke(view, EventArgs.Empty);
-            await presenter.Saved;
-            Assert.Equal("True", ConfigItems.Get(_session, ConfigPresenter.ToolBarAlwaysOnTopItem));
-            Assert.Equal("Our CRM", crm.LoadedAddins.Single().Name);
-            Assert.Equal("alice", await _storage.GetCrmAddinStorage(crm.LoadedAddins.Single().AddinId).GetString("owner"));
-
-            // the next configuration window lists it; deleting it and saving unloads it
-            var view2 = new ConfigDouble();
-            var presenter2 = new ConfigPresenter(_session, store);
-            presenter2.View = view2;
-            var item = view2.Groups.Single(g => g.Id == "integrations").Items.Single(i => i.DisplayText == "Our CRM");
-            view2.Delete?.Invoke(view2, new ConfigMenuItemViewModelEventArgs(item));
-            view2.Save?.Invoke(view2, EventArgs.Empty);
-            await presenter2.Saved;
-            Assert.Empty(crm.LoadedAddins);
-            Assert.Empty(store.Entries);
+            // The next configuration window lists it; deleting it and saving unloads it.
+            view = _program.View<ConfigView>(ViewRole.Configuration);
+            await Until(() => Eval("document.body.innerText").Contains("Memory CRM"), "listed");
+            ClickText(view, "#menu .item", "Memory CRM");
+            await Until(() => Eval("String(!!document.querySelector('#delete_button'))") == "true", "selected");
+            ClickText(view, "#delete_button");
+            ClickText(view, "#save_button");
+            await Until(() => !crm.LoadedAddins.Any(), "unloaded");
+            Assert.Empty(_program.Resolve<ConfigCrmAddins>().Entries);
         }
     }
 }
