@@ -172,11 +172,11 @@ namespace Integrator.Tests
             return port;
         }
 
-        /// <summary>Quits the pass as the application's End does, and waits for its scope to be disposed.</summary>
+        /// <summary>Quits the pass (its windows closed, as IntegratorXTests quits the program's), and waits for its scope to be disposed.</summary>
         public void Dispose()
         {
             if (!Ended)
-                _ui.BeginInvoke(new Action(() => Scope.Resolve<WinApp>().End()));
+                _ui.BeginInvoke(new Action(Application.Exit));
             var ended = _ended.Wait(60000);
             UcEnvironment.NoCloudConfig = false;
             UcEnvironment.RestartNumber = 0;
