@@ -1,7 +1,8 @@
 // The parts keep process-wide state (Logger targets, Branding, Platform.Current, preferences): tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 // Mono's Windows Forms marshals its synchronization context to the first thread that used it: the client's
-// pass (IntegratorXTests, ProgramScope) must own that thread, so their collection ("ClientPipe") runs first.
+// pass (IntegratorXTests) must own that thread, so its collection ("ClientPipe") runs first, then the tests on
+// ProgramScope ("Program"), which use the same thread.
 [assembly: Xunit.TestCollectionOrderer("Integrator.Tests.ClientFirst", "Integrator.Tests")]
 
 namespace Integrator.Tests
@@ -14,6 +15,6 @@ namespace Integrator.Tests
     public class ClientFirst : ITestCollectionOrderer
     {
         public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections) =>
-            testCollections.OrderBy(c => c.DisplayName == "ClientPipe" ? 0 : 1);
+            testCollections.OrderBy(c => c.DisplayName == "ClientPipe" ? 0 : c.DisplayName == "Program" ? 1 : 2);
     }
 }

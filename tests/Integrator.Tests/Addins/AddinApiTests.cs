@@ -32,7 +32,7 @@ namespace Integrator.Tests.Addins
     /// The program's add-in host (025) over its session logged in to the UcServer stand-in, with the
     /// add-ins it loads: the API (027/010) on its web server and the named-pipes commands (036).
     /// </summary>
-    [Collection("ClientPipe")]
+    [Collection("Program")]
     public class AddinApiTests : IDisposable
     {
         private readonly UcServerStub _server = new UcServerStub { ExternalAnswerDelayMs = 200 };

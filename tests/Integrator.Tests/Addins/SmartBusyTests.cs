@@ -14,7 +14,7 @@ using Xunit;
 namespace Integrator.Tests.Addins
 {
     /// <summary>SmartBusyLogic through the program's add-in host on a BroadWorks session (call settings kept by the XSI stand-in).</summary>
-    [Collection("ClientPipe")]
+    [Collection("Program")]
     public class SmartBusyTests : IDisposable
     {
         private readonly XsiHttpServer _http = new XsiHttpServer(XsiHttpServer.Demo());

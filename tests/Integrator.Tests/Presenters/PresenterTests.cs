@@ -37,7 +37,7 @@ namespace Integrator.Tests.Presenters
     /// session logged in to the UcServer stand-in; the views are doubles of their fragment
     /// interfaces (the real ones are HTML pages).
     /// </summary>
-    [Collection("ClientPipe")]
+    [Collection("Program")]
     public partial class PresenterTests : IDisposable
     {
         private readonly UcServerStub _server = new UcServerStub { ExternalAnswerDelayMs = 300 };
