@@ -168,7 +168,7 @@ namespace Integrator.Tests.Client
         /// The program's UI thread, one for every pass of the test run as in the program (the desktop
         /// synchronization context of Mono marshals to the first UI thread of the process).
         /// </summary>
-        private static readonly System.Collections.Concurrent.BlockingCollection<Action> UiWork = StartUiThread();
+        internal static readonly System.Collections.Concurrent.BlockingCollection<Action> UiWork = StartUiThread();
 
         private static System.Collections.Concurrent.BlockingCollection<Action> StartUiThread()
         {
@@ -282,7 +282,7 @@ namespace Integrator.Tests.Client
         }
 
         /// <summary>The desktop platform with its message boxes recorded instead of shown.</summary>
-        private class RecordingPlatform : WindowsPlatform
+        internal class RecordingPlatform : WindowsPlatform
         {
             public readonly System.Collections.Concurrent.ConcurrentQueue<string> ErrorsQueue = new System.Collections.Concurrent.ConcurrentQueue<string>();
             public System.Collections.Generic.List<string> Errors => ErrorsQueue.ToList();
