@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -17,12 +16,9 @@ using System.Xml.Linq;
 
 namespace StubServers.Crm
 {
-    public class GreyridgeServer : IStubServer
+    public class GreyridgeServer : HttpStubServer
     {
-        private HttpListener _listener;
-        private int _port;
-
-        public string Name => "Greyridge";
+        public override string Name => "Greyridge";
 
         public string Username { get; set; } = "agent";
 
@@ -36,40 +32,7 @@ namespace StubServers.Crm
             new Dictionary<string, string> { ["id"] = "3", ["type"] = "Lead", ["company_name"] = "Northern Tiles", ["contact_name"] = "Ravi Patel", ["town"] = "Leeds", ["postcode"] = "LS2 9JT", ["telephone"] = "0113 496 0000" },
         };
 
-        public int Start(int port)
-        {
-            if (port == 0)
-            {
-                var l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-            }
-            _port = port;
-            _listener = new HttpListener();
-            _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            _listener.Start();
-            Task.Run(Loop);
-            return port;
-        }
-
-        public void Dispose()
-        {
-            try { _listener?.Close(); } catch { }
-        }
-
-        private async Task Loop()
-        {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext ctx;
-                try { ctx = await _listener.GetContextAsync().ConfigureAwait(false); }
-                catch { return; }
-                _ = Task.Run(() => Handle(ctx));
-            }
-        }
-
-        private void Handle(HttpListenerContext ctx)
+        protected override void Handle(HttpListenerContext ctx)
         {
             var expected = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(Username + ":" + Password));
             if (ctx.Request.Headers["Authorization"] != expected)
@@ -88,7 +51,7 @@ namespace StubServers.Crm
                     && Phone(q["telephone"], r)).ToList();
             var fields = new[] { "type", "company_name", "contact_name", "primary_email", "secondary_email", "address_1", "address_2", "address_3", "town", "region", "postcode", "telephone", "mobile" };
             var doc = new XDocument(new XElement("response", new XElement("search_results", new XElement("customers",
-                found.Select(r => new XElement("customer", new XElement("url", $"http://127.0.0.1:{_port}/customer/{Get(r, "id")}"),
+                found.Select(r => new XElement("customer", new XElement("url", $"http://127.0.0.1:{Port}/customer/{Get(r, "id")}"),
                     fields.Select(f => new XElement(f, Get(r, f)))))))));
             var bytes = Encoding.UTF8.GetBytes(doc.ToString());
             ctx.Response.ContentType = "text/xml";

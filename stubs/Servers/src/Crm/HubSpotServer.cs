@@ -9,19 +9,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
 
 namespace StubServers.Crm
 {
-    public class HubSpotServer : IStubServer
+    public class HubSpotServer : HttpStubServer
     {
         private readonly object _sync = new object();
-        private HttpListener _listener;
 
-        public string Name => "HubSpot";
+        public override string Name => "HubSpot";
 
         /// <summary>API key to portal id.</summary>
         public Dictionary<string, long> ApiKeys { get; } = new Dictionary<string, long> { ["demo-key"] = 4711 };
@@ -39,39 +37,7 @@ namespace StubServers.Crm
             Companies[5001] = new Dictionary<string, string> { ["name"] = "Analytical Engines", ["phone"] = "020 7946 0500", ["website"] = "example.com", ["city"] = "London", ["country"] = "United Kingdom" };
         }
 
-        public int Start(int port)
-        {
-            if (port == 0)
-            {
-                var l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-            }
-            _listener = new HttpListener();
-            _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            _listener.Start();
-            Task.Run(Loop);
-            return port;
-        }
-
-        public void Dispose()
-        {
-            try { _listener?.Close(); } catch { }
-        }
-
-        private async Task Loop()
-        {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext ctx;
-                try { ctx = await _listener.GetContextAsync().ConfigureAwait(false); }
-                catch { return; }
-                _ = Task.Run(() => Handle(ctx));
-            }
-        }
-
-        private void Handle(HttpListenerContext ctx)
+        protected override void Handle(HttpListenerContext ctx)
         {
             int status;
             JObject answer;

@@ -11,7 +11,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using System.Web;
@@ -19,7 +18,7 @@ using Newtonsoft.Json;
 
 namespace StubServers.NetSapiens
 {
-    public class NetSapiensServer : IStubServer
+    public class NetSapiensServer : HttpStubServer
     {
         public class Subscriber
         {
@@ -55,7 +54,6 @@ namespace StubServers.NetSapiens
         private readonly List<CallSession> _calls = new List<CallSession>();
         private readonly HttpClient _push = new HttpClient();
         private Task _pushChain = Task.CompletedTask;
-        private HttpListener _listener;
         private int _nextSession;
 
         public List<Subscriber> Subscribers { get; } = new List<Subscriber>();
@@ -73,7 +71,7 @@ namespace StubServers.NetSapiens
         public string ClientId { get; set; }
         public string ClientSecret { get; set; }
         public int TokenLifetimeSeconds { get; set; } = 3600;
-        public string Name => "NetSapiens";
+        public override string Name => "NetSapiens";
 
         public NetSapiensServer()
         {
@@ -97,40 +95,9 @@ namespace StubServers.NetSapiens
             _uiConfig[Key(DefaultDomain, "*", "PORTAL_CALL_QUEUE_GRANULAR_LOGIN")] = "no";
         }
 
-        public int Start(int port)
-        {
-            if (port == 0)
-            {
-                var l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-            }
-            _listener = new HttpListener();
-            _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            _listener.Start();
-            Task.Run(Loop);
-            return port;
-        }
-
-        public void Dispose()
-        {
-            try { _listener?.Close(); } catch { }
-        }
-
-        private async Task Loop()
-        {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext ctx;
-                try { ctx = await _listener.GetContextAsync(); } catch { return; }
-                _ = Task.Run(() => Handle(ctx));
-            }
-        }
-
         private static string Key(string domain, string user, string name) => $"{domain}|{user}|{name}".ToLowerInvariant();
 
-        private void Handle(HttpListenerContext ctx)
+        protected override void Handle(HttpListenerContext ctx)
         {
             int status = 200;
             object result;

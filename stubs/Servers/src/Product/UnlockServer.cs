@@ -4,54 +4,24 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using System.Web;
 
 namespace StubServers.Product
 {
-    public class UnlockServer : IStubServer
+    public class UnlockServer : HttpStubServer
     {
-        private HttpListener _listener;
-
-        public string Name => "Unlock";
+        public override string Name => "Unlock";
 
         public List<string> Codes { get; } = new List<string>();
 
-        public int Start(int port)
+        protected override void Handle(HttpListenerContext ctx)
         {
-            if (port == 0)
-            {
-                var l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-            }
-            _listener = new HttpListener();
-            _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            _listener.Start();
-            Task.Run(Loop);
-            return port;
-        }
-
-        public void Dispose()
-        {
-            try { _listener?.Close(); } catch { }
-        }
-
-        private async Task Loop()
-        {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext ctx;
-                try { ctx = await _listener.GetContextAsync().ConfigureAwait(false); }
-                catch { return; }
-                using (var r = new StreamReader(ctx.Request.InputStream))
-                    lock (Codes)
-                        Codes.Add(HttpUtility.ParseQueryString(r.ReadToEnd())["code"]);
-                ctx.Response.StatusCode = 403;
-                ctx.Response.Close();
-            }
+            using (var r = new StreamReader(ctx.Request.InputStream))
+                lock (Codes)
+                    Codes.Add(HttpUtility.ParseQueryString(r.ReadToEnd())["code"]);
+            ctx.Response.StatusCode = 403;
+            ctx.Response.Close();
         }
     }
 }

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -14,12 +13,9 @@ using Newtonsoft.Json.Linq;
 
 namespace StubServers.Product
 {
-    public class UpdateServer : IStubServer
+    public class UpdateServer : HttpStubServer
     {
-        private HttpListener _listener;
-        private int _port;
-
-        public string Name => "Update";
+        public override string Name => "Update";
 
         /// <summary>Product name to the version offered and its installer.</summary>
         public Dictionary<string, (Version Version, byte[] Installer)> Offers { get; } = new Dictionary<string, (Version, byte[])>(StringComparer.OrdinalIgnoreCase)
@@ -31,40 +27,7 @@ namespace StubServers.Product
 
         public int Downloads { get; private set; }
 
-        public int Start(int port)
-        {
-            if (port == 0)
-            {
-                var l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-            }
-            _port = port;
-            _listener = new HttpListener();
-            _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            _listener.Start();
-            Task.Run(Loop);
-            return port;
-        }
-
-        public void Dispose()
-        {
-            try { _listener?.Close(); } catch { }
-        }
-
-        private async Task Loop()
-        {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext ctx;
-                try { ctx = await _listener.GetContextAsync().ConfigureAwait(false); }
-                catch { return; }
-                _ = Task.Run(() => Handle(ctx));
-            }
-        }
-
-        private void Handle(HttpListenerContext ctx)
+        protected override void Handle(HttpListenerContext ctx)
         {
             var rs = ctx.Response;
             try
@@ -82,7 +45,7 @@ namespace StubServers.Product
                     var body = Encoding.UTF8.GetBytes(new JObject
                     {
                         ["Version"] = o.Version.ToString(),
-                        ["Url"] = $"http://127.0.0.1:{_port}/download/{File(q["product"], o.Version)}",
+                        ["Url"] = $"http://127.0.0.1:{Port}/download/{File(q["product"], o.Version)}",
                     }.ToString());
                     rs.ContentType = "application/json";
                     rs.OutputStream.Write(body, 0, body.Length);
