@@ -64,13 +64,7 @@ namespace Integrator.Tests
                 try
                 {
                     // As Program and WinApp.Run start the UI thread.
-                    MyWebWindow.WinformsCef.CefStarter.Initialize();
-                    MyWebWindow.Native.Platform.Initialize(new XWindowsPlatform());
-                    if (!ResourceLocator.Pipeline.OfType<EmbeddedResourceLocator>().Any(l => l.GetType() == typeof(EmbeddedResourceLocator)))
-                    {
-                        ResourceLocator.Pipeline.Add(new EmbeddedResourceLocator(typeof(Stub).Assembly));
-                        ResourceLocator.Pipeline.Add(new EmbeddedResourceLocator(typeof(Stub).Assembly, "assets"));
-                    }
+                    IntegratorXTests.StartBrowser(new XWindowsPlatform());
                     WindowsFormsSynchronizationContext.AutoInstall = false;
                     SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                     _ui = new Control();

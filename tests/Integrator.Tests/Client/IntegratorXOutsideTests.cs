@@ -161,12 +161,7 @@ namespace Integrator.Tests.Client
                 new ResourceBranding(new FileName(Path.Combine(bin, "UC.Static.Windows.Resources.resources"))),
                 new ResourceBranding(new FileName(Path.Combine(bin, "UC.Static.Resources.resources"))),
             }));
-            Preferences.Initialize(new JsonFilePreferences(new FileName(Path.GetTempFileName())));
-            Preferences.Default.SetString(LoginPresenter.ServerKey, xsi.ActionsUrl, "Http");
-            Preferences.Default.SetString(LoginPresenter.ConnectionMethodKey, "Http");
-            Preferences.Default.SetString(LoginPresenter.UsernameKey, "alice@xsi.test");
-            Preferences.Default.SetString(LoginPresenter.AutoLoginKey, "True");
-            Preferences.Default.SetEncryptedString(LoginPresenter.PasswordKey, "alice-pass");
+            SaveAutoLogin(xsi, "alice-pass");
             if (hubspot != null)
             {
                 global::Addins.Properties.Settings.Default.HubspotApiUrl = $"http://127.0.0.1:{hubspot.Start(0)}/";

@@ -124,12 +124,7 @@ namespace Integrator.Tests.Client
                     new ResourceBranding(new FileName(Path.Combine(bin, "UC.Static.Windows.Resources.resources"))),
                     new ResourceBranding(new FileName(Path.Combine(bin, "UC.Static.Resources.resources"))),
                 }));
-                Preferences.Initialize(new JsonFilePreferences(new FileName(Path.GetTempFileName())));
-                Preferences.Default.SetString(LoginPresenter.ServerKey, xsi.ActionsUrl, "Http");
-                Preferences.Default.SetString(LoginPresenter.ConnectionMethodKey, "Http");
-                Preferences.Default.SetString(LoginPresenter.UsernameKey, "alice@xsi.test");
-                Preferences.Default.SetString(LoginPresenter.AutoLoginKey, "True");
-                Preferences.Default.SetEncryptedString(LoginPresenter.PasswordKey, password);
+                SaveAutoLogin(xsi, password);
                 UcEnvironment.ProductCodeOverride = "ACME";
                 // As after a soft restart: the pass starts with the login view.
                 UcEnvironment.RestartNumber = 1;
@@ -184,6 +179,29 @@ namespace Integrator.Tests.Client
             return work;
         }
 
+        /// <summary>New preferences holding alice's automatic login to the XSI stand-in over HTTP.</summary>
+        private static void SaveAutoLogin(XsiHttpServer xsi, string password)
+        {
+            Preferences.Initialize(new JsonFilePreferences(new FileName(Path.GetTempFileName())));
+            Preferences.Default.SetString(LoginPresenter.ServerKey, xsi.ActionsUrl, "Http");
+            Preferences.Default.SetString(LoginPresenter.ConnectionMethodKey, "Http");
+            Preferences.Default.SetString(LoginPresenter.UsernameKey, "alice@xsi.test");
+            Preferences.Default.SetString(LoginPresenter.AutoLoginKey, "True");
+            Preferences.Default.SetEncryptedString(LoginPresenter.PasswordKey, password);
+        }
+
+        /// <summary>As Program starts the UI thread: the browser engine, the web-window platform, the pages' resources.</summary>
+        internal static void StartBrowser(MyWebWindow.Native.IPlatform platform)
+        {
+            MyWebWindow.WinformsCef.CefStarter.Initialize();
+            MyWebWindow.Native.Platform.Initialize(platform);
+            if (!ResourceLocator.Pipeline.OfType<EmbeddedResourceLocator>().Any(l => l.GetType() == typeof(EmbeddedResourceLocator)))
+            {
+                ResourceLocator.Pipeline.Add(new EmbeddedResourceLocator(typeof(Stub).Assembly));
+                ResourceLocator.Pipeline.Add(new EmbeddedResourceLocator(typeof(Stub).Assembly, "assets"));
+            }
+        }
+
         /// <summary>Runs the program's pass (WinApp.RunForever) on the UI thread as Program does, checks, then quits it.</summary>
         private static void RunPass(Action check)
         {
@@ -194,14 +212,7 @@ namespace Integrator.Tests.Client
             {
                 try
                 {
-                    // As Program starts it: the browser engine, then the web-window platform.
-                    MyWebWindow.WinformsCef.CefStarter.Initialize();
-                    MyWebWindow.Native.Platform.Initialize(new RecordingXPlatform());
-                    if (!ResourceLocator.Pipeline.OfType<EmbeddedResourceLocator>().Any(l => l.GetType() == typeof(EmbeddedResourceLocator)))
-                    {
-                        ResourceLocator.Pipeline.Add(new EmbeddedResourceLocator(typeof(Stub).Assembly));
-                        ResourceLocator.Pipeline.Add(new EmbeddedResourceLocator(typeof(Stub).Assembly, "assets"));
-                    }
+                    StartBrowser(new RecordingXPlatform());
                     // A handle on the UI thread: the test looks at the program's windows and quits it through it.
                     var ui = new Control();
                     ui.CreateControl();

@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
@@ -24,7 +23,7 @@ using Newtonsoft.Json.Linq;
 
 namespace StubServers.Cloud
 {
-    public class CloudServer : IStubServer
+    public class CloudServer : HttpStubServer
     {
         public class User
         {
@@ -45,11 +44,9 @@ namespace StubServers.Cloud
         private readonly object _sync = new object();
         private readonly Dictionary<string, string> _tokens = new Dictionary<string, string>();
         private readonly Dictionary<string, Subscription> _subscriptions = new Dictionary<string, Subscription>();
-        private HttpListener _listener;
-        private int _port;
 
         public Dictionary<string, User> Users { get; } = new Dictionary<string, User>(StringComparer.OrdinalIgnoreCase);
-        public string Name => "Cloud";
+        public override string Name => "Cloud";
 
         public CloudServer()
         {
@@ -60,28 +57,6 @@ namespace StubServers.Cloud
             foreach (var (name, password) in new[] { ("alice@xsi.test", "alice-pass"), ("bob@xsi.test", "bob-pass"), ("carol@xsi.test", "carol-pass"), ("201", "secret") })
                 Users[name] = new User { Password = password, Partner = "stub" };
             Users["alice@xsi.test"].Policies.AddRange(Users["alice"].Policies);
-        }
-
-        public int Start(int port)
-        {
-            if (port == 0)
-            {
-                var l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-            }
-            _port = port;
-            _listener = new HttpListener();
-            _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            _listener.Start();
-            Task.Run(Loop);
-            return port;
-        }
-
-        public void Dispose()
-        {
-            try { _listener?.Close(); } catch { }
         }
 
         /// <summary>Every token given so far stops working (the next request gets 401).</summary>
@@ -103,17 +78,9 @@ namespace StubServers.Cloud
             }
         }
 
-        private async Task Loop()
-        {
-            while (_listener.IsListening)
-            {
-                HttpListenerContext ctx;
-                try { ctx = await _listener.GetContextAsync(); } catch { return; }
-                _ = Task.Run(() => Handle(ctx));
-            }
-        }
+        protected override void Handle(HttpListenerContext ctx) => _ = HandleAsync(ctx);
 
-        private async Task Handle(HttpListenerContext ctx)
+        private async Task HandleAsync(HttpListenerContext ctx)
         {
             var status = 200;
             object result = null;
@@ -220,7 +187,7 @@ namespace StubServers.Cloud
             var name = Guid.NewGuid().ToString("N");
             var key = Convert.ToBase64String(Guid.NewGuid().ToByteArray());
             _subscriptions[name] = new Subscription { User = user, Key = key };
-            return new { Endpoint = $"http://127.0.0.1:{_port}/sb", EntityPath = "notifications", SubscriptionName = name, SasKeyName = "listen", SasKey = key };
+            return new { Endpoint = $"http://127.0.0.1:{Port}/sb", EntityPath = "notifications", SubscriptionName = name, SasKeyName = "listen", SasKey = key };
         }
 
         private void Notify(string user, string label)
