@@ -154,7 +154,7 @@ namespace Integrator.Tests.Client
             IXRIRIX.Common.Platform.Platform.Initialize(new MessagePlatform());
             IXRIRIX.Common.Application.VersionCheckerService.Initialize(new IXRIRIX.Common.Windows.Application.WindowsDefaultVersionCheckerService());
             var bin = Path.GetDirectoryName(typeof(WinApp).Assembly.Location);
-            var web = $"http://127.0.0.1:{FreePort()}/";
+            var web = $"http://127.0.0.1:{ProgramScope.FreePort()}/";
             Branding.Load(new BrandingHub(new IBranding[]
             {
                 ApplicationInfoBranding.LoadFromString($"ProductNameString=Integrator\nSplashIntervalMillisecondsInteger=300\nExtensibilityWebServerUrlsStringArray={web}\n" + branding),

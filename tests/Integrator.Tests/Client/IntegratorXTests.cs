@@ -118,7 +118,7 @@ namespace Integrator.Tests.Client
                 Branding.Load(new BrandingHub(new IBranding[]
                 {
                     ApplicationInfoBranding.LoadFromString($"ProductNameString=Integrator\nSplashIntervalMillisecondsInteger=300\n" +
-                                                           $"ExtensibilityWebServerUrlsStringArray=http://127.0.0.1:{FreePort()}/\n" +
+                                                           $"ExtensibilityWebServerUrlsStringArray=http://127.0.0.1:{ProgramScope.FreePort()}/\n" +
                                                            $"CloudServicesLoginUrlString={cloudApi}login\nCloudServicesPolicyUrlString={cloudApi}policies\n" +
                                                            $"CloudServicesConfigurationUrlString={cloudApi}configuration\nCloudServicesNotificationUrlString={cloudApi}notifications\n"),
                     new ResourceBranding(new FileName(Path.Combine(bin, "UC.Static.Windows.Resources.resources"))),
@@ -260,15 +260,6 @@ namespace Integrator.Tests.Client
                 Assert.True(sw.ElapsedMilliseconds < timeoutMs, "timed out");
                 Thread.Sleep(50);
             }
-        }
-
-        private static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
         }
 
         /// <summary>The program's web-window platform, noting the windows it makes and which are closed.</summary>

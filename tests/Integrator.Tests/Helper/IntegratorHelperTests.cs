@@ -49,19 +49,10 @@ namespace Integrator.Tests.Helper
             }
         }
 
-        private static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         [Fact]
         public void Ssl_is_enabled_printed_and_disabled_for_a_port()
         {
-            var port = FreePort();
+            var port = ProgramScope.FreePort();
             var p = "--params=port=" + port;
             Assert.Equal(new[] { "SSL=False" }, Run("--action=PRINT", "--name=SSL", p).Out);
 
