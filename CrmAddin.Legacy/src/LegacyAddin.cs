@@ -60,6 +60,7 @@ namespace CrmAddin.Legacy
         private readonly IAddinHost _host;
         private readonly SemaphoreSlim _calls = new SemaphoreSlim(1, 1);
         private readonly Dictionary<string, dbPacket> _connections = new Dictionary<string, dbPacket>();
+        private Task _delivered = Task.CompletedTask;
         private addinsBase _legacy;
 
         public LegacyAddin(string id, CrmAddinType type, IAddinHost host)
@@ -116,13 +117,20 @@ namespace CrmAddin.Legacy
 
         /// <summary>
         /// The host's calls as the legacy add-in's connection packets (as the UC Server sends them): ADD for a
-        /// new call, UPDATE for one it knows, REMOVE (DISCONNECTED) once a call is gone.
+        /// new call, UPDATE for one it knows, REMOVE (DISCONNECTED) once a call is gone. As a phone system's events
+        /// they come one after another, on a thread of their own, and those raised while a MAKECALL is placed after
+        /// its answer.
         /// </summary>
         private void OnHostEvent(object sender, AddinHostEventEventArgs e)
         {
             if (!(e.Event is CallsChangedEventModel changed) || !(_legacy is ContactsWithEventsBase legacy))
                 return;
-            var calls = changed.Payload?.Calls ?? new MergedCallModel[0];
+            lock (_connections)
+                _delivered = _delivered.ContinueWith(_ => Deliver(legacy, changed.Payload?.Calls ?? new MergedCallModel[0]));
+        }
+
+        private void Deliver(ContactsWithEventsBase legacy, MergedCallModel[] calls)
+        {
             lock (_connections)
             {
                 foreach (var call in calls)
@@ -159,6 +167,10 @@ namespace CrmAddin.Legacy
         private dbResult DoCallAction(string action, dbPacket values)
         {
             var id = values.get_Value("Id", "").ToString();
+            var answered = new TaskCompletionSource<bool>();
+            if (action == "MAKECALL")
+                lock (_connections)
+                    _delivered = _delivered.ContinueWith(_ => answered.Task).Unwrap();
             try
             {
                 var task = action switch
@@ -177,6 +189,10 @@ namespace CrmAddin.Legacy
             {
                 Logger.Exception(e, $"[{Id}] {action}");
                 return new dbResult("FAILURE", "UNDERLYING", e.Message);
+            }
+            finally
+            {
+                answered.SetResult(true);
             }
         }
 

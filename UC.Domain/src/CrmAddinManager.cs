@@ -227,7 +227,7 @@ namespace UC.Domain.Managers
                 Query = p.Query,
                 TelephoneNumber = isNumber ? AreaProvider.Default.CreateNumber(number) : null,
                 EmailAddress = p.Query != null && p.Query.Contains("@") ? p.Query.Trim() : null,
-                Names = isNumber || (p.Query?.Contains("@") ?? false) ? null : Split(p.Query),
+                Names = isNumber || (p.Query?.Contains("@") ?? false) ? new string[0] : Split(p.Query),
                 Others = Split(p.What),
                 Places = Split(p.Where),
                 Count = p.Count,

@@ -261,7 +261,7 @@ namespace IXRIRIX.Presentation.Presenters
                         Common.Platform.Platform.Current.MailTo(e.Value, null, null);
                         break;
                     case FragmentActionEventArgs.ActionType.Website:
-                        Common.Platform.Platform.Current.OpenUrlInBrowser(e.Value);
+                        Common.Platform.Platform.Current.OpenUrlInBrowser(e.Value.Contains("://") ? e.Value : "http://" + e.Value);
                         break;
                 }
             }

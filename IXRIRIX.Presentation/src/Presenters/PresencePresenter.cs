@@ -97,10 +97,18 @@ namespace IXRIRIX.Presentation.Presenters
                             _all[peer.Id] = vm;
                         // A colleague the peer hub monitors already stays monitored when the view closes.
                         var monitored = feature.GetMonitoredPeerById(peer.Id);
-                        if (monitored == null)
-                            _monitored.Add((feature, peer, monitored = await feature.MonitorPeer(peer).ConfigureAwait(false)));
-                        Apply(vm, monitored.Info);
-                        monitored.Info.Updated += (s, e) => OnUi(() => Apply(vm, monitored.Info));
+                        try
+                        {
+                            if (monitored == null)
+                                _monitored.Add((feature, peer, monitored = await feature.MonitorPeer(peer).ConfigureAwait(false)));
+                            Apply(vm, monitored.Info);
+                            monitored.Info.Updated += (s, e) => OnUi(() => Apply(vm, monitored.Info));
+                        }
+                        catch (Exception e)
+                        {
+                            // A colleague that can't be monitored is listed without hook state.
+                            Logger.Warning($"Monitor {peer}: {e.Message}");
+                        }
                         model.Picture = (await SafeProfile(feature, peer).ConfigureAwait(false))?.Photo?.Buffer;
                         Draw(vm);
                     }

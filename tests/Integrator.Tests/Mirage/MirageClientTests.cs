@@ -14,10 +14,10 @@ namespace Integrator.Tests.Client
         /// <summary>
         /// Logged in on the XSI stand-in with the Mirage integration configured as its page saves it (Url
         /// without scheme, participant, token): the add-in's bridge connects to the hub, a call to the user
-        /// shows there as ringing, and the hub's dial makes the client place the call.
+        /// shows there as ringing, the hub's dial makes the client place the call and the hub hangs it up by its id.
         /// </summary>
         [Fact]
-        public void Mirage_CallsReachTheHub_HubsDialPlacesTheCall()
+        public void Mirage_CallsReachTheHub_HubsDialPlacesAndHangsUpTheCall()
         {
             var pbx = XsiHttpServer.Demo();
             var hub = MirageServerTests.StartHub(out var url);
@@ -42,13 +42,17 @@ namespace Integrator.Tests.Client
                             .Any(e => (string)e["event"]["Action"] == "ring" && (string)e["event"]["From"] == "+15557770000" && (string)e["event"]["Direction"] == "incoming"));
                         Release(pbx, alice);
 
-                        http.PostAsync("/participants/alice/dial?number=1002", null).Result.EnsureSuccessStatusCode();
-                        WaitFor(() =>
+                        var dialled = http.PostAsync("/participants/alice/dial?number=1002", null).Result.EnsureSuccessStatusCode();
+                        var hubId = dialled.Content.ReadAsStringAsync().Result.Trim('"');
+                        bool Placed()
                         {
                             lock (pbx.Sync)
                                 return pbx.Calls.Any(c => c.Owner == alice.UserId && c.Personality == "Originator" && (c.RemoteNumber ?? "").EndsWith("1002") && c.State != "Released");
-                        });
-                        Release(pbx, alice);
+                        }
+                        WaitFor(Placed);
+                        // The hub hangs up the call it dialled by its own id, linked to the client's call.
+                        WaitFor(() => http.PostAsync("/participants/alice/hangup/" + hubId, null).Result.IsSuccessStatusCode);
+                        WaitFor(() => !Placed());
                     });
                 }
             }
