@@ -60,7 +60,8 @@ namespace CrmAddin.Legacy
         private readonly IAddinHost _host;
         private readonly SemaphoreSlim _calls = new SemaphoreSlim(1, 1);
         private readonly Dictionary<string, dbPacket> _connections = new Dictionary<string, dbPacket>();
-        private Task _delivered = Task.CompletedTask;
+        private MergedCallModel[] _held;
+        private int _placing;
         private addinsBase _legacy;
 
         public LegacyAddin(string id, CrmAddinType type, IAddinHost host)
@@ -117,22 +118,27 @@ namespace CrmAddin.Legacy
 
         /// <summary>
         /// The host's calls as the legacy add-in's connection packets (as the UC Server sends them): ADD for a
-        /// new call, UPDATE for one it knows, REMOVE (DISCONNECTED) once a call is gone. As a phone system's events
-        /// they come one after another, on a thread of their own, and those raised while a MAKECALL is placed after
-        /// its answer.
+        /// new call, UPDATE for one it knows, REMOVE (DISCONNECTED) once a call is gone. While a MAKECALL is placed
+        /// the calls are told once it is placed, as they are then.
         /// </summary>
         private void OnHostEvent(object sender, AddinHostEventEventArgs e)
         {
             if (!(e.Event is CallsChangedEventModel changed) || !(_legacy is ContactsWithEventsBase legacy))
                 return;
             lock (_connections)
-                _delivered = _delivered.ContinueWith(_ => Deliver(legacy, changed.Payload?.Calls ?? new MergedCallModel[0]));
+            {
+                _held = changed.Payload?.Calls ?? new MergedCallModel[0];
+                if (_placing == 0)
+                    Tell(legacy);
+            }
         }
 
-        private void Deliver(ContactsWithEventsBase legacy, MergedCallModel[] calls)
+        private void Tell(ContactsWithEventsBase legacy)
         {
             lock (_connections)
             {
+                var calls = _held;
+                _held = null;
                 foreach (var call in calls)
                 {
                     var packet = new dbPacket("Connection");
@@ -167,15 +173,26 @@ namespace CrmAddin.Legacy
         private dbResult DoCallAction(string action, dbPacket values)
         {
             var id = values.get_Value("Id", "").ToString();
-            var answered = new TaskCompletionSource<bool>();
             if (action == "MAKECALL")
+            {
+                // As a phone system does, the host answers first and places the call after it: the add-in has taken
+                // in the answer before it hears of the call.
                 lock (_connections)
-                    _delivered = _delivered.ContinueWith(_ => answered.Task).Unwrap();
+                    _placing++;
+                Task.Run(() => _host.MakeCall(values.get_Value("Destination", "").ToString())).ContinueWith(t =>
+                {
+                    if (t.IsFaulted)
+                        Logger.Exception(t.Exception.GetBaseException(), $"[{Id}] {action}");
+                    lock (_connections)
+                        if (--_placing == 0 && _held != null && _legacy is ContactsWithEventsBase legacy)
+                            Tell(legacy);
+                });
+                return new dbResult("SUCCESS");
+            }
             try
             {
                 var task = action switch
                 {
-                    "MAKECALL" => _host.MakeCall(values.get_Value("Destination", "").ToString()),
                     "ANSWER" => _host.DoCallAction(CallAction.Answer, id, null),
                     "HOLD" => _host.DoCallAction(CallAction.Hold, id, null),
                     "UNHOLD" => _host.DoCallAction(CallAction.Unhold, id, null),
@@ -189,10 +206,6 @@ namespace CrmAddin.Legacy
             {
                 Logger.Exception(e, $"[{Id}] {action}");
                 return new dbResult("FAILURE", "UNDERLYING", e.Message);
-            }
-            finally
-            {
-                answered.SetResult(true);
             }
         }
 

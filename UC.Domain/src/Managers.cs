@@ -286,7 +286,17 @@ namespace UC.Domain.Managers
                 var parameters = CrmAddinManager.ToSearchParameters(p);
                 parameters.Offset = 0;
                 parameters.Count = int.MaxValue;
-                var peers = await f.SearchPeers(parameters).ConfigureAwait(false);
+                Peer[] peers;
+                try
+                {
+                    peers = await f.SearchPeers(parameters).ConfigureAwait(false);
+                }
+                catch (Exception e)
+                {
+                    // A directory that can't take this search (Webex finds names and e-mail addresses only) finds nobody.
+                    Logger.Warning($"Peer search on {d.LoadInfo?.Id}: {e.Message}");
+                    continue;
+                }
                 foreach (var peer in peers)
                 {
                     var m = f.GetMonitoredPeerById(peer.Id);
