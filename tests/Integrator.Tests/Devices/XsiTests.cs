@@ -263,6 +263,16 @@ namespace Integrator.Tests.Devices
             await agent.ChangeState(new AgentStatePair(IXRIRIX.Common.AgentState.Unavailable, "200"));
             await Until(() => agent.AgentState?.AgentState == IXRIRIX.Common.AgentState.Unavailable && agent.AgentState.BreakReasonId == "200");
             Assert.Equal("Unavailable", _pbx.FindUser(Alice).AgentState);
+
+            // A call to the call centre is offered to its joined, Available agent as its call; the outcome set reaches the server.
+            await agent.Join(cc);
+            await agent.ChangeState(new AgentStatePair(IXRIRIX.Common.AgentState.Available));
+            _pbx.Dial(_pbx.FindUser("bob@xsi.test"), "2000");
+            await Until(() => Merged(session, m => m.AcdGroupId == cc.Id) != null);
+            var call = Merged(session, m => true).MainCall;
+            await session.DeviceHub.TelephonyFeature().SetOutcome(cc.Outcomes[0].Code, call);
+            await Until(() => call.Outcome == "10");
+            Assert.Equal("10", PbxCallOf(Alice).Disposition);
             await session.Logout();
         }
 

@@ -286,6 +286,7 @@ namespace StubServers.Xsi
                     monitoring = _pbx.MonitoringEvent(id);
                 _pbx.Publish(id, "Call Center Monitoring", monitoring);
             }
+            _pbx.Distribute();
             return XsiReply.Ok();
         }
 
@@ -334,7 +335,7 @@ namespace StubServers.Xsi
                 return Done(_pbx.Conference(u, ids));
             }
             if (Is(0, "dispositioncode") && method == "PUT")
-                return XsiReply.Ok();
+                return Done(_pbx.SetDisposition(u, null, R(1)));
             if (Is(0, "escalate") && method == "POST")
                 return XsiReply.Ok();
 
@@ -352,16 +353,7 @@ namespace StubServers.Xsi
             if (Is(1, "TransmitDTMF") && method == "PUT")
                 return Done(_pbx.SendDtmf(u, id, q["PlayDTMF"]));
             if (Is(1, "dispositioncode") && method == "PUT")
-            {
-                lock (_pbx.Sync)
-                {
-                    var c = _pbx.FindCall(u.UserId, id);
-                    if (c == null)
-                        return XsiReply.Error(400, "Call not found", 1000);
-                    c.Disposition = R(2);
-                }
-                return XsiReply.Ok();
-            }
+                return Done(_pbx.SetDisposition(u, id, R(2)));
             return XsiReply.Error(404, "Not found: calls/" + string.Join("/", rest));
         }
 

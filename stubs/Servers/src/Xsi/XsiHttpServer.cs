@@ -1,6 +1,7 @@
 // Stand-in for a BroadWorks Xsi-Actions / Xsi-Events server over HTTP (`StubServers xsi [port]`), which also serves
 // the access devices' config.xml files. The demo data: users alice@xsi.test / alice-pass (1001), bob@xsi.test /
-// bob-pass (1002), carol@xsi.test / carol-pass (1003, with a desk phone), call centre sales@xsi.test.
+// bob-pass (1002), carol@xsi.test / carol-pass (1003, with a desk phone), call centre sales@xsi.test (2000: its calls go to
+// its joined, Available agents, alice and bob, joined from the start; the disposition codes they set are printed).
 // POST /stub/incoming?from=NUMBER&name=NAME&to=USER rings the user with a call from outside.
 using System;
 using System.Collections.Concurrent;
@@ -56,6 +57,8 @@ namespace StubServers.Xsi
                 .Devices.Add(("Polycom VVX 400", "carol_desk@xsi.test", "carol-sip", "carol-sip-pass"));
             var cc = pbx.AddCallCenter("sales@xsi.test", "Sales Line", "+15550002000", "2000");
             cc.Agents.AddRange(new[] { "alice@xsi.test", "bob@xsi.test" });
+            foreach (var agent in cc.Agents)
+                pbx.FindUser(agent).Joined[cc.ServiceUserId] = true;
             cc.Supervisors.Add("carol@xsi.test");
             cc.DispositionCodes.AddRange(new[] { ("10", "Sale"), ("20", "No sale") });
             cc.Dnis.AddRange(new[] { ("Sales (Primary)", "+15550002000"), ("Sales Promo", "+15550002001") });

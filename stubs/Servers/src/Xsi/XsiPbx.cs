@@ -36,6 +36,8 @@ namespace StubServers.Xsi
     public class PbxCall
     {
         public string Id, Owner, Personality, State = "Alerting", RemoteNumber, RemoteName, ConferenceId, Disposition;
+        /// <summary>The call centre a call came through (its service user id), or null.</summary>
+        public string AcdUserId;
         public PbxCall Peer;
         public long StartTime, AnswerTime;
         public readonly List<string> Digits = new List<string>();
@@ -118,12 +120,12 @@ namespace StubServers.Xsi
 
         public XsiUser FindUser(string id) => Users.FirstOrDefault(u => string.Equals(u.UserId, id, StringComparison.OrdinalIgnoreCase));
 
-        /// <summary>The user a dialled address reaches: by user id, number or extension ("tel:" and "+" ignored).</summary>
+        /// <summary>The user or call centre a dialled address reaches: by user id, number or extension ("tel:" and "+" ignored).</summary>
         public XsiUser FindByAddress(string address)
         {
             var a = (address ?? "").Replace("tel:", "").Replace("sip:", "").Trim();
-            return Users.FirstOrDefault(u => !u.IsCallCenter && (string.Equals(u.UserId, a, StringComparison.OrdinalIgnoreCase)
-                || a == u.Extension || a.TrimStart('+') == (u.Number ?? "").TrimStart('+')));
+            return Users.FirstOrDefault(u => string.Equals(u.UserId, a, StringComparison.OrdinalIgnoreCase)
+                || a == u.Extension || a.TrimStart('+') == (u.Number ?? "").TrimStart('+'));
         }
 
         public XsiUser Authenticate(string user, string password)
@@ -140,8 +142,65 @@ namespace StubServers.Xsi
         private PbxCall NewCall(XsiUser owner, string personality, string remoteNumber, string remoteName)
         {
             var c = new PbxCall { Id = NextId("callhalf-"), Owner = owner.UserId, Personality = personality, RemoteNumber = remoteNumber, RemoteName = remoteName, StartTime = Now };
+            // A call ringing at a call centre waits in its queue until Distribute offers it to an agent.
+            if (owner.IsCallCenter)
+                c.AcdUserId = owner.UserId;
             Calls.Add(c);
             return c;
+        }
+
+        /// <summary>
+        /// Offers the calls queued at each call centre, oldest first, to its agents that are joined, Available and on no
+        /// call, in the order of its agent list: the agent's half rings with the call centre as its acdCallInfo, linked to
+        /// the caller's half, and the call leaves the queue. Run when a call arrives or ends and when an agent changes.
+        /// </summary>
+        public void Distribute()
+        {
+            lock (Sync)
+                foreach (var cc in CallCenters)
+                {
+                    var queued = Calls.Where(c => c.Owner == cc.ServiceUserId && c.State == "Alerting").ToList();
+                    foreach (var q in queued)
+                    {
+                        var agent = cc.Agents.Select(FindUser).FirstOrDefault(a => a != null && a.AgentState == "Available"
+                            && a.Joined.TryGetValue(cc.ServiceUserId, out var j) && j && !Calls.Any(c => c.Owner == a.UserId && c.State != "Released"));
+                        if (agent == null)
+                            break;
+                        var offer = NewCall(agent, "Terminator", q.RemoteNumber, q.RemoteName);
+                        offer.AcdUserId = cc.ServiceUserId;
+                        offer.Peer = q.Peer;
+                        if (q.Peer != null)
+                            q.Peer.Peer = offer;
+                        q.Peer = null;
+                        End(q, false);
+                        Emit(offer, "CallReceivedEvent");
+                    }
+                    if (queued.Count > 0)
+                        Publish(cc.ServiceUserId, "Call Center Monitoring", MonitoringEvent(cc.ServiceUserId));
+                }
+        }
+
+        /// <summary>
+        /// An agent's disposition code for a call centre call: the call named, else the agent's last call centre call
+        /// (e.g. in wrap-up after it ended). The code must be one of that call centre's; the stand-in prints it.
+        /// </summary>
+        public string SetDisposition(XsiUser user, string callId, string code)
+        {
+            lock (Sync)
+            {
+                var c = callId == null ? Calls.LastOrDefault(x => x.Owner == user.UserId && x.AcdUserId != null) : FindCall(user.UserId, callId);
+                var cc = CallCenters.FirstOrDefault(x => x.ServiceUserId == c?.AcdUserId);
+                if (cc == null)
+                    return "No call center call";
+                var d = cc.DispositionCodes.FirstOrDefault(x => x.Code == code);
+                if (d.Code == null)
+                    return "Disposition code not found: " + code;
+                c.Disposition = code;
+                Console.WriteLine($"disposition code {code} ({d.Description}) of {cc.Name} set by {user.UserId} on {c.Id} (caller {c.RemoteNumber})");
+                if (c.State != "Released")
+                    Publish(user.UserId, "Advanced Call", EventData("AgentDispositionCodeAddedEvent", new XElement(X + "callId", c.Id), new XElement(X + "dispositionCode", code)));
+                return null;
+            }
         }
 
         public PbxCall FindCall(string owner, string callId) =>
@@ -172,6 +231,7 @@ namespace StubServers.Xsi
                     a.Peer = b;
                     b.Peer = a;
                     Emit(b, "CallReceivedEvent");
+                    Distribute();
                 }
                 return a;
             }
@@ -252,6 +312,7 @@ namespace StubServers.Xsi
                     return null;
                 }
                 End(c, true);
+                Distribute();
                 return null;
             }
         }
@@ -310,6 +371,7 @@ namespace StubServers.Xsi
                     Emit(NewCall(target, "Terminator", c.RemoteNumber, c.RemoteName), "CallReceivedEvent");
                 }
                 End(c, c.Peer != null, "CallReleasedEvent");
+                Distribute();
                 return null;
             }
         }
@@ -399,6 +461,7 @@ namespace StubServers.Xsi
 
         public XElement CallXml(PbxCall c)
         {
+            var cc = CallCenters.FirstOrDefault(a => a.ServiceUserId == c.AcdUserId);
             var x = new XElement(X + "call",
                 new XElement(X + "callId", c.Id),
                 new XElement(X + "extTrackingId", c.Id + ":1"),
@@ -410,6 +473,8 @@ namespace StubServers.Xsi
                 new XElement(X + "endpoint", new XAttribute(XsiInstance + "type", "xsi:AccessEndpoint"),
                     new XElement(X + "addressOfRecord", c.Owner)),
                 c.State == "Alerting" && c.Personality == "Terminator" ? new XElement(X + "allowAnswer") : null,
+                cc == null ? null : new XElement(X + "acdCallInfo", new XElement(X + "acdUserId", cc.ServiceUserId),
+                    new XElement(X + "acdName", cc.Name), new XElement(X + "acdNumber", "tel:" + cc.Number)),
                 new XElement(X + "startTime", c.StartTime),
                 c.AnswerTime == 0 ? null : new XElement(X + "answerTime", c.AnswerTime),
                 c.State == "Released" ? new XElement(X + "releaseCause", new XElement(X + "internalReleaseCause", "NormalClearing")) : null);
