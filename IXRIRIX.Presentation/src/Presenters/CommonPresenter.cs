@@ -149,7 +149,7 @@ namespace IXRIRIX.Presentation.Presenters
             foreach (var f in numbers)
                 f.ChangeNumber += (s, e) => RunAsync(e, () => e.Number.IsDefault ? agent.SetDefaultOutgoingNumber() : agent.SetOutgoingNumber(e.Number.Number));
             foreach (var f in fragments.OfType<IOutcomesFragment>())
-                f.SetOutcome += (s, e) => RunAsync(e, () => Services.Session.DeviceHub.TelephonyFeature().SetOutcome(e.Outcome.OutcomeModel.Code, e.Call.MergedCall.MainCall));
+                f.SetOutcome += (s, e) => RunAsync(e, () => Services.Session.DeviceHub.TelephonyFeature().SetOutcome(e.Outcome.OutcomeModel.Code, e.Call?.MergedCall.MainCall));
             foreach (var f in fragments.OfType<ICallCenterActionsFragment>())
                 f.CallCenterAction += (s, e) => RunAsync(e, agent.RequestAssistance);
             EventHandler changed = (s, e) => OnUi(ShowState);
