@@ -62,6 +62,7 @@ namespace IXRIRIX.Extensibility.Pipes.Default
             {
                 return new NamedServer(RunningTask.Start(async (token) =>
                 {
+                    NamedPipeServerStream next = null; // Mono: disposing the instance drops a client that connected meanwhile, so it serves the next one
                     do
                     {
                         NamedPipeServerStream pipeServer = null;
@@ -71,10 +72,11 @@ namespace IXRIRIX.Extensibility.Pipes.Default
                             // A max instance count of -1 allows as many server instances as the
                             // system permits, so a fresh instance can be created for each
                             // connection while an earlier one still exists.
-                            pipeServer = new NamedPipeServerStream(name, PipeDirection.In, 
+                            pipeServer = next ?? new NamedPipeServerStream(name, PipeDirection.In, 
                                 maxNumberOfServerInstances: -1,
                                 transmissionMode: PipeTransmissionMode.Byte, 
                                 options: PipeOptions.Asynchronous);
+                            next = null;
 
                             using var reg = token.Register(pipeServer.Dispose); // Mono: WaitForConnectionAsync ignores the token
                             await pipeServer.WaitForConnectionAsync(token);
@@ -90,6 +92,8 @@ namespace IXRIRIX.Extensibility.Pipes.Default
                                 }
                                 else break; // Mono: IsConnected stays true after the client closes
                             }
+                            pipeServer.Disconnect();
+                            (next, pipeServer) = (pipeServer, null);
                         }
                         catch (OperationCanceledException)
                         {
@@ -113,12 +117,13 @@ namespace IXRIRIX.Extensibility.Pipes.Default
                         }
                         finally
                         {
-                            // Each connection gets its own stream, disposed here before the loop
-                            // waits for the next client.
+                            // A stream that failed is disposed here before the loop waits for the
+                            // next client on a new one.
                             pipeServer?.Dispose();
                         }
 
                     } while (!token.IsCancellationRequested);
+                    next?.Dispose();
                 }, "NamedPipesThread"));
             }
 

@@ -72,6 +72,7 @@ namespace IXRIRIX.Extensibility.Pipes.NetFramework
             {
                 return new NamedServer(RunningTask.Start(async token =>
                 {
+                    NamedPipeServerStream next = null; // Mono: disposing the instance drops a client that connected meanwhile, so it serves the next one
                     do
                     {
                         NamedPipeServerStream pipeServer = null;
@@ -80,7 +81,8 @@ namespace IXRIRIX.Extensibility.Pipes.NetFramework
                             var s = new PipeSecurity();
                             s.AddAccessRule(new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null), PipeAccessRights.Write | PipeAccessRights.Read, AccessControlType.Allow));
 
-                            pipeServer = NamedPipeServerStreamConstructors.New(name, PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 0, 0, s);
+                            pipeServer = next ?? NamedPipeServerStreamConstructors.New(name, PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, 0, 0, s);
+                            next = null;
                             using var reg = token.Register(pipeServer.Dispose); // Mono: WaitForConnectionAsync ignores the token
                             await pipeServer.WaitForConnectionAsync(token);
                             while (pipeServer.IsConnected)
@@ -92,6 +94,8 @@ namespace IXRIRIX.Extensibility.Pipes.NetFramework
                                 if (bytes.Length > 0) await handler.HandleMessage(bytes);
                                 else break; // Mono: IsConnected stays true after the client closes
                             }
+                            pipeServer.Disconnect();
+                            (next, pipeServer) = (pipeServer, null);
                         }
                         catch (System.Exception e)
                         {
@@ -105,6 +109,7 @@ namespace IXRIRIX.Extensibility.Pipes.NetFramework
                             pipeServer?.Dispose();
                         }
                     } while (!token.IsCancellationRequested);
+                    next?.Dispose();
                 }, "NamedPipesThread"));
             }
 

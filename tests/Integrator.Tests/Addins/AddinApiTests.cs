@@ -164,10 +164,9 @@ namespace Integrator.Tests.Addins
             try
             {
                 Send("apiaddress", address);
+                Send("dial", "tel:06/12345678"); // while the client still handles the first command
                 var initial = Next(events, "Initial");
                 Assert.Equal("Integrator", (string)initial["Payload"]["Version"]["ProductName"]);
-
-                Send("dial", "tel:06/12345678");
                 Assert.Equal("0612345678", (string)Next(events, "MakeCallRequest")["Payload"]["Destination"]);
                 await Until(() => Call?.CallState == CallState.Talking, "talking");
                 Assert.Equal("0612345678", Call.CalledContact.Tel);
