@@ -1009,8 +1009,10 @@ namespace IXRIRIX.Presentation.Windows.Fragments
 
                 btns.ForEach(b =>
                 {
-                    var sz = b.GetPreferredSize(Size.Empty);
                     var szt = TextRenderer.MeasureText(b.Text, b.Font);
+                    // Mono's preferred size of a fixed-size item is its size (a drop-down's with its arrow): start from the text.
+                    b.Width = szt.Width;
+                    var sz = b.GetPreferredSize(Size.Empty);
                     b.Size = new Size(Math.Max(MinWidth, Math.Max(szt.Width, sz.Width)), b.Height);
                 });
 
