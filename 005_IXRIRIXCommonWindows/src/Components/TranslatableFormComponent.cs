@@ -11,7 +11,8 @@ namespace IXRIRIX.Common.Windows.Components
 {
     /// <summary>
     /// Translates the texts of its form (title, controls, tool strip and menu items) into the current language,
-    /// except what a NonTranslableControlsComponent of the same container or [NonTranslatableControl] excludes.
+    /// except what a NonTranslableControlsComponent (of the same container, the form's or a user control's on it) or
+    /// [NonTranslatableControl] excludes.
     /// The designer texts are kept, so translating again (after a language change) starts from them.
     /// </summary>
     public class TranslatableFormComponent : Component
@@ -40,6 +41,9 @@ namespace IXRIRIX.Common.Windows.Components
         private void TranslateObject(object o, NonTranslableControlsComponent[] excluded)
         {
             if (o == null || o.GetType().GetCustomAttributes(typeof(NonTranslatableControlAttribute), true).Any()) return;
+            // A form or user control made by the designer keeps its own marks in its "components" container.
+            if (o is ContainerControl cc && cc.GetType().GetField("components", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(cc) is IContainer own)
+                excluded = excluded.Concat(own.Components.OfType<NonTranslableControlsComponent>()).ToArray();
             // What the user types is not translated, unless a Custom mark names a property (e.g. a cue text).
             var info = o is TextBoxBase || o is ComboBox || o is ToolStripTextBox ? null : TranslatableInfo.Default(o, "Text");
             foreach (var nt in excluded)
