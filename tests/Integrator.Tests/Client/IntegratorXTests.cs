@@ -19,6 +19,7 @@ using IXRIRIX.Common.Preferences;
 using IXRIRIX.Common.Windows.Platform;
 using IXRIRIX.Presentation;
 using IXRIRIX.Presentation.Presenters;
+using IXRIRIX.Presentation.Windows.Fragments;
 using IXRIRIX.Presentation.X.Windows;
 using MyWebWindow;
 using StubServers.Xsi;
@@ -125,6 +126,7 @@ namespace Integrator.Tests.Client
                     new ResourceBranding(new FileName(Path.Combine(bin, "UC.Static.Resources.resources"))),
                 }));
                 SaveAutoLogin(xsi, password);
+                pbx.FindUser("alice@xsi.test").AgentState = "Unavailable";
                 UcEnvironment.ProductCodeOverride = "ACME";
                 // As after a soft restart: the pass starts with the login view.
                 UcEnvironment.RestartNumber = 1;
@@ -136,9 +138,12 @@ namespace Integrator.Tests.Client
                         WaitFor(() => pbx.Subscriptions.Any(s => s.TargetId == "alice@xsi.test"));
                         // The pass's session asked the cloud for the user's policies and configuration.
                         WaitFor(() => cloud.Users["alice@xsi.test"].Logins > 0);
-                        // An offered call opens the call toolbar.
+                        // An offered call opens the call toolbar, showing the agent's state the stand-in holds.
                         pbx.OfferCall("alice@xsi.test", "+15557770000", "Outside Caller");
                         WaitFor(() => OpenForm(f => f.Visible && f is IXRIRIX.Presentation.Windows.Views.ToolbarFormView) != null);
+                        var toolbar = (IXRIRIX.Presentation.Windows.Views.ToolbarFormView)OpenForm(f => f is IXRIRIX.Presentation.Windows.Views.ToolbarFormView);
+                        var state = TestApp.TellerenAppTests.Field<ToolStripItem>(toolbar.Fragments.OfType<CallActionsControlFragment2>().Single(), "acdAvailToolStripDropDownButton");
+                        Assert.Equal("Unavailable", (string)_ui.Invoke(new Func<string>(() => state.Text)));
                         // The main (tray) view became the root: the login window the platform made is closed.
                         WaitFor(() => RecordingXPlatform.Made.Any() && RecordingXPlatform.Closed.Count == RecordingXPlatform.Made.Count);
                     }

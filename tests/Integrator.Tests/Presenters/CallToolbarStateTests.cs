@@ -13,7 +13,8 @@ namespace Integrator.Tests.Presenters
     {
         /// <summary>
         /// The toolbar's buttons follow the call's state through the presenter and the merged call hub:
-        /// a ringing call offers Answer; answered, Send digits, Transfer and Hold; held, Unhold.
+        /// a ringing call offers Answer; answered, Send digits, Transfer and Hold; held, Unhold. The
+        /// width follows the buttons' texts.
         /// </summary>
         [Fact]
         public async Task CallToolbar_ButtonsFollowTheCallsState()
@@ -31,6 +32,12 @@ namespace Integrator.Tests.Presenters
             await Until(() => Offered(5) == "Unhold", "held");
             _program.Ui(() => B(5).PerformClick());
             await Until(() => Offered(5) == "Hold", "unheld");
+
+            // As wide as a toolbar made anew for the call as it is now: its buttons' past texts leave no width behind.
+            var toolbar = _program.Forms<ToolbarFormView>().Single();
+            var fresh = _program.Ui(() => _program.Resolve<ToolbarFormView>());
+            await Until(() => _program.Ui(() => fresh.Width == toolbar.Width), "width as a new toolbar's");
+            _program.Ui(fresh.Dispose);
         }
     }
 }
