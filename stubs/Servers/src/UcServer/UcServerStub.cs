@@ -493,7 +493,7 @@ namespace StubServers.UcServer
                     Task.Delay(ExternalAnswerDelayMs).ContinueWith(_ =>
                     {
                         lock (_sync)
-                            if (called.State == "RINGING" && caller.Other == called)
+                            if (called.State == "RINGING" && caller.Other == called && _conns.Contains(caller))
                                 Answer(called);
                     });
             }
