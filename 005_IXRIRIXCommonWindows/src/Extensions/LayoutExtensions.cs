@@ -45,6 +45,8 @@ namespace IXRIRIX.Common.Windows.Extensions
         {
             var form = tabControl.FindForm();
             var focused = form?.ActiveControl;
+            while (focused is ContainerControl c && c.ActiveControl != null)
+                focused = c.ActiveControl;   // the control inside a user control that has the focus
             tabControl.SelectedTab = page;
             if (focused != null && form.ActiveControl != focused) focused.Focus();
         }
