@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using IXRIRIX.Common;
+using IXRIRIX.Common.Branding;
 using IXRIRIX.Common.Core;
 using IXRIRIX.Common.Device;
+using IXRIRIX.Common.Exceptions;
+using IXRIRIX.Common.Extensions;
 using IXRIRIX.Common.Logging;
 using UC.Domain.Models;
 
@@ -79,6 +82,9 @@ namespace UC.Domain
                 foreach (var p in helpers.OfType<ILicenseProvider>())
                     licences.AddRange(await p.GetLicences(creds).ConfigureAwait(false) ?? new License[0]);
                 Licences = licences.ToArray();
+                // With BehaviorCheckLicenseBoolean on, a login whose licence providers grant no licence is refused.
+                if (Licences.Length == 0 && helpers.OfType<ILicenseProvider>().Any() && Branding.Current.TryGetStringOrDefault("BehaviorCheckLicenseBoolean").To(false))
+                    throw new UserFriendlyException("Not licensed: no licence was granted to this user.");
 
                 foreach (var p in helpers.OfType<IConfigurationProvider>())
                 {

@@ -36,7 +36,7 @@ namespace Integrator.Tests.Addins
     public class AddinApiTests : IDisposable
     {
         private readonly UcServerStub _server = new UcServerStub { ExternalAnswerDelayMs = 200 };
-        private readonly ProgramScope _program = new ProgramScope("AddinApiRequireApplicationIdBoolean=true\nAddinApiRequireLoginBoolean=true\n");
+        private readonly ProgramScope _program = new ProgramScope("AddinApiRequireApplicationIdBoolean=true\nAddinApiRequireLoginBoolean=true\nBehaviorCheckLicenseBoolean=False\n");
         private readonly UcSession _session;
         private readonly HttpClient _http = new HttpClient();
         private readonly string _baseUrl;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Device.UcServer;
 using IXRIRIX.Common;
+using IXRIRIX.Common.Branding;
 using IXRIRIX.Common.Contacts;
 using IXRIRIX.Common.Core;
 using IXRIRIX.Common.Device;
@@ -27,6 +28,8 @@ namespace Integrator.Tests.Devices
 
         public UcServerTests()
         {
+            // The calls are tried behind the licence check, which the stand-in (granting no licence) fails.
+            Branding.Load(ApplicationInfoBranding.LoadFromString("BehaviorCheckLicenseBoolean=False"));
             _port = _server.Start(0);
             _calls = new MergedCallHubManager(_session);
         }
@@ -136,13 +139,11 @@ namespace Integrator.Tests.Devices
         }
 
         [Fact]
-        public async Task Login_FillsProfileFromServer_AndWrongPasswordFails()
+        public async Task Login_FillsProfileFromServer_WrongPasswordFails_NoLicenceIsRefused()
         {
             await Login("bob", "bob123");
             // Bob has no DDI of his own: it is made from his desk phone's area.
             Assert.Equal("+3120", _session.UserProfile.ExternalTel);
-            // the licence service grants no licence tier: the user logs in unlicensed
-            Assert.Empty(_session.Licences);
             Assert.Single(_session.AvailableDevices);
             await _session.Logout();
 
@@ -152,6 +153,12 @@ namespace Integrator.Tests.Devices
             Assert.Equal(AuthoritiveFailureException.FailureType.Invalid, e.Failure);
             Assert.Equal("InvalidUser", e.InnerException.Message);
             Assert.False(session.IsLoggedIn);
+
+            // the licence service grants no licence tier: with the client's licence check on, the login is refused
+            Integrator.Tests.Common.BrandingTests.LoadClientBranding();
+            await Assert.ThrowsAsync<UserFriendlyException>(() => Login("bob", "bob123"));
+            Assert.False(_session.IsLoggedIn);
+            Assert.Empty(_session.DeviceHub.Devices);
         }
     }
 }

@@ -33,17 +33,15 @@ using static Integrator.Tests.Devices.WebexTests;
 namespace Integrator.Tests.Presenters
 {
     /// <summary>
-    /// The presenters of the configuration, CRM contact, presence and call history windows over a
-    /// session logged in to the UcServer stand-in; the views are doubles of their fragment
-    /// interfaces (the real ones are HTML pages).
+    /// The presenters of the configuration, CRM contact, presence and call history windows over the
+    /// program's session logged in to the UcServer stand-in (behind the licence check, which it fails).
     /// </summary>
     [Collection("Program")]
     public partial class PresenterTests : IDisposable
     {
         private readonly UcServerStub _server = new UcServerStub { ExternalAnswerDelayMs = 300 };
-        private readonly ProgramScope _program = new ProgramScope();
+        private readonly ProgramScope _program = new ProgramScope("BehaviorCheckLicenseBoolean=False\n");
         private readonly UcSession _session;
-        private readonly IKeyValueStorageFactory _storage = new FileKeyValueStorageFactory(new FileName(Path.Combine(Path.GetTempPath(), "presenters-" + Guid.NewGuid().ToString("N"))));
 
         public PresenterTests()
         {
