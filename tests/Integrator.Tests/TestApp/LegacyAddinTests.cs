@@ -23,7 +23,6 @@ using TextBox = System.Windows.Forms.TextBox;
 
 namespace Integrator.Tests.TestApp
 {
-    /// <summary>Job 17 (legacy part): the legacy add-ins of the Addins assembly through CrmAddin.Legacy, as the host finds, configures and loads them.</summary>
     public class LegacyAddinTests
     {
         /// <summary>A legacy add-in as the host makes it (its type as WindowsLegacyClient finds it), with its storage holding <paramref name="config"/>.</summary>

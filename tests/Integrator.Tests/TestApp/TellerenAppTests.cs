@@ -21,7 +21,6 @@ using Button = System.Windows.Forms.Button;
 
 namespace Integrator.Tests.TestApp
 {
-    /// <summary>Job 22: the CRM Addins Test App (019) as its MainForm wires it.</summary>
     public class TellerenAppTests
     {
         [Fact]
