@@ -10,7 +10,7 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Device.UcServer;
+using Device.UcOne;
 using IntegratorX.Shared;
 using IXRIRIX.AddinHost;
 using IXRIRIX.Common;
@@ -19,7 +19,7 @@ using IXRIRIX.Common.CrmAddin;
 using IXRIRIX.Common.Storage;
 using IXRIRIX.Presentation.Services;
 using Newtonsoft.Json.Linq;
-using StubServers.UcServer;
+using StubServers.Xsi;
 using UC.Domain;
 using UC.Domain.Managers;
 using UC.Domain.Models;
@@ -29,23 +29,26 @@ using static Integrator.Tests.Devices.WebexTests;
 namespace Integrator.Tests.Addins
 {
     /// <summary>
-    /// The program's add-in host (025) over its session logged in to the UcServer stand-in, with the
+    /// The program's add-in host (025) over its session logged in to the XSI stand-in, with the
     /// add-ins it loads: the API (027/010) on its web server and the named-pipes commands (036).
     /// </summary>
     [Collection("Program")]
     public class AddinApiTests : IDisposable
     {
-        private readonly UcServerStub _server = new UcServerStub { ExternalAnswerDelayMs = 200 };
-        private readonly ProgramScope _program = new ProgramScope("AddinApiRequireApplicationIdBoolean=true\nAddinApiRequireLoginBoolean=true\nBehaviorCheckLicenseBoolean=False\n");
+        private readonly XsiPbx _pbx = XsiHttpServer.Demo();
+        private readonly XsiHttpServer _server;
+        private readonly ProgramScope _program = new ProgramScope("AddinApiRequireApplicationIdBoolean=true\nAddinApiRequireLoginBoolean=true\n");
         private readonly UcSession _session;
         private readonly HttpClient _http = new HttpClient();
         private readonly string _baseUrl;
 
         public AddinApiTests()
         {
-            var port = _server.Start(0);
+            _server = new XsiHttpServer(_pbx);
+            _server.Start(0);
             _session = _program.Session;
-            _session.Login(new LoginCredentials { Server = "127.0.0.1:" + port, Username = "alice", Password = "alice123" }, UcServerProvider.ProviderId).Wait();
+            _session.Login(new LoginCredentials { Server = _server.ActionsUrl, Username = "alice@xsi.test", Password = "alice-pass" }, UcOneProvider.ProviderId).Wait();
+            Until(() => _pbx.Subscriptions.Any(s => s.TargetId == "alice@xsi.test" && s.Package == "Advanced Call"), "calls subscribed").Wait();
             // The add-ins the program found (the API on its web server, the pipes commands) are loaded.
             _program.Resolve<AddinLoader>().Loaded.Wait();
             _baseUrl = _program.WebUrl + "api/v1/";
@@ -95,11 +98,14 @@ namespace Integrator.Tests.Addins
             var h = new Dictionary<string, string> { ["ApplicationId"] = appId, ["Token"] = (string)login.json["Token"] };
 
             Assert.Equal("Integrator", (string)(await Send(HttpMethod.Get, "Version", h)).json["ProductName"]);
-            Assert.Equal("OnHook", (string)(await Send(HttpMethod.Get, "HookState", h)).json["hookState"]);
+            // The XSI line's own hook state before any call: its connection is up.
+            Assert.Equal("ConnectionUp", (string)(await Send(HttpMethod.Get, "HookState", h)).json["hookState"]);
 
             var made = await Send(HttpMethod.Post, "MakeCall", h, ("destination", "0612345678"));
             Assert.Equal(HttpStatusCode.OK, made.code);
             Assert.Equal(CallDirection.Outgoing, Enum.Parse(typeof(CallDirection), (string)made.json["Direction"]));
+            await Until(() => Call != null, "dialing");
+            _pbx.RemoteAnswer(Call.MainCall.HostId);
             await Until(() => Call?.CallState == CallState.Talking, "talking");
             Assert.Equal("OffHook", (string)(await Send(HttpMethod.Get, "HookState", h)).json["hookState"]);
 
@@ -113,7 +119,7 @@ namespace Integrator.Tests.Addins
             await Until(() => Call == null, "call gone");
 
             // A call an outside program reports shows among the merged calls until it is deleted.
-            Assert.Equal(HttpStatusCode.NoContent, (await Send(HttpMethod.Post, "Call/ext-1", h, ("state", "Ringing"), ("callerTel", "+3120555"), ("calledTel", "201"))).code);
+            Assert.Equal(HttpStatusCode.NoContent, (await Send(HttpMethod.Post, "Call/ext-1", h, ("state", "Ringing"), ("callerTel", "+3120555"), ("calledTel", "1001"))).code);
             await Until(() => _session.MergedCallHub["ext-1"] != null, "outside call");
             Assert.Equal("+3120555", _session.MergedCallHub["ext-1"].CallerContact.Tel);
             Assert.Equal(HttpStatusCode.NoContent, (await Send(HttpMethod.Delete, "Call/ext-1", h)).code);
@@ -168,6 +174,8 @@ namespace Integrator.Tests.Addins
                 var initial = Next(events, "Initial");
                 Assert.Equal("Integrator", (string)initial["Payload"]["Version"]["ProductName"]);
                 Assert.Equal("0612345678", (string)Next(events, "MakeCallRequest")["Payload"]["Destination"]);
+                await Until(() => Call != null, "dialing");
+                _pbx.RemoteAnswer(Call.MainCall.HostId);
                 await Until(() => Call?.CallState == CallState.Talking, "talking");
                 Assert.Equal("0612345678", Call.CalledContact.Tel);
                 var changed = Next(events, "CallsChanged");

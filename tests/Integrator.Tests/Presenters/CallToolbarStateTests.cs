@@ -19,7 +19,7 @@ namespace Integrator.Tests.Presenters
         [Fact]
         public async Task CallToolbar_ButtonsFollowTheCallsState()
         {
-            _server.OfferCall("+31201234567", "201");
+            _pbx.OfferCall(Alice, "+31201234567", null);
             await Until(() => _program.Forms<ToolbarFormView>().Any(t => t.Visible), "toolbar shown");
             var actions = _program.Forms<ToolbarFormView>().Single().Fragments.OfType<CallActionsControlFragment2>().Single();
             ToolStripButton B(int i) => Field<ToolStripButton>(actions, $"b{i}ToolStripButton");

@@ -33,7 +33,7 @@ namespace Integrator.Tests.Presenters
             MergedCallModel Call() => _session.MergedCallHub.MergedCalls.SingleOrDefault();
 
             // The program opens its call toolbar for the new call.
-            _server.OfferCall("+31201234567", "201");
+            _pbx.OfferCall(Alice, "+31201234567", null);
             await Until(() => _program.Forms<ToolbarFormView>().Any(t => t.Visible), "toolbar shown");
             var toolbar = _program.Forms<ToolbarFormView>().Single();
             var actions = toolbar.Fragments.OfType<CallActionsControlFragment2>().Single();

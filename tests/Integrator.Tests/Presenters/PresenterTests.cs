@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Device.UcServer;
+using Device.UcOne;
 using IXRIRIX.Common;
 using IXRIRIX.Common.Core;
 using IXRIRIX.Common.CrmAddin;
@@ -22,7 +22,7 @@ using IXRIRIX.Presentation.Services.EventBusMessages;
 using IXRIRIX.Presentation.ViewModels;
 using IXRIRIX.Presentation.X.Views;
 using MyWebWindow;
-using StubServers.UcServer;
+using StubServers.Xsi;
 using UC.Domain;
 using UC.Domain.Managers;
 using UC.Domain.Models;
@@ -34,22 +34,27 @@ namespace Integrator.Tests.Presenters
 {
     /// <summary>
     /// The presenters of the configuration, CRM contact, presence and call history windows over the
-    /// program's session logged in to the UcServer stand-in (behind the licence check, which it fails).
+    /// program's session logged in to the XSI stand-in.
     /// </summary>
     [Collection("Program")]
     public partial class PresenterTests : IDisposable
     {
-        private readonly UcServerStub _server = new UcServerStub { ExternalAnswerDelayMs = 300 };
-        private readonly ProgramScope _program = new ProgramScope("BehaviorCheckLicenseBoolean=False\n");
+        private const string Alice = "alice@xsi.test";
+        private readonly XsiPbx _pbx = XsiHttpServer.Demo();
+        private readonly XsiHttpServer _server;
+        private readonly ProgramScope _program = new ProgramScope();
         private readonly UcSession _session;
 
         public PresenterTests()
         {
             _session = _program.Session;
-            var port = _server.Start(0);
-            _session.Login(new LoginCredentials { Server = "127.0.0.1:" + port, Username = "alice", Password = "alice123" }, UcServerProvider.ProviderId).Wait();
+            _server = new XsiHttpServer(_pbx);
+            _server.Start(0);
+            _session.Login(new LoginCredentials { Server = _server.ActionsUrl, Username = Alice, Password = "alice-pass" }, UcOneProvider.ProviderId).Wait();
             // The phone system's line (the API add-in's device is never "ready").
             Until(() => _session.DeviceHub.Devices.All(d => d.IsReady || d.DeviceType == DeviceType.API), "line ready").Wait();
+            // Its own calls are subscribed at the stand-in.
+            Until(() => _pbx.Subscriptions.Any(s => s.TargetId == Alice && s.Package == "Advanced Call"), "calls subscribed").Wait();
             MemoryCrm.Records.Clear();
         }
 
@@ -73,9 +78,10 @@ namespace Integrator.Tests.Presenters
             await Until(() => view.Peers?.Count == 4, "list shown");
 
             Assert.Equal(PresenceGroupBy.Group, view.GroupBy);
-            Assert.Equal(new[] { "Sales", "Sales", "Support", "Support" }, view.Peers.Select(p => p.TranslatedGroupName));
-            Assert.Equal(new[] { "Alice Archer", "Alice mobile", "Bob Baker", "Carol Chen" }, view.Peers.Select(p => p.Line1));
-            Assert.Contains("Carol Chen", _program.Ui(() => view.EvaluateJavaScript("document.body.innerText")));
+            // The directory's departments; the call centre and carol have none.
+            Assert.Equal(new[] { "Other", "Other", "Sales", "Support" }, view.Peers.Select(p => p.TranslatedGroupName));
+            Assert.Equal(new[] { "Carol Cooper", "Sales Line", "Alice Archer", "Bob Baker" }, view.Peers.Select(p => p.Line1));
+            Assert.Contains("Carol Cooper", _program.Ui(() => view.EvaluateJavaScript("document.body.innerText")));
 
             // The hook state's badge sits in the picture's lower right corner.
             var graphics = _program.Resolve<IGraphicsEngine>();
@@ -86,12 +92,12 @@ namespace Integrator.Tests.Presenters
             }
 
             var bob = view.Peers.Single(p => p.Line1 == "Bob Baker");
-            await Until(() => bob.Model.HookState == HookState.OnHook, "Bob on hook");
+            await Until(() => bob.Model.HookState == HookState.Idle, "Bob idle");
             Assert.Equal(UcColor.Green.G, Badge(bob).G);
             var changed = new List<string>();
             view.Peers.ItemPropertyChanged += (s, e) => changed.Add(((PeerHubModelViewModel)s).Line1 + " " + e.PropertyName);
 
-            _server.OfferCall("+31201234567", "202", "Dave Outside");
+            _pbx.OfferCall("bob@xsi.test", "+31201234567", "Dave Outside");
             await Until(() => changed.Contains("Bob Baker " + nameof(PeerHubModelViewModel.ThumbnailWithHookStateUnselected)), "Bob's picture redrawn");
             Assert.Equal(HookState.Ringing, bob.Model.HookState);
             Assert.Equal(UcColor.OrangeRed.R, Badge(bob).R);
@@ -114,9 +120,9 @@ namespace Integrator.Tests.Presenters
             Assert.Equal(CallDirection.Outgoing, made.Model.Direction);
             Assert.Equal("Today", made.TranslatedGroupName);
 
-            _server.OfferCall("+31209999999", "201", "Eve Early");
+            var missed = _pbx.OfferCall(Alice, "+31209999999", "Eve Early");
             await Until(() => _session.MergedCallHub.MergedCalls.Length == 1, "ringing");
-            _server.HangupAt("201");
+            _pbx.Release(_pbx.FindUser(Alice), missed.Id);
             await Until(() => view.CallHistory.Count == 2, "missed call listed");
             Assert.Equal("Eve Early", view.CallHistory.First().DisplayName);
         }

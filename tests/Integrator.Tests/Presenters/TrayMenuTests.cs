@@ -45,7 +45,7 @@ namespace Integrator.Tests.Presenters
                 results.SelectedItem = bob;
                 typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(results, new object[] { EventArgs.Empty });
             });
-            await Until(() => _session.MergedCallHub.MergedCalls.SingleOrDefault()?.CalledContact?.Tel == "202", "Bob called");
+            await Until(() => _session.MergedCallHub.MergedCalls.SingleOrDefault()?.CalledContact?.DisplayName == "Bob Baker" && _pbx.Calls.Any(c => c.Owner == "bob@xsi.test" && c.State == "Alerting"), "Bob called");
 
             await _program.Resolve<IMergedCallHubManager>().Hangup(_session.MergedCallHub.MergedCalls.Single());
             var recent = menu.Fragments.OfType<CallHistoryControlFragment>().Single();
