@@ -204,7 +204,8 @@ namespace Integrator.Tests.Presenters
             ClickText(view, "#delete_button");
             ClickText(view, "#save_button");
             await Until(() => !crm.LoadedAddins.Any(), "unloaded");
-            Assert.Empty(_program.Resolve<ConfigCrmAddins>().Entries);
+            // Its settings are removed after the unload.
+            await Until(() => !_program.Resolve<ConfigCrmAddins>().Entries.Any(), "its entry removed");
         }
     }
 }
