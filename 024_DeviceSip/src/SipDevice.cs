@@ -769,12 +769,12 @@ public partial class SipDevice : DeviceBase, IDisposable
                 // ProcessBroadsoftDialogInfo.
                 if (Device.StartupInfo.BlfUser.IsNullOrEmpty())
                 {
-                    client.Subscribe(peer.Id);
                     // Monitors and versions are keyed by the user part before "@", to match the
                     // entity that ProcessDialogInfo derives from NOTIFY.
                     var user = peer.Id.SplitLeft("@");
                     _versions[user] = 0;
                     _monitors[user] = peer.Id;
+                    client.Subscribe(peer.Id);
                 }
 
                 return Task.FromResult(MonitorResult.Valid);
