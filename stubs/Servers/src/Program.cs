@@ -44,7 +44,7 @@ namespace StubServers
             return port;
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             try { _listener?.Close(); } catch { }
         }

@@ -17,7 +17,7 @@ using Newtonsoft.Json.Linq;
 
 namespace StubServers.Webex
 {
-    public class WebexServer : IStubServer
+    public class WebexServer : HttpStubServer
     {
         public class Person
         {
@@ -57,8 +57,6 @@ namespace StubServers.Webex
         private readonly Dictionary<string, Person> _codes = new Dictionary<string, Person>();
         private readonly Dictionary<string, Person> _refresh = new Dictionary<string, Person>();
         private readonly Dictionary<Person, List<JObject>> _history = new Dictionary<Person, List<JObject>>();
-        private HttpListener _listener;
-        private int _port;
         private long _next = 100;
         private bool _disposed;
 
@@ -74,9 +72,9 @@ namespace StubServers.Webex
         /// <summary>Milliseconds after which an outside number answers; below 0 it never does by itself.</summary>
         public int RemoteAnswerMs { get; set; } = 2000;
 
-        public string Name => "Webex";
+        public override string Name => "Webex";
 
-        public string BaseUrl => "http://127.0.0.1:" + _port;
+        public string BaseUrl => "http://127.0.0.1:" + Port;
 
         /// <summary>Issues an access token for a person, as a completed OAuth sign-in would.</summary>
         public string IssueToken(string email)
@@ -89,41 +87,13 @@ namespace StubServers.Webex
             }
         }
 
-        public int Start(int port)
-        {
-            if (port == 0)
-            {
-                var l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-            }
-            _port = port;
-            _listener = new HttpListener();
-            _listener.Prefixes.Add(BaseUrl + "/");
-            _listener.Start();
-            Task.Run(Loop);
-            return port;
-        }
-
-        public void Dispose()
+        public override void Dispose()
         {
             lock (_sync) _disposed = true;
-            try { _listener?.Close(); } catch { }
+            base.Dispose();
         }
 
-        private async Task Loop()
-        {
-            while (true)
-            {
-                HttpListenerContext ctx;
-                try { ctx = await _listener.GetContextAsync(); }
-                catch (Exception) { return; }
-                _ = Task.Run(() => Serve(ctx));
-            }
-        }
-
-        private void Serve(HttpListenerContext ctx)
+        protected override void Handle(HttpListenerContext ctx)
         {
             int status;
             string contentType = "application/json";
