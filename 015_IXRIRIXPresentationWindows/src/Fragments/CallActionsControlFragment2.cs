@@ -1014,6 +1014,8 @@ namespace IXRIRIX.Presentation.Windows.Fragments
                     b.Width = szt.Width;
                     var sz = b.GetPreferredSize(Size.Empty);
                     b.Size = new Size(Math.Max(MinWidth, Math.Max(szt.Width, sz.Width)), b.Height);
+                    // Mono lays out no strip for an item's new size: without it the strips keep the last pass's widths.
+                    b.Owner.PerformLayout();
                 });
 
                 AdjustSize();

@@ -14,7 +14,7 @@ namespace Integrator.Tests.Presenters
         /// <summary>
         /// The toolbar's buttons follow the call's state through the presenter and the merged call hub:
         /// a ringing call offers Answer; answered, Send digits, Transfer and Hold; held, Unhold. The
-        /// width follows the buttons' texts.
+        /// width follows the buttons' texts, also after an agent-state change that comes without a call change.
         /// </summary>
         [Fact]
         public async Task CallToolbar_ButtonsFollowTheCallsState()
@@ -37,6 +37,15 @@ namespace Integrator.Tests.Presenters
             var toolbar = _program.Forms<ToolbarFormView>().Single();
             var fresh = _program.Ui(() => _program.Resolve<ToolbarFormView>());
             await Until(() => _program.Ui(() => fresh.Width == toolbar.Width), "width as a new toolbar's");
+            _program.Ui(fresh.Dispose);
+
+            // The agent set Unavailable at the stand-in, the call unchanged: the width follows the agent state's text too.
+            using (var xsi = new System.Net.WebClient { Credentials = new System.Net.NetworkCredential(Alice, "alice-pass") })
+                xsi.UploadString($"{_server.ActionsUrl}/v2.0/user/{Alice}/services/callcenter", "PUT",
+                    "<CallCenter xmlns=\"http://schema.broadsoft.com/xsi\"><agentACDState>Unavailable</agentACDState></CallCenter>");
+            await Until(() => _program.Ui(() => Field<ToolStripItem>(actions, "acdAvailToolStripDropDownButton").Text) == "Unavailable", "agent unavailable");
+            fresh = _program.Ui(() => _program.Resolve<ToolbarFormView>());
+            await Until(() => _program.Ui(() => fresh.Width == toolbar.Width), "width as a new toolbar's after the agent state");
             _program.Ui(fresh.Dispose);
         }
     }
