@@ -120,7 +120,11 @@ namespace Addin.DialingHelper.X {
                                                   // match.
                                                   var b = _cfg.Browsers.First( f => f.Key == s );
 
-                                                  Platform.Current.OpenUrlInBrowser( b.Value.Link );
+                                                  try {
+                                                      Platform.Current.OpenUrlInBrowser( b.Value.Link );
+                                                  } catch ( Exception x ) {
+                                                      Platform.Current.ShowException( x, "Error" );
+                                                  }
                                               };
             }
 

@@ -84,7 +84,8 @@ namespace Integrator.Tests.Client
         }
 
         /// <summary>
-        /// The configuration window, opened through the pipe: the Updates page shows what the update
+        /// The configuration window, opened through the pipe: the Dialing Helper's browser extension
+        /// whose link can't be opened shows the error; the Updates page shows what the update
         /// stand-in offers and downloads it; an unlock code is refused by the unlock stand-in; the
         /// HubSpot integration's Check and Test search reach the HubSpot stand-in; with
         /// --nocloudconfig Save keeps the configuration in the preferences, the cloud is not asked.
@@ -103,12 +104,18 @@ namespace Integrator.Tests.Client
                 Prepare(xsi, hubspot, $"GeneralUpdateEnabledBoolean=True\nUpgradeUrlString=http://127.0.0.1:{update.Start(0)}/updates\nUnlockCrmAddinUrlString=http://127.0.0.1:{unlock.Start(0)}/unlock\n" +
                                       $"CloudServicesLoginUrlString={cloudApi}login\nCloudServicesConfigurationUrlString={cloudApi}configuration\n");
                 var platform = (MessagePlatform)IXRIRIX.Common.Platform.Platform.Current;
+                Preferences.Default.SetString(ConfigPresenter.AddinItem("DialingHelperAddin"), "{\"Browsers\":{\"BrowserChrome\":{\"Name\":\"Chrome\",\"Link\":\"http://127.0.0.1:9/chrome\"}}}");
                 RunPass(() =>
                 {
                     WaitFor(() => Subscribed(xsi.Pbx, "alice@xsi.test", "Advanced Call"));
                     Pipe("show", "configuration");
                     WaitFor(() => Window("Add integration") != null);
                     var config = Window("Add integration");
+
+                    // A browser extension whose link the desktop can't open: the error is shown.
+                    Click(config, "Dialing Helper");
+                    WaitFor(() => Eval(config, "(function () { var r = Array.from(document.querySelectorAll('.x-menu div')).find(d => d.textContent === 'Chrome'); if (r) r.click(); return String(!!r); })()") == "true");
+                    WaitFor(() => platform.Crashes.Any(c => c.StartsWith("Error: ") && c.Contains("Cannot open http://127.0.0.1:9/chrome")));
 
                     Click(config, "Updates");
                     WaitFor(() => Eval(config, "document.body.innerText").Contains("Version 1.1.0 is available"));
@@ -139,7 +146,7 @@ namespace Integrator.Tests.Client
                     WaitFor(() => Preferences.Default.GetString(ConfigPresenter.ToolBarAlwaysOnTopItem) == "True");
                 });
                 Assert.Equal(0, cloud.Users["alice@xsi.test"].Logins);
-                Assert.Empty(platform.Crashes);
+                Assert.Single(platform.Crashes); // the browser extension's error only
             }
         }
 
@@ -260,6 +267,9 @@ namespace Integrator.Tests.Client
                 Messages.Enqueue(title + ": " + text);
                 return Task.CompletedTask;
             }
+
+            /// <summary>As here, where the desktop starts no browser.</summary>
+            public override void OpenUrlInBrowser(string url) => throw new System.ComponentModel.Win32Exception("Cannot open " + url);
         }
     }
 }
