@@ -60,6 +60,7 @@ namespace CrmAddin.Legacy
         private readonly IAddinHost _host;
         private readonly SemaphoreSlim _calls = new SemaphoreSlim(1, 1);
         private readonly Dictionary<string, dbPacket> _connections = new Dictionary<string, dbPacket>();
+        private readonly Dictionary<string, string> _placed = new Dictionary<string, string>();
         private MergedCallModel[] _held;
         private int _placing;
         private addinsBase _legacy;
@@ -154,7 +155,7 @@ namespace CrmAddin.Legacy
                     };
                     packet["Direction"] = call.Direction == CallDirection.Outgoing ? "Outbound" : "Inbound";
                     packet["CallerTel"] = call.CallerContact?.Tel ?? "";
-                    packet["CalledTel"] = call.CalledContact?.Tel ?? "";
+                    packet["CalledTel"] = _placed.TryGetValue(call.Id, out var placed) ? placed : call.CalledContact?.Tel ?? "";
                     packet["Internal"] = call.OtherParty?.Type == ContactModel.ContactType.User ? "1" : "0";
                     legacy.OnConnectionChanged(_connections.ContainsKey(call.Id) ? "UPDATE" : "ADD", packet);
                     _connections[call.Id] = packet;
@@ -165,6 +166,7 @@ namespace CrmAddin.Legacy
                     _connections[gone]["State"] = "DISCONNECTED";
                     legacy.OnConnectionChanged("REMOVE", _connections[gone]);
                     _connections.Remove(gone);
+                    _placed.Remove(gone);
                 }
             }
         }
@@ -176,16 +178,21 @@ namespace CrmAddin.Legacy
             if (action == "MAKECALL")
             {
                 // As a phone system does, the host answers first and places the call after it: the add-in has taken
-                // in the answer before it hears of the call.
+                // in the answer before it hears of the call, told with the Destination asked for as its CalledTel.
+                var destination = values.get_Value("Destination", "").ToString();
                 lock (_connections)
                     _placing++;
-                Task.Run(() => _host.MakeCall(values.get_Value("Destination", "").ToString())).ContinueWith(t =>
+                Task.Run(() => _host.MakeCall(destination)).ContinueWith(t =>
                 {
                     if (t.IsFaulted)
                         Logger.Exception(t.Exception.GetBaseException(), $"[{Id}] {action}");
                     lock (_connections)
+                    {
+                        if (t.Status == TaskStatus.RanToCompletion && t.Result != null)
+                            _placed[t.Result.Id] = destination;
                         if (--_placing == 0 && _held != null && _legacy is ContactsWithEventsBase legacy)
                             Tell(legacy);
+                    }
                 });
                 return new dbResult("SUCCESS");
             }

@@ -42,15 +42,15 @@ namespace Integrator.Tests.Client
                             .Any(e => (string)e["event"]["Action"] == "ring" && (string)e["event"]["From"] == "+15557770000" && (string)e["event"]["Direction"] == "incoming"));
                         Release(pbx, alice);
 
-                        var dialled = http.PostAsync("/participants/alice/dial?number=5557770001", null).Result.EnsureSuccessStatusCode();
+                        var dialled = http.PostAsync("/participants/alice/dial?number=1002", null).Result.EnsureSuccessStatusCode();
                         var hubId = dialled.Content.ReadAsStringAsync().Result.Trim('"');
                         bool Placed()
                         {
                             lock (pbx.Sync)
-                                return pbx.Calls.Any(c => c.Owner == alice.UserId && c.Personality == "Originator" && (c.RemoteNumber ?? "").EndsWith("5557770001") && c.State != "Released");
+                                return pbx.Calls.Any(c => c.Owner == alice.UserId && c.Personality == "Originator" && (c.RemoteNumber ?? "").EndsWith("1002") && c.State != "Released");
                         }
                         WaitFor(Placed);
-                        // The hub hangs up the call it dialled (an outside number, which the line reports as dialled) by its own id.
+                        // The hub hangs up the call it dialled to an extension by its own id: linked, whichever number the line reports first.
                         WaitFor(() => http.PostAsync("/participants/alice/hangup/" + hubId, null).Result.IsSuccessStatusCode);
                         WaitFor(() => !Placed());
                     });
