@@ -102,11 +102,21 @@ namespace CrmAddin.Legacy
                 _host.Event -= OnHostEvent;
                 _host.Event += OnHostEvent;
             }
-            await Call(() =>
+            try
             {
-                Check(Legacy.Initialize(config), "initialize");
-                return Check(Legacy.Load(), "load");
-            }).ConfigureAwait(false);
+                await Call(() =>
+                {
+                    Check(Legacy.Initialize(config), "initialize");
+                    return Check(Legacy.Load(), "load");
+                }).ConfigureAwait(false);
+            }
+            catch
+            {
+                // An add-in whose load failed follows no calls: it has nothing to send them with.
+                if (_host != null)
+                    _host.Event -= OnHostEvent;
+                throw;
+            }
             Logger.Debug($"Legacy add-in {Id} loaded: {_type.TypeFullName}");
         }
 

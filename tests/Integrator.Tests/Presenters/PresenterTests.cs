@@ -167,6 +167,25 @@ namespace Integrator.Tests.Presenters
             await Until(() => MemoryCrm.Records.Count == 0, "deleted");
         }
 
+        /// <summary>A legacy add-in whose load failed (Mirage with a bad Url, as "Check" loads it) is told no calls of the program's host.</summary>
+        [Fact]
+        public async Task LegacyAddin_WhoseLoadFailed_IsToldNoCalls()
+        {
+            var host = _program.Resolve<IXRIRIX.AddinHost.IAddinHost>();
+            var config = new UCClient.dbPacket("Config");
+            config["Url"] = "no such host";
+            var (mirage, storage) = TestApp.LegacyAddinTests.Create("Addins.Mirage", config, host);
+            var log = new List<string>();
+            mirage.Legacy.LogRowAdded += (s, row) => log.Add(row);
+            Assert.Contains("Invalid URI", (await Assert.ThrowsAsync<InvalidOperationException>(() => mirage.Load(storage))).Message);
+            // Told after the add-in would be.
+            var told = false;
+            host.Event += (s, e) => told |= e.Event is IXRIRIX.AddinHost.Models.CallsChangedEventModel;
+            _pbx.OfferCall(Alice, "+15557770000", null);
+            await Until(() => told, "the call told");
+            Assert.DoesNotContain(log, row => row.Contains("ConnectionUpdate"));
+        }
+
         /// <summary>
         /// The configuration window (013 ConfigView) with its presenter: a native CRM add-in is added
         /// and checked without and with its owner; Save loads it; deleted and saved again, it is unloaded.

@@ -26,14 +26,14 @@ namespace Integrator.Tests.TestApp
     public class LegacyAddinTests
     {
         /// <summary>A legacy add-in as the host makes it (its type as WindowsLegacyClient finds it), with its storage holding <paramref name="config"/>.</summary>
-        internal static (LegacyAddin Addin, IKeyValueStorage Storage) Create(string typeName, dbPacket config = null)
+        internal static (LegacyAddin Addin, IKeyValueStorage Storage) Create(string typeName, dbPacket config = null, IXRIRIX.AddinHost.IAddinHost host = null)
         {
             var type = new WindowsLegacyClient().EnumerateAddins().Single(i => i.Type.TypeFullName == typeName).Type;
             var id = Guid.NewGuid().ToString("N");
             var storage = new FileKeyValueStorageFactory(new FileName(Path.Combine(Path.GetTempPath(), id))).GetCrmAddinStorage(id);
             if (config != null)
                 storage.SetString(LegacyAddin.ConfigKey, config.OuterXml).Wait();
-            return (new LegacyAddin(id, type, null), storage);
+            return (new LegacyAddin(id, type, host), storage);
         }
 
         /// <summary>Clicks the configuration's page button; each modal window that opens goes to <paramref name="handle"/>, which closes it. Gives their titles.</summary>
