@@ -672,13 +672,13 @@ namespace Device.Xsi
                     o => o.Client.MakeCall(destination.DialString, ss.Optional(0), ss.Optional(1), origin), Device.XsiExceptionHandler);
 
                 // The call is registered as Dialing from the id the server returns. Later channel
-                // events are expected to update it by that id.
+                // events update it by that id; one the channel has told of already keeps its state.
                 return CallHub.UpdateCall(new CallUpdateInfo(start.callId, CallState.Dialing)
                 {
                     Direction = CallDirection.Outgoing,
                     Called = Device.CreateContact(new ContactInfo(destination.DialString)),
                     Caller = Device.OwnerContactInt
-                });
+                }, keepKnown: true);
             }
 
             public override async Task<Call> PickupCall(PreparedNumber destination, DialingEndpoint dialingEndpoint)

@@ -283,14 +283,16 @@ namespace IXRIRIX.Common.Device
                 return _calls.FirstOrDefault(c => c.HostId == id);
         }
 
-        /// <summary>Updates the call with the info's id; a call not known yet is made unless createIfMissing is false (033, 034 and 018 omit the flag and expect it made).</summary>
-        public Call UpdateCall(CallUpdateInfo info, bool createIfMissing = true)
+        /// <summary>Updates the call with the info's id; a call not known yet is made unless createIfMissing is false (033, 034 and 018 omit the flag and expect it made). With keepKnown a known call is left as it is.</summary>
+        public Call UpdateCall(CallUpdateInfo info, bool createIfMissing = true, bool keepKnown = false)
         {
             Call call;
             var created = false;
             lock (_calls)
             {
                 call = _calls.FirstOrDefault(c => c.HostId == info.Id);
+                if (call != null && keepKnown)
+                    return call;
                 if (call == null)
                 {
                     if (!createIfMissing)

@@ -40,6 +40,7 @@ namespace Integrator.Tests.Presenters
             _program.Ui(fresh.Dispose);
 
             // The agent set Unavailable at the stand-in, the call unchanged: the width follows the agent state's text too.
+            await Until(() => _pbx.Subscriptions.Any(s => s.TargetId == Alice && s.Package == "Call Center Agent"), "agent state subscribed");
             using (var xsi = new System.Net.WebClient { Credentials = new System.Net.NetworkCredential(Alice, "alice-pass") })
                 xsi.UploadString($"{_server.ActionsUrl}/v2.0/user/{Alice}/services/callcenter", "PUT",
                     "<CallCenter xmlns=\"http://schema.broadsoft.com/xsi\"><agentACDState>Unavailable</agentACDState></CallCenter>");
