@@ -40,11 +40,14 @@ namespace Integrator.Tests.Presenters
             _program.Ui(fresh.Dispose);
 
             // The agent set Unavailable at the stand-in, the call unchanged: the width follows the agent state's text too.
-            await Until(() => _pbx.Subscriptions.Any(s => s.TargetId == Alice && s.Package == "Call Center Agent"), "agent state subscribed");
-            using (var xsi = new System.Net.WebClient { Credentials = new System.Net.NetworkCredential(Alice, "alice-pass") })
-                xsi.UploadString($"{_server.ActionsUrl}/v2.0/user/{Alice}/services/callcenter", "PUT",
-                    "<CallCenter xmlns=\"http://schema.broadsoft.com/xsi\"><agentACDState>Unavailable</agentACDState></CallCenter>");
-            await Until(() => _program.Ui(() => Field<ToolStripItem>(actions, "acdAvailToolStripDropDownButton").Text) == "Unavailable", "agent unavailable");
+            // Set again until shown: its event is dropped while the client hasn't taken in its subscription's id yet.
+            await Until(() =>
+            {
+                using (var xsi = new System.Net.WebClient { Credentials = new System.Net.NetworkCredential(Alice, "alice-pass") })
+                    xsi.UploadString($"{_server.ActionsUrl}/v2.0/user/{Alice}/services/callcenter", "PUT",
+                        "<CallCenter xmlns=\"http://schema.broadsoft.com/xsi\"><agentACDState>Unavailable</agentACDState></CallCenter>");
+                return _program.Ui(() => Field<ToolStripItem>(actions, "acdAvailToolStripDropDownButton").Text) == "Unavailable";
+            }, "agent unavailable");
             fresh = _program.Ui(() => _program.Resolve<ToolbarFormView>());
             await Until(() => _program.Ui(() => fresh.Width == toolbar.Width), "width as a new toolbar's after the agent state");
             _program.Ui(fresh.Dispose);
