@@ -561,14 +561,14 @@ namespace Device.Xsi
                     Device.XsiExceptionHandler, true);
 
                 // The outgoing call is registered as Initializing with its server call id straight
-                // away, so later events for that id update this entry.
+                // away, so later events for that id update this entry; one the events told of already keeps its state.
                 var callIU = new CallUpdateInfo(startInfo.callId, CallState.Initializing)
                 {
                     Direction = CallDirection.Outgoing,
                     Called = Device.CreateContact(new ContactInfo(destination.DialString)),
                     Caller = Device.OwnerContactInt
                 };
-                return CallHub.UpdateCall(callIU, true);
+                return CallHub.UpdateCall(callIU, keepKnown: true);
             }
 
             public override async Task<IXRIRIX.Common.Device.Call> PickupCall(PreparedNumber destination, DialingEndpoint dialingEndpoint)

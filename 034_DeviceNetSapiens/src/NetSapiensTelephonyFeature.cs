@@ -259,7 +259,7 @@ namespace Device.NetSapiens
                         _scheduler.ScheduleAction($"NsRemoveCall-{sessionId}-{aor}", TimeSpan.FromSeconds(3), () =>
                         {
                             // nsCall is captured when the event arrives, so a call created after
-                            // this remove is not seen here.
+                            // this remove is not seen here, and one already gone is not made again.
                             if (nsCall == null)
                             {
                                 return;
@@ -269,7 +269,7 @@ namespace Device.NetSapiens
                             CallHub.UpdateCall(new CallUpdateInfo(nsCall.HostId, nsCall.CallState)
                             {
                                 EndpointRemove = aor
-                            });
+                            }, false);
                             // The call is dropped from the hub only once its last endpoint is
                             // gone. Shared-line calls stay while another device still holds one.
                             if (!nsCall.Aors.Any())

@@ -93,12 +93,12 @@ namespace IXRIRIX.Common.Windows.Extensions
             panel.RowCount = Math.Max(0, panel.RowCount - 1);
         }
 
-        /// <summary>Makes the label as high as its text needs when wrapped at its width.</summary>
+        /// <summary>Makes the label as high as its text needs when wrapped at its width, an empty one a line of its font.</summary>
         public static void AdjustHeight(this Label label)
         {
             var size = TextRenderer.MeasureText(label.Text, label.Font, new Size(Math.Max(1, label.Width - label.Padding.Horizontal), 0),
                 TextFormatFlags.WordBreak);
-            label.Height = size.Height + label.Padding.Vertical;
+            label.Height = Math.Max(size.Height, label.Font.Height) + label.Padding.Vertical;
         }
     }
 }

@@ -32,6 +32,8 @@ public class WindowsTrayView : TrayView, IConfigurationFragment
             {
                 value = false;
                 _isFirstTime = false;
+                // Mono ticks Windows Forms timers only once the thread's main form has loaded; this root never shows, so it counts as loaded.
+                typeof(System.Windows.Forms.Form).GetField("is_loaded", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.SetValue(this, true);
             }
 
             base.SetVisibleCore(value);

@@ -144,6 +144,10 @@ namespace Integrator.Tests.Client
                         var toolbar = (IXRIRIX.Presentation.Windows.Views.ToolbarFormView)OpenForm(f => f is IXRIRIX.Presentation.Windows.Views.ToolbarFormView);
                         var state = TestApp.TellerenAppTests.Field<ToolStripItem>(toolbar.Fragments.OfType<CallActionsControlFragment2>().Single(), "acdAvailToolStripDropDownButton");
                         Assert.Equal("Unavailable", (string)_ui.Invoke(new Func<string>(() => state.Text)));
+                        // The program's Windows Forms timers tick with the hidden tray form as its root.
+                        var ticked = new ManualResetEventSlim();
+                        _ui.Invoke(new Action(() => new System.Windows.Forms.Timer { Interval = 100, Enabled = true }.Tick += (s, e) => { ((System.Windows.Forms.Timer)s).Stop(); ticked.Set(); }));
+                        Assert.True(ticked.Wait(5000), "timer ticked");
                         // The main (tray) view became the root: the login window the platform made is closed.
                         WaitFor(() => RecordingXPlatform.Made.Any() && RecordingXPlatform.Closed.Count == RecordingXPlatform.Made.Count);
                     }

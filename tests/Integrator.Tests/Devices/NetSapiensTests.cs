@@ -142,8 +142,21 @@ namespace Integrator.Tests.Devices
             _server.RemoteHangup(missed);
             await Until(() => phone.Calls.Length == 0, "gone");
 
+            // placed and answered again: the far end ends it just before the client takes it off (as its Hangup does
+            // once the platform answers); the platform's removal, held back 3 s, brings no call back
+            await _session.MergedCallHub.MakeCall((PreparedNumber)"5550198", _session.DeviceHub.PreferredDialingEndpointOrDefault);
+            await Until(() => phone.Calls.Length == 1 && phone.Calls[0].CallState == CallState.Answered, "far end ringing again");
+            var late = phone.Calls.Single();
+            _server.RemoteAnswer(late.HostId);
+            await Until(() => late.CallState == CallState.Connected, "far end answered again");
+            _server.RemoteHangup(late.HostId);
+            await Task.Delay(1000);
+            ((TelephonyFeature<NetSapiensDevice>)phone).CallHub.RemoveCallByHostId(late.HostId);
+            await Task.Delay(3500);
+            Assert.Empty(phone.Calls);
+
             var history = await _session.DeviceHub.Devices.Single().CallHistoryFeature().FetchCallHistory();
-            Assert.Equal(new[] { "in 5550100 answered", "in 5550111 missed", "out 5550199 answered" },
+            Assert.Equal(new[] { "in 5550100 answered", "in 5550111 missed", "out 5550198 answered", "out 5550199 answered" },
                 history.Select(h => h.Direction == CallDirection.Outgoing ? "out " + h.CalledContact.Tel + " answered"
                     : "in " + h.CallerContact.Tel + (h.IsAnswered ? " answered" : " missed")).OrderBy(s => s));
         }

@@ -97,9 +97,11 @@ namespace Integrator.Tests.Devices
             var (session, _) = await Login(transport);
             var ep = session.DeviceHub.PreferredDialingEndpointOrDefault;
 
-            // Make a call to a colleague: it is outgoing in the merged calls and rings at bob; hang up ends both.
+            // Make a call to a colleague: it is outgoing in the merged calls and, while it rings at bob, names him with
+            // the owner as its caller (the stand-in sends its event before the answer to the dial); hang up ends both.
             await session.MergedCallHub.MakeCall((PreparedNumber)"1002", ep);
-            await Until(() => Merged(session, m => m.Direction == CallDirection.Outgoing) != null && PbxCallOf("bob@xsi.test")?.State == "Alerting");
+            await Until(() => Merged(session, m => m.Direction == CallDirection.Outgoing) is var m && m?.OtherParty?.DisplayName == "Bob Baker"
+                && m.CallerContact?.Tel == "1001" && PbxCallOf("bob@xsi.test")?.State == "Alerting");
             await Merged(session, m => m.Direction == CallDirection.Outgoing).MainCall.Hangup();
             await Until(() => session.MergedCallHub.MergedCalls.Length == 0 && PbxCallOf("bob@xsi.test") == null);
 

@@ -37,7 +37,8 @@ namespace Integrator.Tests.Presenters
             await Until(() => _program.Forms<ToolbarFormView>().Any(t => t.Visible), "toolbar shown");
             var toolbar = _program.Forms<ToolbarFormView>().Single();
             var actions = toolbar.Fragments.OfType<CallActionsControlFragment2>().Single();
-            var caller = Field<Label>(toolbar.Fragments.OfType<CallPreviewControlFragment2>().Single().Fragments.Single(), "nameLabel");
+            var card = toolbar.Fragments.OfType<CallPreviewControlFragment2>().Single().Fragments.Single();
+            var caller = Field<Label>(card, "nameLabel");
             await Until(() => toolbar.Calls.Count == 1 && _program.Ui(() => caller.Text) == "Dave Outside", "caller shown");
             var answer = Field<ToolStripButton>(actions, "b1ToolStripButton");
             Assert.Equal("Answer", answer.Text);
@@ -49,6 +50,12 @@ namespace Integrator.Tests.Presenters
             Assert.Equal("Hangup", hangup.Text);
             _program.Ui(() => hangup.PerformClick());
             await Until(() => Call() == null && toolbar.Calls.Count == 0, "call gone");
+
+            // A later caller's company has its row on the card, though the first caller had none when the card loaded.
+            MemoryCrm.Records["c2"] = new Dictionary<string, object> { ["name"] = "Ada Lovelace", ["tel"] = "+442079460101", ["company"] = "Analytical Engines" };
+            _pbx.OfferCall(Alice, "+442079460101", null);
+            var company = Field<Label>(card, "dptLabel");
+            await Until(() => _program.Ui(() => company.Text == "Analytical Engines" && company.Height > 0), "company shown");
         }
     }
 }
