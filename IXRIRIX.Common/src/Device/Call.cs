@@ -283,7 +283,7 @@ namespace IXRIRIX.Common.Device
                 return _calls.FirstOrDefault(c => c.HostId == id);
         }
 
-        /// <summary>Updates the call with the info's id; a call not known yet is made unless createIfMissing is false (033, 034 and 018 omit the flag and expect it made). With keepKnown a known call only fills in what it lacks.</summary>
+        /// <summary>Updates the call with the info's id; a call not known yet is made unless createIfMissing is false (033, 034 and 018 omit the flag and expect it made). With keepKnown a known call keeps what it has and takes from the info only the parties and direction it lacks.</summary>
         public Call UpdateCall(CallUpdateInfo info, bool createIfMissing = true, bool keepKnown = false)
         {
             Call call;
@@ -291,7 +291,6 @@ namespace IXRIRIX.Common.Device
             lock (_calls)
             {
                 call = _calls.FirstOrDefault(c => c.HostId == info.Id);
-                // A known call keeps what it has and takes from the info only the parties and direction it lacks.
                 if (call != null && keepKnown)
                     info = new CallUpdateInfo(info.Id)
                     {
