@@ -99,7 +99,7 @@ namespace IXRIRIX.Extensibility.Pipes.NetFramework
                         }
                         catch (System.Exception e)
                         {
-                            if (e is System.OperationCanceledException)
+                            if (e is System.OperationCanceledException || e is System.ObjectDisposedException && token.IsCancellationRequested)
                                 break;
                             Logger.Exception(e);
                         }

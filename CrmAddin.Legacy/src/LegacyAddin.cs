@@ -64,6 +64,7 @@ namespace CrmAddin.Legacy
         private MergedCallModel[] _held;
         private int _placing;
         private addinsBase _legacy;
+        private bool _loaded;
 
         public LegacyAddin(string id, CrmAddinType type, IAddinHost host)
         {
@@ -117,11 +118,13 @@ namespace CrmAddin.Legacy
                     _host.Event -= OnHostEvent;
                 throw;
             }
+            _loaded = true;
             Logger.Debug($"Legacy add-in {Id} loaded: {_type.TypeFullName}");
         }
 
         public Task Unload()
         {
+            _loaded = false;
             if (_host != null)
                 _host.Event -= OnHostEvent;
             return _legacy == null ? Task.CompletedTask : Call(() => Check(_legacy.Unload(), "unload"));
@@ -280,6 +283,9 @@ namespace CrmAddin.Legacy
 
         public void Dispose()
         {
+            // The pass's end disposes it before the session logs out: a loaded add-in is unloaded first.
+            if (_loaded)
+                Task.WaitAny(new Task[] { Unload() }, TimeSpan.FromSeconds(10));
             if (_host != null)
                 _host.Event -= OnHostEvent;
             _legacy?.Dispose();

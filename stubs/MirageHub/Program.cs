@@ -20,6 +20,7 @@ app.MapHub<OctiHub>("/octi");
 app.MapGet("/state", (MirageState s) => Results.Json(new {
     Connected = s.Connected.Keys.OrderBy(k => k).ToArray(),
     Events = s.Events.ToArray(),
+    Disconnected = s.Disconnected.ToArray(),
     Calls = s.Calls,
     CallIds = s.CallIds
 }));
@@ -58,6 +59,8 @@ class MirageState(Dictionary<string, string> tokens)
     public readonly ConcurrentDictionary<string, string> Connected = new(StringComparer.OrdinalIgnoreCase);
     /// <summary>Every InformEvent received, in order, with its participant.</summary>
     public readonly ConcurrentQueue<object> Events = new();
+    /// <summary>Every participant that said Disconnect, in order.</summary>
+    public readonly ConcurrentQueue<string> Disconnected = new();
     /// <summary>CallId → last Action told.</summary>
     public readonly ConcurrentDictionary<string, string> Calls = new();
     /// <summary>Id given with dial → the add-in's call id.</summary>
@@ -86,6 +89,7 @@ class OctiHub(MirageState state) : Hub
         if (participant != null && state.Connected.TryGetValue(participant, out var id) && id == Context.ConnectionId)
         {
             state.Connected.TryRemove(participant, out _);
+            state.Disconnected.Enqueue(participant);
             await Clients.Caller.SendAsync("rfs", 300, "Disconnected");
         }
         else

@@ -14,7 +14,9 @@ namespace Integrator.Tests.Client
         /// <summary>
         /// Logged in on the XSI stand-in with the Mirage integration configured as its page saves it (Url
         /// without scheme, participant, token): the add-in's bridge connects to the hub, a call to the user
-        /// shows there as ringing, the hub's dial makes the client place the call and the hub hangs it up by its id.
+        /// shows there as ringing, the hub's dial makes the client place the call and the hub hangs it up by its id;
+        /// quitting the client unloads the integration, which says Disconnect to the hub before the program ends,
+        /// and the stop of its named-pipes server is no failure.
         /// </summary>
         [Fact]
         public void Mirage_CallsReachTheHub_HubsDialPlacesAndHangsUpTheCall()
@@ -33,6 +35,8 @@ namespace Integrator.Tests.Client
                     config["EncryptedToken"] = global::Addins.Utility.EncryptAes("s3cret", "Mirage");
                     AddLegacyIntegration(typeof(global::Addins.Mirage), "Mirage", false, config);
                     var alice = pbx.FindUser("alice@xsi.test");
+                    var log = new IXRIRIX.Common.Logging.ListLoggerTarget();
+                    IXRIRIX.Common.Logging.Logger.Targets.Add(log);
                     RunPass(() =>
                     {
                         WaitFor(() => MirageServerTests.State(http, s => s["connected"].HasValues).Result["connected"].Any(p => (string)p == "alice"));
@@ -54,6 +58,9 @@ namespace Integrator.Tests.Client
                         WaitFor(() => http.PostAsync("/participants/alice/hangup/" + hubId, null).Result.IsSuccessStatusCode);
                         WaitFor(() => !Placed());
                     });
+                    IXRIRIX.Common.Logging.Logger.Targets.Remove(log);
+                    Assert.DoesNotContain(log.Entries, e => e.Exception != null && e.Member == "CreateAndRun");
+                    Assert.Contains("alice", MirageServerTests.State(http, s => true).Result["disconnected"].Select(p => (string)p));
                 }
             }
             finally
