@@ -261,13 +261,23 @@ namespace Addins
 			{
 			DateTime first = StartOfTime;
 			DateTime last = DateTime.Now;
+			// The loop feeds the queue of the cache run that started it; once that run is stopped
+			// and its queue disposed, refreshing ends.
+			var results = cacheResults;
 			while (first < last)
 			{
 			Utility.DebugLog(Name, "Getting data from Adapt for " + first + "..." + last);
-			await Task.Run(() => cacheResults.Add(client.GetCtiRecords(first, last))).ConfigureAwait(false);
-			// The next window starts at midnight after the previous end, so times later on that
-			// end day are not asked for again.
-			first = last.AddDays(1).Date;
+			try
+			{
+			await Task.Run(() => results.Add(client.GetCtiRecords(first, last))).ConfigureAwait(false);
+			}
+			catch (ObjectDisposedException)
+			{
+			return;
+			}
+			// The next window starts where the previous one ended; records seen again are
+			// skipped by id in the reader task.
+			first = last;
 			last = DateTime.Now;
 			await Utility.DoFor(UpdateInterval).ConfigureAwait(false);
 			}
