@@ -83,6 +83,10 @@ namespace IXRIRIX.Common.Windows.Controls
             set
             {
                 base.Text = value;
+                if (AutoSize)
+                {
+                    Size = GetAutoSize();
+                }
                 Invalidate();
             }
         }
@@ -408,7 +412,7 @@ namespace IXRIRIX.Common.Windows.Controls
                 Rectangle textRect = new Rectangle(
                     left,
                     Padding.Top + (int)Thickness,
-                    mainRect.Width - Padding.Right,
+                    mainRect.Width - left - Padding.Right,
                     mainRect.Height - Padding.Bottom - (int)Thickness * 2 - Padding.Top
                 );
 
@@ -421,9 +425,10 @@ namespace IXRIRIX.Common.Windows.Controls
                     var x = (int)(Thickness + BorderToIconMarginX + halfW);
                     var y = (textRect.Top + textRect.Bottom) / 2;
                     graph.DrawImage(Icon, x - halfW, y - halfW, IconSize, IconSize);
-                    // Shifts the text right past the icon's right edge without shrinking the
-                    // width, so the text area runs further right.
+                    // Shifts the text right past the icon's right edge and shrinks the width by
+                    // the same amount, so the text area keeps its right edge.
                     textRect.Offset(x + halfW, 0);
+                    textRect.Width -= x + halfW;
                 }
 
                 using (var textBrush = new SolidBrush(ForeColor))
