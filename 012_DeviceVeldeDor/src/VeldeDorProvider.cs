@@ -55,8 +55,7 @@ namespace Device.VeldeDor
         }
         /// <summary>
         /// Holds the session data from the last fetch, whichever user it was for. It is only set on
-        /// a cache miss, so GetDeviceProfiles relies on GetAccountInfo having fetched at least once
-        /// before it reads this field.
+        /// a cache miss; GetDeviceProfiles reads the session data stored with each cache entry.
         /// </summary>
         private SessionDataResponseDto sessionDataResponseDto;
         /// <summary>
@@ -65,11 +64,13 @@ namespace Device.VeldeDor
         /// </summary>
         private class AccountInfoObject
         {
-            public AccountInfoObject(AccountInfoResponseDto accountInfo, ExtensionListExtendedItemDto me)
+            public AccountInfoObject(AccountInfoResponseDto accountInfo, ExtensionListExtendedItemDto me, SessionDataResponseDto sessionData)
             {
                 this.AccountInfo = accountInfo;
                 this.MyExtension = me;
+                this.SessionData = sessionData;
             }
+            public SessionDataResponseDto SessionData { get; }
             public AccountInfoResponseDto AccountInfo { get; }
             public ExtensionListExtendedItemDto MyExtension { get; }
         }
@@ -96,16 +97,17 @@ namespace Device.VeldeDor
                         // The REST session is disposed after this block; only the DTOs outlive it.
                         using (var rest = await VeldeDorRestClient.Create(credentials.Username, credentials.Password, credentials.Server))
                         {
-                            sessionDataResponseDto = await rest.GetSessionData();
-                            using (var suppl = Shared.CreateSupplementaryClient(rest.BaseUrl, sessionDataResponseDto.IEnv.ToString()))
+                            var sessionData = await rest.GetSessionData();
+                            sessionDataResponseDto = sessionData;
+                            using (var suppl = Shared.CreateSupplementaryClient(rest.BaseUrl, sessionData.IEnv.ToString()))
                             {
                                 var accountResponseDto = await rest.GetAccountInfo();
                                 var me = accountResponseDto.Info;
-                                var ext = await suppl.GetExtensionsList(rest.SessionId, sessionDataResponseDto.IEnv.ToString(), me.Id);
+                                var ext = await suppl.GetExtensionsList(rest.SessionId, sessionData.IEnv.ToString(), me.Id);
                                 // A null extension list gives an empty sequence here, so
                                 // MyExtension ends up null rather than throwing.
                                 accountInfo = new AccountInfoObject(accountResponseDto, ext?.ToEnumerableWithNullCheck()
-                                    .FirstOrDefault(w => w.Extension.AccountId == me.Id));
+                                    .FirstOrDefault(w => w.Extension.AccountId == me.Id), sessionData);
                                 _sessions[key] = accountInfo;
                             }
                         }
@@ -145,7 +147,7 @@ namespace Device.VeldeDor
             var teamsEnabled = accountInfoObject.AccountInfo.Info.AssignedAddons.Any(a => a.EndUserName == teamsAddon);
             // An environment-specific proxy from the branding map wins over the global SIP proxy.
             // If the map is absent or has no entry for this environment, the fallback is used.
-            var sipProxy = Shared.SipProxyMap.Value?[sessionDataResponseDto.IEnv.ToString()] ?? Branding.Sip.Proxy.Value;
+            var sipProxy = Shared.SipProxyMap.Value?[accountInfoObject.SessionData.IEnv.ToString()] ?? Branding.Sip.Proxy.Value;
 
             profiles.Add(new DeviceProfile(nameof(VeldeDor))
             {
@@ -155,7 +157,7 @@ namespace Device.VeldeDor
                 DeviceClass = DeviceClass.Default,
                 Extension = me,
                 Server = credentials.Server,
-                CustomData = { { VeldeDorProxyString, sipProxy }, { VeldeDorEnvironmentString, sessionDataResponseDto.IEnv.ToString() } }                                
+                CustomData = { { VeldeDorProxyString, sipProxy }, { VeldeDorEnvironmentString, accountInfoObject.SessionData.IEnv.ToString() } }                                
             });
 
             if (sipEnabled)
