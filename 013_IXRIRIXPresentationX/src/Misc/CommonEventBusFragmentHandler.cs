@@ -32,10 +32,9 @@ namespace IXRIRIX.Presentation.X.Misc
 
         private bool HandleCrmAction(CrmActionEventBusMessage obj)
         {
-            // Multi-record actions are claimed as handled but nothing is done, so no other handler
-            // acts on them either.
+            // Multi-record actions are not handled here, so other handlers can still take them.
             if (obj.Action.IsMultiple)
-                return true;
+                return false;
 
             // Handle CRM actions here, but only those that should work without regards to app state (e.g. not connection state related)
             switch (obj.Action.ActionId)
