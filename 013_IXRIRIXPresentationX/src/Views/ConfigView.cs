@@ -1480,6 +1480,7 @@ namespace IXRIRIX.Presentation.X.Views
                 };
 
                 _cacheNumBox.Text = vm.CacheFrequencyMinutes.ToString();
+                _cacheNumBox.ClearEvents(nameof(_cacheNumBox.ValueChanged));
                 _cacheNumBox.ValueChanged += (sender, args) =>
                 {
                     // Input that is not a number is ignored and leaves the previous value.
