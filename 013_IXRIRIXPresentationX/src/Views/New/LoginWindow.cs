@@ -81,7 +81,7 @@ namespace IXRIRIX.Presentation.X.Views.New
       // In automatic or partner mode, login starts with the window hidden; it is shown only if
       // login fails outside partner mode.
       if (AutoLogin || IsPartnerMode)
-        RaisePerformLogin(false);
+        RaisePerformLogin(true);
       else
         Show();
     }
