@@ -54,6 +54,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
         bool _showAka;
         bool _showNotes;
         bool _isParticipantsMode;
+        bool _showTel = true;
 
         private IContainer components;
         private Panel notesPanel;
@@ -297,8 +298,12 @@ namespace IXRIRIX.Presentation.Windows.Fragments
         [DefaultValue(true)]
         public bool ShowTel
         {
-            get => telLabel.Visible;
-            set => telLabel.Visible = value;
+            get => _showTel;
+            set
+            {
+                _showTel = value;
+                telLabel.Visible = value && !telLabel.Text.IsNullOrEmpty();
+            }
         }
 
         [DefaultValue(false)]
@@ -603,7 +608,7 @@ namespace IXRIRIX.Presentation.Windows.Fragments
             var tel = num + (num.IsNullOrEmpty() || loc.IsNullOrEmpty() ? "" : " | ") + loc;
  
             telLabel.Text = tel;
-            telLabel.Visible = !tel.IsNullOrEmpty();
+            telLabel.Visible = ShowTel && !tel.IsNullOrEmpty();
             // Notes are joined with a "----" line between them; with no contact the box is
             // emptied.
             notesTextBox.Text = contact.IfNull(() => string.Empty, m => string.Join(Environment.NewLine + "----" + Environment.NewLine, m.AllNotes.ToEnumerableWithNullCheck()));
