@@ -22,6 +22,8 @@ namespace IXRIRIX.Presentation.Windows.Views
 	{
 		private const int WS_EX_COMPOSITED = 0x02000000;
 
+		private Action _detachContact;
+
 		public ContactFormView(IViewPresenter presenter)
 		{
 			InitializeComponent();
@@ -47,12 +49,16 @@ namespace IXRIRIX.Presentation.Windows.Views
 
 		private void contactFullPreviewControlFragment1_ContactChanged(object sender, EventArgs e)
 		{
-			if (contactFullPreviewControlFragment1.Contact != null)
+			_detachContact?.Invoke();
+			_detachContact = null;
+			var contact = contactFullPreviewControlFragment1.Contact;
+			if (contact != null)
 			{
 				// Subscribes to each newly set contact so that later name or department edits
 				// update the title; a null contact leaves no subscription but still resets the
 				// title.
-				contactFullPreviewControlFragment1.Contact.PropertyChanged += ContactOnPropertyChanged;
+				contact.PropertyChanged += ContactOnPropertyChanged;
+				_detachContact = () => contact.PropertyChanged -= ContactOnPropertyChanged;
 			}
 			UpdateContact();
 		}
@@ -70,6 +76,13 @@ namespace IXRIRIX.Presentation.Windows.Views
 		private void ContactOnPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			UpdateContact();
+		}
+
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			_detachContact?.Invoke();
+			_detachContact = null;
+			base.OnFormClosed(e);
 		}
 	}
 }
