@@ -168,7 +168,7 @@ namespace IXRIRIX.Presentation.Windows.Views
 		private void SelectCall(int pos = 0, MergedCallViewModel forceCall = null)
 		{
 			forceCall = forceCall ?? SelectedCall;
-			int posOfExist = forceCall == null
+			int posOfExist = forceCall == null || _calls == null
 				? -1
 				: _calls.FindIndex(f => f.MergedCall.UniqueId == forceCall.MergedCall.UniqueId);
 
