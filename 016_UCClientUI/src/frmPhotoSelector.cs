@@ -94,9 +94,17 @@ namespace UCClientUI
                 CreateThumb(img32, 32);
                 CreateThumb(img16, 16);
 
+                Image old48 = pbPreview48.Image;
+                Image old32 = pbPreview32.Image;
+                Image old16 = pbPreview16.Image;
+
                 pbPreview48.Image = img48;
                 pbPreview32.Image = img32;
                 pbPreview16.Image = img16;
+
+                if (old48 != null) old48.Dispose();
+                if (old32 != null) old32.Dispose();
+                if (old16 != null) old16.Dispose();
             }
         }
 
