@@ -86,7 +86,7 @@ namespace Device.Xsi.Client.Cti
         {
             return new BlindTransferRequest()
             {
-                uri = "/" + actions + "/" + Version + "/user/" + userId + "/calls/" + callId + "/BlindTransfer?address=" + address,
+                uri = "/" + actions + "/" + Version + "/user/" + userId + "/calls/" + callId + "/BlindTransfer?address=" + HttpUtility.UrlEncode(address),
                 method = "PUT",
                 @params = string.Empty
             };
@@ -104,9 +104,9 @@ namespace Device.Xsi.Client.Cti
 
         internal static DialRequest DialRequest(string actions, string userId, string address, string location, string locationAddress, string origin)
         {
-            // The address is appended raw into the query string, so a '+' or '&' in it reaches the
-            // server unescaped and changes how the query parses.
-            var uri = $"/{actions}/{Version}/user/{userId}/calls/new?address={address}";
+            // The address is URL-encoded into the query string, so a '+' or '&' in it reaches the
+            // server intact and does not change how the query parses.
+            var uri = $"/{actions}/{Version}/user/{userId}/calls/new?address={HttpUtility.UrlEncode(address)}";
             // An explicit location takes precedence over origin and is passed through without
             // encoding. Origin is URL-encoded and only used when location is empty, with the
             // location type fixed to BroadworksAnywhere.
@@ -120,7 +120,7 @@ namespace Device.Xsi.Client.Cti
         {
             return new DirectedCallPickupRequest()
             {
-                uri = "/" + actions + "/" + Version + "/user/" + userId + "/calls/DirectedCallPickup?address=" + address,
+                uri = "/" + actions + "/" + Version + "/user/" + userId + "/calls/DirectedCallPickup?address=" + HttpUtility.UrlEncode(address),
                 method = "POST",
                 @params = string.Empty
             };
