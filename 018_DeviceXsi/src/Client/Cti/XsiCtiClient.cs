@@ -73,10 +73,11 @@ namespace Device.Xsi.Client.Cti
         public string PrimaryApplicationId { get; set; } = Guid.NewGuid().ToString();
         public string SecondaryApplicationId { get; set; } = Guid.NewGuid().ToString();
         /// <summary>
-        /// Incoming bytes are decoded one byte per character, so a chunk can never end in the
-        /// middle of a decoded character.
+        /// Incoming bytes are decoded as UTF-8. The decoder keeps a multi-byte character that is
+        /// split across chunks until its remaining bytes arrive.
         /// </summary>
-        private static readonly System.Text.Encoding PacketEncoding = System.Text.Encoding.GetEncoding("ISO-8859-1");
+        private static readonly System.Text.Encoding PacketEncoding = System.Text.Encoding.UTF8;
+        private readonly Decoder _packetDecoder = PacketEncoding.GetDecoder();
         /// <summary>
         /// Keepalive replies, event acknowledgements and requests can be sent at the same moment.
         /// This lock stops their bytes from interleaving on the stream.
@@ -488,6 +489,7 @@ namespace Device.Xsi.Client.Cti
             // The reader is cleared first so leftover text from an earlier connection cannot join
             // the new stream.
             _continuousXmlReader.Reset();
+            _packetDecoder.Reset();
             var (client, stream) = await TcpClientFactory.Default.Connect(Host, Port,
                 TimeSpan.FromMilliseconds(WaitTimeout),
                 Secure);
@@ -557,8 +559,7 @@ namespace Device.Xsi.Client.Cti
         }
 
         /// <summary>
-        /// The serialised text is sent as UTF-8, whereas received text is decoded one byte per
-        /// character.
+        /// The serialised text is sent as UTF-8, and received text is decoded as UTF-8 as well.
         /// </summary>
         private Task SendObject<T>(T obj)
         {
@@ -591,7 +592,9 @@ namespace Device.Xsi.Client.Cti
             Array.Copy(bytes, actual, bytesRead);
             Received?.Invoke(this, new CtiDataEventArgs(actual));
             
-            var s = PacketEncoding.GetString(actual);
+            var chars = new char[PacketEncoding.GetMaxCharCount(actual.Length)];
+            var charCount = _packetDecoder.GetChars(actual, 0, actual.Length, chars, 0);
+            var s = new string(chars, 0, charCount);
             // A chunk may complete none, one or several documents. They are dispatched in order,
             // one at a time.
             foreach (var doc in _continuousXmlReader.Append(s))
