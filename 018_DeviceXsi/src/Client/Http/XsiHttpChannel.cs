@@ -146,6 +146,10 @@ namespace Device.Xsi.Client.Http
                                     return;
                                 }
                                 var size = readTask.Result;
+                                if (size == 0)
+                                {
+                                    throw new InvalidOperationException("XSI channel stream ended");
+                                }
                                 // A 4096-byte chunk can split a multi-byte UTF-8 character or an
                                 // XML document; the continuous reader reassembles documents across
                                 // chunks, but a split character is decoded per chunk here.
@@ -153,8 +157,8 @@ namespace Device.Xsi.Client.Http
                                 XsiHttpClient.RaiseResponsne(new HttpResponseEventArgs(_streamingResponse, line, _streamingResponse.StatusCode));
                                 // ParseStreaming currently always returns true, so the loop ends
                                 // only by cancellation, a thrown read or dispatch error, or the
-                                // stream faulting; a zero-byte read (end of stream) is still
-                                // parsed and the loop reads again.
+                                // stream faulting; a zero-byte read (end of stream) throws
+                                // above and faults the channel.
                                 if (!await ParseStreaming(line))
                                 {
                                     break;
