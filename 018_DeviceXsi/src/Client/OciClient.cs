@@ -32,6 +32,7 @@ namespace Device.Xsi.Client
         private Stream _stream;
         private TaskCompletionSource<Response> _pendingRequest;
         private string _sessionId;
+        private int _staleResponses;
         public string Server { get; set; }
         public int Timeout { get; set; } = 15_000;
         /// <summary>
@@ -73,6 +74,7 @@ namespace Device.Xsi.Client
 
             _client = client;
             _stream = stream;
+            _staleResponses = 0;
 
             // Incoming data may split or join XML documents. The reader buffers partial text and
             // yields only complete documents.
@@ -180,8 +182,8 @@ namespace Device.Xsi.Client
                         throw new InvalidOperationException(loginRes.Type);
                     }
 
-                    // This checks the AuthenticationRequest response, not loginRes.
-                    f = res.Command.XPathSelectElement("commandData/User/Failure");
+                    // This checks the login response body for a failure.
+                    f = loginRes.Command.XPathSelectElement("commandData/User/Failure");
 
                     if (f != null)
                     {
@@ -194,11 +196,18 @@ namespace Device.Xsi.Client
                 {
                     //LoginRequest14sp4
                     var nonce = res.Command.Element("nonce").Value;
-                    // The login response here is not checked for type or failure.
-                    await SendOciCommandAndWait(Commands.LoginRequest14Sp4,
+                    // The login response here is checked for a failure in its body.
+                    var loginRes = await SendOciCommandAndWait(Commands.LoginRequest14Sp4,
                         new Dictionary<string, string>()
                             .AddInline("userId", User)
                             .AddInline("signedPassword", HashPassword(Password, nonce)));
+
+                    f = loginRes.Command.XPathSelectElement("commandData/User/Failure");
+
+                    if (f != null)
+                    {
+                        throw new OciException(f.GetAttributeValue("failureCause"));
+                    }
                 }
             }
         }
@@ -289,10 +298,12 @@ namespace Device.Xsi.Client
                 var timeoutTask = Task.Delay(Timeout);
                 var requestTask = _pendingRequest.Task;
 
-                // On timeout the request stays pending, and a late response completes the next
-                // command's fresh source.
+                // On timeout the request is cancelled, and its late response is skipped so it
+                // cannot complete the next command's fresh source.
                 if (timeoutTask == await Task.WhenAny(timeoutTask, requestTask))
                 {
+                    if (_pendingRequest.TrySetCanceled())
+                        System.Threading.Interlocked.Increment(ref _staleResponses);
                     throw new OperationCanceledException($"Oci timeout");
                 }
 
@@ -320,6 +331,12 @@ namespace Device.Xsi.Client
 
         private Task ParseResponse(XmlDocument doc)
         {
+            if (_staleResponses > 0)
+            {
+                System.Threading.Interlocked.Decrement(ref _staleResponses);
+                return Task.CompletedTask;
+            }
+
             var commandType = doc.ToXDocument().XPathSelectElement("/*/command");
 
             var type = commandType.GetAttributeValue((XNamespace)XmlNamespace + "type");
