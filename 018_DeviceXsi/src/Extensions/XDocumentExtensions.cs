@@ -108,7 +108,7 @@ namespace Device.Xsi.Extensions
                     {
                         // An XMPP profile needs a non-empty username. A null or empty value makes
                         // the comparison false.
-                        if (credentials2.Element("username")?.Value.Length > 0)
+                        if (credentials2?.Element("username")?.Value.Length > 0)
                         {
                             profiles.Add(new DeviceProfile(XmppId)
                             {
