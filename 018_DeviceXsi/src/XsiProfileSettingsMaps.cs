@@ -155,9 +155,9 @@ namespace Device.Xsi
                             answerConfirmationRequired = i.AnswerConfirmationRequired,
                             answerConfirmationRequiredSpecified = true
                         };
-                        // A location flagged as added is only added, even if it is also flagged
-                        // removed; only unflagged entries are sent as updates.
-                        if (i.IsAdded) addList.Add(up);
+                        // A location flagged as added is only added, unless it is also flagged
+                        // removed, in which case it is not sent; only unflagged entries are sent as updates.
+                        if (i.IsAdded) { if (!i.IsRemoved) addList.Add(up); }
                         else if (i.IsRemoved) deleteList.Add(up);
                         else updateList.Add(up);
                     }
