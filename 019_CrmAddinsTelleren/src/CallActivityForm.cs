@@ -193,7 +193,7 @@ namespace CrmAddins.Telleren
           CallId = CallIdTextBox.Text,
           CausesActivity = (Enum.TryParse<CausesActivityContact>(CausesActivityComboBox.Text, true, out var result) ? result : (CalledCausedActivityCheckBox.Checked ? CausesActivityContact.Called : (CallerCausedActivityCheckBox.Checked ? CausesActivityContact.Caller : CausesActivityContact.Unknown))),
           Completed = CompletedCheckBox.Checked,
-          Duration = (TimeSpan.TryParse(DurationTextBox.Text, out var result2) ? result2 : ((!long.TryParse(DurationTextBox.Text, out Duration)) ? TimeSpan.Zero : TimeSpan.FromSeconds(Duration))),
+          Duration = (long.TryParse(DurationTextBox.Text, out Duration) ? TimeSpan.FromSeconds(Duration) : (TimeSpan.TryParse(DurationTextBox.Text, out var result2) ? result2 : TimeSpan.Zero)),
           Start = new DateTimeOffset(StartDateTimePicker.Value, TimeSpan.Zero).UtcDateTime,
           Direction = (Enum.TryParse<CallDirection>(DirectionComboBox.Text, true, out var direction) ? direction : CallDirection.Unknown),
           CustomData = new Dictionary<string, object>
