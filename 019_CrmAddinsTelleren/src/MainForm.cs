@@ -408,13 +408,15 @@ namespace CrmAddins.Telleren
         {
             if (null != this._addin)
             {
+                var addin = this._addin;
+                this._addin = null;
                 try
                 {
                     // Unload runs on a pool thread. If it throws, the failure is logged but the
                     // instance is still disposed and released.
                     this.LogEvent("Unloading addin...");
                     var timer = Stopwatch.StartNew();
-                    await Task.Run(() => this._addin.Unload()).ConfigureAwait(true);
+                    await Task.Run(() => addin.Unload()).ConfigureAwait(true);
                     this.LogEvent($"Unloaded existing addin in {timer.Elapsed}");
                 }
                 catch (Exception ex)
@@ -422,8 +424,11 @@ namespace CrmAddins.Telleren
                     this.LogEvent("UNLOAD FAILED", ex);
                 }
 
-                (this._addin as IDisposable)?.Dispose();
-                this._addin = null;
+                (addin as IDisposable)?.Dispose();
+                if (null != this._addin)
+                {
+                    return;
+                }
             }
 
             // After unloading, the feature tabs and lifecycle buttons are off and the selection
