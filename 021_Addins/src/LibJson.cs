@@ -29,6 +29,7 @@ namespace Addins
             {
                 jsontemp = jsontemp.Remove(0, 1);
                 jsontemp = jsontemp.Remove(jsontemp.Length - 1);
+                if (jsontemp.Length == 0) return new string[] { };
             }
 
             int i = 0;
@@ -65,6 +66,8 @@ namespace Addins
                         // state as it was.
                         if (jsontemp[i + 1] == '"')
                             indexQuote = (1 - indexQuote);
+                        else if (jsontemp[i + 1] == '\\')
+                            i++;
                     }
 
                     if (jsontemp[i] == ',' && indexBrace == 0 && indexBracket == 0 && indexQuote == 0)
@@ -134,6 +137,8 @@ namespace Addins
                 // Removes the braces of the current object level before its keys are scanned.
                 if (jsontemp[0] == '{')
                     jsontemp = jsontemp.Substring(1, jsontemp.Length - 2);
+                if (string.IsNullOrEmpty(jsontemp))
+                    return defaultValue;
 
                 while (!string.IsNullOrEmpty(jsontemp))
                 {
