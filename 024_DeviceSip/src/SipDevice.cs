@@ -306,10 +306,9 @@ public partial class SipDevice : DeviceBase, IDisposable
                 TransportType = TransportMap.GetValueOrDefault(info.TransportType, TRANSPORT_TYPE.TRANSPORT_UDP)
             });
 
-            // The && binds tighter than ||. Audio is applied when the client was rebuilt and a
-            // dynamic setting exists, or whenever the startup info has one. The dynamic setting
-            // wins when both are present.
-            if (d && _dynamicAudioInfo is not null || info.AudioInfo is not null)
+            // Audio is applied whenever a dynamic setting exists or the startup info has one. The
+            // dynamic setting wins when both are present.
+            if (_dynamicAudioInfo is not null || info.AudioInfo is not null)
             {
                 client.SetupAudio(_dynamicAudioInfo ?? info.AudioInfo);
             }
@@ -626,7 +625,11 @@ public partial class SipDevice : DeviceBase, IDisposable
             var host = uri.Host;
             var port = !uri.IsDefaultPort ? uri.Port : info.Port.GetValueOrDefault(5060);
 
-            var response = await dnsClient.Query("_sip._udp." + host, Heijden.DNS.QType.SRV, Heijden.DNS.QClass.IN);
+            var transport = info.CustomData?.GetValueOrDefault("SipTransportType", null).ToSafeEnum(SipTransportType.Udp) ?? SipTransportType.Udp;
+            var service = transport == SipTransportType.Tls ? "_sips._tcp." :
+                transport == SipTransportType.Tcp ? "_sip._tcp." : "_sip._udp.";
+
+            var response = await dnsClient.Query(service + host, Heijden.DNS.QType.SRV, Heijden.DNS.QClass.IN);
 
             var proxies = new List<Tuple<string, int>>();
 
