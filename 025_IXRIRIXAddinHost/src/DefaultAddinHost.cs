@@ -295,6 +295,7 @@ namespace IXRIRIX.AddinHost {
 			try {
 				if (availability == IXRIRIX.Common.Availability.DoNotDisturb || currentAvailability.Availability == IXRIRIX.Common.Availability.DoNotDisturb) {
 					await _peerHubManager.SetMyAvailability(new AvailabilityPair(availability));
+					return availability;
 				}
 			} catch (Exception e) {
 				Logger.Exception(e);
