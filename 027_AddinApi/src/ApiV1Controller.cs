@@ -3,6 +3,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
@@ -51,7 +52,7 @@ namespace Addin.Api
 
             if (Branding.Addin.ApiRequireApplicationId.Value)
             {
-                if (request.Path.EndsWith(nameof(Register), StringComparison.OrdinalIgnoreCase))
+                if (request.Path.Split('/').Last().Equals(nameof(Register), StringComparison.OrdinalIgnoreCase))
                 {
                     return Task.FromResult<PreparedHttpResponse?>(null);
                 }
@@ -83,7 +84,7 @@ namespace Addin.Api
 
             if (Branding.Addin.ApiRequireLoginBoolean.Value)
             {
-                if (request.Path.EndsWith(nameof(Login), StringComparison.OrdinalIgnoreCase))
+                if (request.Path.Split('/').Last().Equals(nameof(Login), StringComparison.OrdinalIgnoreCase))
                 {
                     return Task.FromResult<PreparedHttpResponse?>(null);
                 }
@@ -237,7 +238,7 @@ namespace Addin.Api
             {
                 CallDirection direction = rqf["direction"].ThrowIfNull(() => new MandatoryParameterMissingException("direction")).ToEnum<CallDirection>();
                 int duration = rqf["duration"].ThrowIfNull(() => new MandatoryParameterMissingException("duration")).To(0);
-                DateTime start = DateTime.Parse(rqf["start"].ThrowIfNull(() => new MandatoryParameterMissingException("start")));
+                DateTime start = DateTime.Parse(rqf["start"].ThrowIfNull(() => new MandatoryParameterMissingException("start")), null, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal);
 
                 string? callerTel = rqf["callerTel"];
                 string? callerName = rqf["callerName"];
