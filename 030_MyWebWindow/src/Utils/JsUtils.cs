@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using MyWebWindow.Extensions;
 using Newtonsoft.Json;
@@ -22,7 +23,7 @@ namespace MyWebWindow.Utils
 
         public static string JQuerySelector(string selector)
         {
-            return $@"$(""{selector}"")";
+            return $@"$(""{selector.JavaScriptEncode()}"")";
         }
 
         public static string MultilineEvalFunction(IEnumerable<string> lines)
@@ -56,9 +57,11 @@ namespace MyWebWindow.Utils
                 if (s is string m)
                     return "\"" + m.JavaScriptEncode() + "\"";
                 
-                // Value types use ToString, which follows the current culture.
+                // Char and date values are sent as JSON strings; other value types use the invariant culture.
+                if (s is char || s is DateTime || s is DateTimeOffset)
+                    return JsonConvert.SerializeObject(s, SerializerSettings);
                 if (s.GetType().IsValueType)
-                    return s.ToString();
+                    return s is IFormattable f ? f.ToString(null, CultureInfo.InvariantCulture) : s.ToString();
 
                 return BuildInvokeStr("JSON.parse", JsonConvert.SerializeObject(s, SerializerSettings));
             });
