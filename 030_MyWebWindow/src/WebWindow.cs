@@ -220,6 +220,9 @@ namespace MyWebWindow
                 Html = s.Bootstrap(this)
             }).ToDictionary(d => d.Component.Id);
 
+            foreach (var c in list.Values)
+                _components[c.Component.Id] = c.Component;
+
             foreach (var i in list.Keys.TopologicalSort(s =>
             {
                 var m = list[s];
@@ -425,7 +428,11 @@ namespace MyWebWindow
         protected virtual void OnContentLoaded(JavaScriptEventEventArgs e)
         {
             RegisterStaticEventHandlers();
-            RegisterStaticCallbacks();
+            if (!_staticCallbacksRegistered)
+            {
+                RegisterStaticCallbacks();
+                _staticCallbacksRegistered = true;
+            }
         }
 
         private void NativeWebWindowOnJavaScriptEvent(object sender, JavaScriptEventEventArgs e)
@@ -458,6 +465,7 @@ namespace MyWebWindow
         private const string HeadToken = "@Head";
         private static readonly string MasterIndex;
         private bool _propagationStopped;
+        private bool _staticCallbacksRegistered;
 
         static WebWindow()
         {
