@@ -89,6 +89,7 @@ namespace Addins
 						return EndOfCache;
 					}
 					cacheEntity = cacheEntities.SubPackets[0].Name;
+					cacheOffset = string.Empty;
 					// Removing the entity from the clone is what advances the list; the
 					// configuration packet is never changed.
 					cacheEntities.SubPackets[0].RemoveFromParent();
