@@ -261,7 +261,7 @@ namespace Addins
 
 			Encoding enc = System.Text.Encoding.GetEncoding("utf-8");
 			Encoding aTT = System.Text.Encoding.ASCII;
-			using (StreamReader loResponseStream = new StreamReader(response.GetResponseStream(), aTT))
+			using (StreamReader loResponseStream = new StreamReader(response.GetResponseStream(), enc))
 				return loResponseStream.ReadToEnd();
 		}
 
