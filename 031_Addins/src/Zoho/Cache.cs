@@ -22,6 +22,8 @@ namespace Addins.Zoho
 
         private Timer CacheCleaner;
 
+        private readonly object sync = new object();
+
         internal Cache()
         {
             // TTLs are in seconds: 600 keeps a successful result ten minutes, 10 lets a failed
@@ -34,6 +36,7 @@ namespace Addins.Zoho
             this.CacheCleaner = new Timer(
                 (o) =>
                     {
+                        lock (this.sync)
                         if (this.Entries != null)
                         {
                             // Builds a new list and swaps it in rather than removing in place, so
@@ -81,7 +84,13 @@ namespace Addins.Zoho
 
         internal void Add(string query, dbResult result)
         {
-            this.Entries.Add(new Entry() { Query = query, Created = DateTime.UtcNow, Results = result });
+            lock (this.sync)
+            {
+                // Copies the list and swaps it in, so a search enumerating the old list is unaffected.
+                List<Entry> list = new List<Entry>(this.Entries);
+                list.Add(new Entry() { Query = query, Created = DateTime.UtcNow, Results = result });
+                this.Entries = list;
+            }
         }
 
         internal dbResult Search(string query)
