@@ -109,8 +109,8 @@ namespace Addins
                 line = "construct request token url";
 
                 // Order matters: RequestToken fills the token, secret and Authurl; Authorize adds
-                // the verifier; GetAccessToken swaps them for the access token. Each step swallows
-                // its own errors, so the next step runs with whatever was left.
+                // the verifier; GetAccessToken swaps them for the access token. Each step throws
+                // its errors on, so the later steps do not run after a failure.
                 auth.RequestToken();
                 auth.Authorize();
                 
@@ -451,7 +451,7 @@ string line = "";
                 {
                     String[] splits = keyValPairs[i].Split('=');
                     // Unknown keys are ignored, but a known key with no '=' would throw on
-                    // splits[1]. That lands in the catch below, so only the console shows it.
+                    // splits[1]. That lands in the catch below, which logs it and throws it on.
                     switch (splits[0])
                     {
                         case "oauth_token":
@@ -471,6 +471,7 @@ string line = "";
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.Message + "@" + line);
+                throw;
             }
         }
         
@@ -538,8 +539,8 @@ string line = "";
                             authorizationError = HttpUtility.UrlDecode(qstringvalues["error_description"] ?? qstringvalues["error"] ?? result1.Query);
                         }
                         catch { }
-                        // The outer catch(Exception) also catches this exception, so it is written
-                        // to the console and does not reach buttonConnect_Click.
+                        // The outer catch(Exception) also catches this exception, writes it to
+                        // the console and throws it on to the caller.
                         throw new AddinException(authorizationError);
                 }
 
@@ -548,11 +549,12 @@ string line = "";
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.Message + "@" + line);
+                throw;
             }
 
         }
 
-        public async void GetAccessToken()
+        public void GetAccessToken()
         {
 
             string line = " Exchange token for access token";
@@ -593,12 +595,12 @@ line = "construct access request";
 
                 var content = new FormUrlEncodedContent(values);
 
-                // GetAccessToken is async void, so this call returns to StartAuth at the first
-                // await and panelInfo becomes visible before the exchange finishes. Errors after
-                // that point never reach StartAuth's catch and only go to the console.
-                var response = await client.GetAsync(url);
+                // The exchange waits for the response, so StartAuth continues only after it
+                // finishes and its errors reach StartAuth's catch.
+                var response = client.GetAsync(url).GetAwaiter().GetResult();
+                response.EnsureSuccessStatusCode();
 
-                var responseString = await response.Content.ReadAsStringAsync();
+                var responseString = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
 
                 line = "process access response";
                 String[] keyValPairs = responseString.Split('&');
@@ -624,6 +626,9 @@ line = "construct access request";
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex.Message + "@" + line);
+                accesstoken.oauth_token = "";
+                accesstoken.oauth_token_secret = "";
+                throw;
             }
         }
     }
