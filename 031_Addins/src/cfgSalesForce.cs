@@ -117,9 +117,9 @@ namespace Addins
                     this.textBoxOrgId.Text = value.get_Value("OrgId", "").ToString();
                     this.textBoxUrl.Text = value.get_Value("CommunityUrl", "").ToString();
                     this.textBoxUser.Text = value.get_Value("user", "").ToString();
-                    this.textBoxPopUrlAccounts.Text = value.get_Value("PopUrlAccounts", null).ToString();
-                    this.textBoxPopUrlContacts.Text = value.get_Value("PopUrlContacts", null).ToString();
-                    this.textBoxPopUrlLeads.Text = value.get_Value("PopUrlLeads", null).ToString();
+                    this.textBoxPopUrlAccounts.Text = value.get_Value("PopUrlAccounts", "").ToString();
+                    this.textBoxPopUrlContacts.Text = value.get_Value("PopUrlContacts", "").ToString();
+                    this.textBoxPopUrlLeads.Text = value.get_Value("PopUrlLeads", "").ToString();
                     this.portalId = value.get_Value("PortalId", "").ToString();
 
                     try
