@@ -238,11 +238,11 @@ namespace Device.NetSapiens
                 }
 
                 var aor = c2OrMe.Aor;
-                // When the match field is not a SIP URI, the leg's From URI is used as the
+                // When the match field is not a SIP URI, the leg's To URI is used as the
                 // endpoint key. That same key is used to add and to remove the endpoint.
                 if (!aor.StartsWith("sip:") && c2OrMe.ToUri.StartsWith("sip:"))
                 {
-                    aor = c2OrMe.FromUri;
+                    aor = c2OrMe.ToUri;
                 }
 
                 // A session id not yet in the hub gives null here. A remove event for such a
