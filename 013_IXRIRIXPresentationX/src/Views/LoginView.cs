@@ -96,9 +96,7 @@ namespace IXRIRIX.Presentation.X.Views
             // or partner mode is set, login starts without the window being shown.
             if (this.AutoLogin || this.IsPartnerMode)
             {
-                // Even this automatic path passes isAuto as false; nowhere in this view is true
-                // ever passed.
-                this.RaisePerformLogin(false);
+                this.RaisePerformLogin(true);
             }
             else
             {
