@@ -173,6 +173,8 @@ namespace Addins
                         {
                             if (jsontemp[indexColon + 1] == '"')
                                 indexQuote = (1 - indexQuote);
+                            else if (jsontemp[indexColon + 1] == '\\')
+                                indexColon++;
                         }
 
                         // A comma outside any nesting ends this value. If no such comma is found,
