@@ -122,6 +122,9 @@ namespace Integrator.Tests.Addins
             Assert.Equal(HttpStatusCode.NoContent, (await Send(HttpMethod.Post, "Call/ext-1", h, ("state", "Ringing"), ("callerTel", "+3120555"), ("calledTel", "1001"))).code);
             await Until(() => _session.MergedCallHub["ext-1"] != null, "outside call");
             Assert.Equal("+3120555", _session.MergedCallHub["ext-1"].CallerContact.Tel);
+            // A call id that ends in a route's name still needs the application and its token.
+            Assert.Equal(HttpStatusCode.Unauthorized, (await Send(HttpMethod.Delete, "Call/ext-1Register")).code);
+            Assert.Equal(HttpStatusCode.Unauthorized, (await Send(HttpMethod.Delete, "Call/ext-1Login", app)).code);
             Assert.Equal(HttpStatusCode.NoContent, (await Send(HttpMethod.Delete, "Call/ext-1", h)).code);
             await Until(() => _session.MergedCallHub["ext-1"] == null, "outside call gone");
 

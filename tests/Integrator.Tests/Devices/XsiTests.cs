@@ -105,12 +105,19 @@ namespace Integrator.Tests.Devices
             await Merged(session, m => m.Direction == CallDirection.Outgoing).MainCall.Hangup();
             await Until(() => session.MergedCallHub.MergedCalls.Length == 0 && PbxCallOf("bob@xsi.test") == null);
 
+            // An outside number reaches the phone system with its plus sign.
+            await session.MergedCallHub.MakeCall((PreparedNumber)"+15557770001", ep);
+            await Until(() => PbxCallOf(Alice) != null && Merged(session, m => true) != null);
+            Assert.Equal("+15557770001", PbxCallOf(Alice).RemoteNumber);
+            await Merged(session, m => true).MainCall.Hangup();
+            await Until(() => session.MergedCallHub.MergedCalls.Length == 0 && PbxCallOf(Alice) == null);
+
             // An offered call rings with Answer; answer, hold, unhold and DTMF change it on both sides.
-            _pbx.OfferCall(Alice, "+15557770000", "Outside Caller");
+            _pbx.OfferCall(Alice, "+15557770000", "Outside Callér");
             await Until(() => Merged(session, m => m.SimpleCallState == SimpleCallState.Ringing) != null);
             var call = Merged(session, m => true).MainCall;
             Assert.True(call.Actions.HasFlag(CallAction.Answer));
-            Assert.Equal("Outside Caller", call.OtherParty.DisplayName);
+            Assert.Equal("Outside Callér", call.OtherParty.DisplayName);
             await call.Answer(ep);
             await Until(() => call.SimpleCallState == SimpleCallState.Talking);
             await call.Hold();
