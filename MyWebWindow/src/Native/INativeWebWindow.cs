@@ -1,39 +1,30 @@
+using System;
 using System.Drawing;
-using MyWebWindow.Extensions;
-using MyWebWindow.Misc;
 
 namespace MyWebWindow.Native
 {
-    /// <summary>
-    /// Window options; Size and MinSize default to 150x150 scaled for DPI.
-    /// </summary>
-    public class NativeWindowConfiguration
+    public interface INativeWebWindow
     {
-        public bool CenterScreen { get; set; } = true;
-        public bool ControlBox { get; set; } = true;
-        public bool Frameless { get; set; }
-        public Point Location { get; set; }
-        public bool Minimizable { get; set; } = true;
-        public bool Maximizable { get; set; } = true;
-        public bool Resizable { get; set; } = true;
-        public Size Size { get; set; } = new Size(150, 150).DpiAware();
-        public string Title { get; set; } = "Change window title";
-        public BufferImage Icon { get; set; }
-        public bool ShowInTaskbar { get; set; } = true;
-        public Size MinSize { get; set; } = new Size(150, 150).DpiAware();
-        public bool CloseOnEscape { get; set; }
-    }
+        /// <summary>
+        /// Runs the action on the window's UI thread, where window and browser calls are expected
+        /// to be made.
+        /// </summary>
+        void ExecuteOnUiThread(Action a);
+        void Show();
+        IBrowser Browser { get; }
+        event EventHandler Closed;
+        Size ClientSize { get; set; }
+        Point Location { get; set; }
+        string Title { get; set; }
 
-    /// <summary>
-    /// Holds the platform backend; Current is null until Initialize is called.
-    /// </summary>
-    public static class Platform
-    {
-        public static IPlatform Current { get; private set; }
+        void Close();
+        void Minimize();
+        void Maximize();
+        /// <summary>
+        /// The callback receives the item the user picked.
+        /// </summary>
+        void ShowContextMenu(MenuItem[] menuItems, Action<MenuItem> onClicked);
 
-        public static void Initialize(IPlatform p)
-        {
-            Current = p;
-        }
+        void HideContextMenu();
     }
 }
