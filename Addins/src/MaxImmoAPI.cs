@@ -260,7 +260,6 @@ namespace Addins
 			response.GetResponseStream();
 
 			Encoding enc = System.Text.Encoding.GetEncoding("utf-8");
-			Encoding aTT = System.Text.Encoding.ASCII;
 			using (StreamReader loResponseStream = new StreamReader(response.GetResponseStream(), enc))
 				return loResponseStream.ReadToEnd();
 		}
