@@ -15,106 +15,106 @@ namespace Addins.BullhornApi
         {
             // Handlers are combined into the backing delegate. Removing one that was never added
             // leaves the delegate unchanged.
-            add { this.aor += value; }
-            remove { this.aor -= value; }
+            add { this.getAssociationIdsCompletedHandler += value; }
+            remove { this.getAssociationIdsCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event associateMultipleCompletedEventHandler associateMultipleCompleted
         {
-            add { this.aos += value; }
-            remove { this.aos -= value; }
+            add { this.associateMultipleCompletedHandler += value; }
+            remove { this.associateMultipleCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event unassociateCompletedEventHandler unassociateCompleted
         {
-            add { this.aot += value; }
-            remove { this.aot -= value; }
+            add { this.unassociateCompletedHandler += value; }
+            remove { this.unassociateCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event unassociateMultipleCompletedEventHandler unassociateMultipleCompleted
         {
-            add { this.aou += value; }
-            remove { this.aou -= value; }
+            add { this.unassociateMultipleCompletedHandler += value; }
+            remove { this.unassociateMultipleCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event getDepartmentUserIdsCompletedEventHandler getDepartmentUserIdsCompleted
         {
-            add { this.aov += value; }
-            remove { this.aov -= value; }
+            add { this.getDepartmentUserIdsCompletedHandler += value; }
+            remove { this.getDepartmentUserIdsCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event getUserDepartmentIdsCompletedEventHandler getUserDepartmentIdsCompleted
         {
-            add { this.aow += value; }
-            remove { this.aow -= value; }
+            add { this.getUserDepartmentIdsCompletedHandler += value; }
+            remove { this.getUserDepartmentIdsCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event getUserPrimaryDepartmentIdCompletedEventHandler getUserPrimaryDepartmentIdCompleted
         {
-            add { this.aox += value; }
-            remove { this.aox -= value; }
+            add { this.getUserPrimaryDepartmentIdCompletedHandler += value; }
+            remove { this.getUserPrimaryDepartmentIdCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event getUserTypesCompletedEventHandler getUserTypesCompleted
         {
-            add { this.aoy += value; }
-            remove { this.aoy -= value; }
+            add { this.getUserTypesCompletedHandler += value; }
+            remove { this.getUserTypesCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event _exportApiEnumsCompletedEventHandler _exportApiEnumsCompleted
         {
-            add { this.aoz += value; }
-            remove { this.aoz -= value; }
+            add { this._exportApiEnumsCompletedHandler += value; }
+            remove { this._exportApiEnumsCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event getEntityFieldMapsCompletedEventHandler getEntityFieldMapsCompleted
         {
-            add { this.apa += value; }
-            remove { this.apa -= value; }
+            add { this.getEntityFieldMapsCompletedHandler += value; }
+            remove { this.getEntityFieldMapsCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event getJobOrderFieldMapsCompletedEventHandler getJobOrderFieldMapsCompleted
         {
-            add { this.apb += value; }
-            remove { this.apb -= value; }
+            add { this.getJobOrderFieldMapsCompletedHandler += value; }
+            remove { this.getJobOrderFieldMapsCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event getViewLayoutCompletedEventHandler getViewLayoutCompleted
         {
-            add { this.apc += value; }
-            remove { this.apc -= value; }
+            add { this.getViewLayoutCompletedHandler += value; }
+            remove { this.getViewLayoutCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event getJobOrderViewLayoutCompletedEventHandler getJobOrderViewLayoutCompleted
         {
-            add { this.apd += value; }
-            remove { this.apd -= value; }
+            add { this.getJobOrderViewLayoutCompletedHandler += value; }
+            remove { this.getJobOrderViewLayoutCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event startSessionCompletedEventHandler startSessionCompleted
         {
-            add { this.ape += value; }
-            remove { this.ape -= value; }
+            add { this.startSessionCompletedHandler += value; }
+            remove { this.startSessionCompletedHandler -= value; }
         }
 
         /// <remarks/>
         public event startPartnerSessionCompletedEventHandler startPartnerSessionCompleted
         {
-            add { this.apf += value; }
-            remove { this.apf -= value; }
+            add { this.startPartnerSessionCompletedHandler += value; }
+            remove { this.startPartnerSessionCompletedHandler -= value; }
         }
 
         /// <remarks/>

@@ -158,9 +158,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetDepartmentUserIdsOperationCompleted(object arg) {
-            if ((this.aov != null)) {
+            if ((this.getDepartmentUserIdsCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aov(this, new getDepartmentUserIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getDepartmentUserIdsCompletedHandler(this, new getDepartmentUserIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -187,9 +187,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetUserDepartmentIdsOperationCompleted(object arg) {
-            if ((this.aow != null)) {
+            if ((this.getUserDepartmentIdsCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aow(this, new getUserDepartmentIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getUserDepartmentIdsCompletedHandler(this, new getUserDepartmentIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -216,9 +216,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetUserPrimaryDepartmentIdOperationCompleted(object arg) {
-            if ((this.aox != null)) {
+            if ((this.getUserPrimaryDepartmentIdCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aox(this, new getUserPrimaryDepartmentIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getUserPrimaryDepartmentIdCompletedHandler(this, new getUserPrimaryDepartmentIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -245,9 +245,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetUserTypesOperationCompleted(object arg) {
-            if ((this.aoy != null)) {
+            if ((this.getUserTypesCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aoy(this, new getUserTypesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getUserTypesCompletedHandler(this, new getUserTypesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -270,9 +270,9 @@ namespace Addins.BullhornApi {
         }
         
         private void On_exportApiEnumsOperationCompleted(object arg) {
-            if ((this.aoz != null)) {
+            if ((this._exportApiEnumsCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aoz(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this._exportApiEnumsCompletedHandler(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -303,9 +303,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetEntityFieldMapsOperationCompleted(object arg) {
-            if ((this.apa != null)) {
+            if ((this.getEntityFieldMapsCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.apa(this, new getEntityFieldMapsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getEntityFieldMapsCompletedHandler(this, new getEntityFieldMapsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -336,9 +336,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetJobOrderFieldMapsOperationCompleted(object arg) {
-            if ((this.apb != null)) {
+            if ((this.getJobOrderFieldMapsCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.apb(this, new getJobOrderFieldMapsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getJobOrderFieldMapsCompletedHandler(this, new getJobOrderFieldMapsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -371,9 +371,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetViewLayoutOperationCompleted(object arg) {
-            if ((this.apc != null)) {
+            if ((this.getViewLayoutCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.apc(this, new getViewLayoutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getViewLayoutCompletedHandler(this, new getViewLayoutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -406,9 +406,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetJobOrderViewLayoutOperationCompleted(object arg) {
-            if ((this.apd != null)) {
+            if ((this.getJobOrderViewLayoutCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.apd(this, new getJobOrderViewLayoutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getJobOrderViewLayoutCompletedHandler(this, new getJobOrderViewLayoutCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

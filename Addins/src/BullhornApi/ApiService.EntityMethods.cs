@@ -54,13 +54,13 @@ namespace Addins.BullhornApi {
             // With no handler attached, the outcome is dropped, including any Error, and a failed
             // background save is not reported anywhere. Attach the handler before calling
             // saveAsync.
-            if ((this.aol != null)) {
+            if ((this.saveCompletedHandler != null)) {
                 // arg is always the InvokeCompletedEventArgs that InvokeAsync posted, so this cast
                 // holds.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState pass through unchanged, so the handler
                 // receives the same userState that was given to saveAsync.
-                this.aol(this, new saveCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.saveCompletedHandler(this, new saveCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -91,9 +91,9 @@ namespace Addins.BullhornApi {
         private void OndeleteOperationCompleted(object arg) {
             // As with save, a background delete whose outcome has no handler is discarded along
             // with any Error.
-            if ((this.aom != null)) {
+            if ((this.deleteCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aom(this, new deleteCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.deleteCompletedHandler(this, new deleteCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -122,9 +122,9 @@ namespace Addins.BullhornApi {
         private void OnqueryOperationCompleted(object arg) {
             // As with save, a background query whose outcome has no handler is discarded along
             // with any Error.
-            if ((this.aon != null)) {
+            if ((this.queryCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aon(this, new queryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.queryCompletedHandler(this, new queryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -160,9 +160,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OnassociateOperationCompleted(object arg) {
-            if ((this.aoo != null)) {
+            if ((this.associateCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aoo(this, new associateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.associateCompletedHandler(this, new associateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -193,9 +193,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OnfindMultipleOperationCompleted(object arg) {
-            if ((this.aop != null)) {
+            if ((this.findMultipleCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aop(this, new findMultipleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.findMultipleCompletedHandler(this, new findMultipleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -224,9 +224,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OndeleteByIdOperationCompleted(object arg) {
-            if ((this.aoq != null)) {
+            if ((this.deleteByIdCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aoq(this, new deleteByIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.deleteByIdCompletedHandler(this, new deleteByIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -259,9 +259,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetAssociationIdsOperationCompleted(object arg) {
-            if ((this.aor != null)) {
+            if ((this.getAssociationIdsCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aor(this, new getAssociationIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getAssociationIdsCompletedHandler(this, new getAssociationIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -297,9 +297,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OnassociateMultipleOperationCompleted(object arg) {
-            if ((this.aos != null)) {
+            if ((this.associateMultipleCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aos(this, new associateMultipleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.associateMultipleCompletedHandler(this, new associateMultipleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -332,9 +332,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OnunassociateOperationCompleted(object arg) {
-            if ((this.aot != null)) {
+            if ((this.unassociateCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aot(this, new unassociateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.unassociateCompletedHandler(this, new unassociateCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -369,9 +369,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OnunassociateMultipleOperationCompleted(object arg) {
-            if ((this.aou != null)) {
+            if ((this.unassociateMultipleCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aou(this, new unassociateMultipleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.unassociateMultipleCompletedHandler(this, new unassociateMultipleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

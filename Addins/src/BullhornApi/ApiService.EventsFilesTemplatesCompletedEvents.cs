@@ -10,109 +10,109 @@ namespace Addins.BullhornApi {
     public event _eventsGenerateBogusEventsCompletedEventHandler _eventsGenerateBogusEventsCompleted {
         // Adding the same handler twice makes it run twice, and each remove takes off only one
         // instance.
-        add { ani += value; }
+        add { _eventsGenerateBogusEventsCompletedHandler += value; }
         // Removing a handler that was never added leaves the list unchanged. Removing the last one
-        // sets ani back to null.
-        remove { ani -= value; }
+        // sets _eventsGenerateBogusEventsCompletedHandler back to null.
+        remove { _eventsGenerateBogusEventsCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event _eventsGenerateBogusJobMatchSearchEventsCompletedEventHandler _eventsGenerateBogusJobMatchSearchEventsCompleted {
-        // Handlers combined into anj run in the order they were subscribed.
-        add { anj += value; }
-        remove { anj -= value; }
+        // Handlers combined into _eventsGenerateBogusJobMatchSearchEventsCompletedHandler run in the order they were subscribed.
+        add { _eventsGenerateBogusJobMatchSearchEventsCompletedHandler += value; }
+        remove { _eventsGenerateBogusJobMatchSearchEventsCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event _eventsGenerateBogusFieldMapChangeEventsCompletedEventHandler _eventsGenerateBogusFieldMapChangeEventsCompleted {
-        add { ank += value; }
-        remove { ank -= value; }
+        add { _eventsGenerateBogusFieldMapChangeEventsCompletedHandler += value; }
+        remove { _eventsGenerateBogusFieldMapChangeEventsCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event eventsGetEventsCompletedEventHandler eventsGetEventsCompleted {
-        add { anl += value; }
-        remove { anl -= value; }
+        add { eventsGetEventsCompletedHandler += value; }
+        remove { eventsGetEventsCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event eventsGetLastRequestIdCompletedEventHandler eventsGetLastRequestIdCompleted {
-        add { anm += value; }
-        remove { anm -= value; }
+        add { eventsGetLastRequestIdCompletedHandler += value; }
+        remove { eventsGetLastRequestIdCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event eventsRegetEventsCompletedEventHandler eventsRegetEventsCompleted {
-        add { ann += value; }
-        remove { ann -= value; }
+        add { eventsRegetEventsCompletedHandler += value; }
+        remove { eventsRegetEventsCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event getApplicationServerHostCompletedEventHandler getApplicationServerHostCompleted {
-        add { ano += value; }
-        remove { ano -= value; }
+        add { getApplicationServerHostCompletedHandler += value; }
+        remove { getApplicationServerHostCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event getCertificationsCompletedEventHandler getCertificationsCompleted {
-        add { anp += value; }
-        remove { anp -= value; }
+        add { getCertificationsCompletedHandler += value; }
+        remove { getCertificationsCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event getEntityFilesCompletedEventHandler getEntityFilesCompleted {
-        add { anq += value; }
-        remove { anq -= value; }
+        add { getEntityFilesCompletedHandler += value; }
+        remove { getEntityFilesCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event addFileCompletedEventHandler addFileCompleted {
-        add { anr += value; }
-        remove { anr -= value; }
+        add { addFileCompletedHandler += value; }
+        remove { addFileCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event updateFileCompletedEventHandler updateFileCompleted {
-        add { ans += value; }
-        remove { ans -= value; }
+        add { updateFileCompletedHandler += value; }
+        remove { updateFileCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event getJobOrderTemplateIdsCompletedEventHandler getJobOrderTemplateIdsCompleted {
-        add { ant += value; }
-        remove { ant -= value; }
+        add { getJobOrderTemplateIdsCompletedHandler += value; }
+        remove { getJobOrderTemplateIdsCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event getJobOrderTemplateMetadataCompletedEventHandler getJobOrderTemplateMetadataCompleted {
-        add { anu += value; }
-        remove { anu -= value; }
+        add { getJobOrderTemplateMetadataCompletedHandler += value; }
+        remove { getJobOrderTemplateMetadataCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event getJobOrderTemplateDataIdsCompletedEventHandler getJobOrderTemplateDataIdsCompleted {
-        add { anv += value; }
-        remove { anv -= value; }
+        add { getJobOrderTemplateDataIdsCompletedHandler += value; }
+        remove { getJobOrderTemplateDataIdsCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event getJobOrderTemplateDataCompletedEventHandler getJobOrderTemplateDataCompleted {
-        add { anw += value; }
-        remove { anw -= value; }
+        add { getJobOrderTemplateDataCompletedHandler += value; }
+        remove { getJobOrderTemplateDataCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event getUserTemplateIdsCompletedEventHandler getUserTemplateIdsCompleted {
-        add { anx += value; }
-        remove { anx -= value; }
+        add { getUserTemplateIdsCompletedHandler += value; }
+        remove { getUserTemplateIdsCompletedHandler -= value; }
     }
 
     /// <remarks/>
     public event getJobOrderMetadataCompletedEventHandler getJobOrderMetadataCompleted {
-        // This event keeps its handlers in anh, not in the field after anx. Each event needs its
+        // This event keeps its handlers in getJobOrderMetadataCompletedHandler, not in getUserTemplateMetadataCompletedHandler. Each event needs its
         // own field, or one operation's completion would run another's handlers.
-        add { anh += value; }
-        remove { anh -= value; }
+        add { getJobOrderMetadataCompletedHandler += value; }
+        remove { getJobOrderMetadataCompletedHandler -= value; }
     }
     }
 }

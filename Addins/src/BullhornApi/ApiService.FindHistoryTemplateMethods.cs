@@ -23,14 +23,14 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetClientCorporationTemplateIdsOperationCompleted(object arg) {
-            // If aob has no subscribers, the outcome of the call, including any error, is dropped
+            // If getClientCorporationTemplateIdsCompletedHandler has no subscribers, the outcome of the call, including any error, is dropped
             // without notice. The async path never throws to the caller; a failure only shows up
             // through Error on the event arguments.
-            if ((this.aob != null)) {
+            if ((this.getClientCorporationTemplateIdsCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Error, Cancelled and UserState are passed on unchanged, so a handler can tell
                 // which call finished by the userState it supplied.
-                this.aob(this, new getClientCorporationTemplateIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getClientCorporationTemplateIdsCompletedHandler(this, new getClientCorporationTemplateIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -73,13 +73,13 @@ namespace Addins.BullhornApi {
         }
         
         /// <summary>
-        /// The same dispatch rule applies here: with no subscriber on aoc, the result and any error
+        /// The same dispatch rule applies here: with no subscriber on getClientCorporationTemplateMetadataCompletedHandler, the result and any error
         /// are discarded.
         /// </summary>
         private void OngetClientCorporationTemplateMetadataOperationCompleted(object arg) {
-            if ((this.aoc != null)) {
+            if ((this.getClientCorporationTemplateMetadataCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aoc(this, new getClientCorporationTemplateMetadataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getClientCorporationTemplateMetadataCompletedHandler(this, new getClientCorporationTemplateMetadataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -112,9 +112,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetClientCorporationTemplateDataIdsOperationCompleted(object arg) {
-            if ((this.aod != null)) {
+            if ((this.getClientCorporationTemplateDataIdsCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aod(this, new getClientCorporationTemplateDataIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getClientCorporationTemplateDataIdsCompletedHandler(this, new getClientCorporationTemplateDataIdsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -149,9 +149,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetClientCorporationTemplateDataOperationCompleted(object arg) {
-            if ((this.aoe != null)) {
+            if ((this.getClientCorporationTemplateDataCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aoe(this, new getClientCorporationTemplateDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getClientCorporationTemplateDataCompletedHandler(this, new getClientCorporationTemplateDataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -183,9 +183,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OnparseResumeOperationCompleted(object arg) {
-            if ((this.aof != null)) {
+            if ((this.parseResumeCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aof(this, new parseResumeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.parseResumeCompletedHandler(this, new parseResumeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -216,9 +216,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OneventsCountOperationCompleted(object arg) {
-            if ((this.aog != null)) {
+            if ((this.eventsCountCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aog(this, new eventsCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.eventsCountCompletedHandler(this, new eventsCountCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -252,9 +252,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetEditHistoryOperationCompleted(object arg) {
-            if ((this.aoh != null)) {
+            if ((this.getEditHistoryCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aoh(this, new getEditHistoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getEditHistoryCompletedHandler(this, new getEditHistoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -289,9 +289,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetEditHistoryByTransactionIdOperationCompleted(object arg) {
-            if ((this.aoi != null)) {
+            if ((this.getEditHistoryByTransactionIdCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aoi(this, new getEditHistoryByTransactionIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getEditHistoryByTransactionIdCompletedHandler(this, new getEditHistoryByTransactionIdCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -342,9 +342,9 @@ namespace Addins.BullhornApi {
         }
         
         private void OngetEditHistoryByDatesOperationCompleted(object arg) {
-            if ((this.aoj != null)) {
+            if ((this.getEditHistoryByDatesCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aoj(this, new getEditHistoryByDatesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getEditHistoryByDatesCompletedHandler(this, new getEditHistoryByDatesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -377,13 +377,13 @@ namespace Addins.BullhornApi {
         }
         
         /// <summary>
-        /// Like every other completion handler here, this one drops the result when aok has no
+        /// Like every other completion handler here, this one drops the result when findCompletedHandler has no
         /// subscribers.
         /// </summary>
         private void OnfindOperationCompleted(object arg) {
-            if ((this.aok != null)) {
+            if ((this.findCompletedHandler != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aok(this, new findCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.findCompletedHandler(this, new findCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

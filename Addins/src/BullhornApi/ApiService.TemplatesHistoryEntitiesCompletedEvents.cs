@@ -9,7 +9,7 @@ namespace Addins.BullhornApi {
         
         /// <summary>
         /// Subscription to getUserTemplateMetadataCompleted. Add and remove swap the handler list
-        /// held in any without a lock, so handlers can be attached or detached from any thread
+        /// held in getUserTemplateMetadataCompletedHandler without a lock, so handlers can be attached or detached from any thread
         /// while calls complete. Both accessors must name the same field, or a removed handler
         /// keeps firing.
         /// </summary>
@@ -17,7 +17,7 @@ namespace Addins.BullhornApi {
             add {
                 // This snapshot may already be stale when the swap runs; the loop below absorbs
                 // that rather than trusting it.
-                getUserTemplateMetadataCompletedEventHandler handler = this.any;
+                getUserTemplateMetadataCompletedEventHandler handler = this.getUserTemplateMetadataCompletedHandler;
                 getUserTemplateMetadataCompletedEventHandler previous;
                 do {
                     // Each pass starts from the value the last exchange found, not from a fresh
@@ -29,7 +29,7 @@ namespace Addins.BullhornApi {
                     // previous, and the swap changes nothing. Adding the same handler twice makes
                     // it run twice.
                     getUserTemplateMetadataCompletedEventHandler updated = ((getUserTemplateMetadataCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    // Publishes updated only if any still holds previous, and returns whatever the
+                    // Publishes updated only if getUserTemplateMetadataCompletedHandler still holds previous, and returns whatever the
                     // field held. A plain assignment could overwrite a concurrent subscriber's
                     // list and lose its handler. The loop exit casts to object so it compares
                     // references, as the exchange does. The delegate == operator compares
@@ -37,13 +37,13 @@ namespace Addins.BullhornApi {
                     // instance whose swap failed. If the field changes and returns to the same
                     // instance in between, the swap still succeeds, which is correct because
                     // updated was built from that instance.
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.any, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getUserTemplateMetadataCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             // Mirrors add, using Delegate.Remove in place of Combine.
             remove {
-                getUserTemplateMetadataCompletedEventHandler handler = this.any;
+                getUserTemplateMetadataCompletedEventHandler handler = this.getUserTemplateMetadataCompletedHandler;
                 getUserTemplateMetadataCompletedEventHandler previous;
                 do {
                     previous = handler;
@@ -54,487 +54,487 @@ namespace Addins.BullhornApi {
                     getUserTemplateMetadataCompletedEventHandler updated = ((getUserTemplateMetadataCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
                     // A failed exchange means a concurrent add or remove landed first; retrying
                     // from its result keeps both changes.
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.any, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getUserTemplateMetadataCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free add and remove as getUserTemplateMetadataCompleted, over anz; keep anz
+        /// Same lock-free add and remove as getUserTemplateMetadataCompleted, over getUserTemplateDataIdsCompletedHandler; keep getUserTemplateDataIdsCompletedHandler
         /// unique to this event so lists of different events never mix.
         /// </summary>
         public event getUserTemplateDataIdsCompletedEventHandler getUserTemplateDataIdsCompleted {
             add {
-                getUserTemplateDataIdsCompletedEventHandler handler = this.anz;
+                getUserTemplateDataIdsCompletedEventHandler handler = this.getUserTemplateDataIdsCompletedHandler;
                 getUserTemplateDataIdsCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getUserTemplateDataIdsCompletedEventHandler updated = ((getUserTemplateDataIdsCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.anz, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getUserTemplateDataIdsCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                getUserTemplateDataIdsCompletedEventHandler handler = this.anz;
+                getUserTemplateDataIdsCompletedEventHandler handler = this.getUserTemplateDataIdsCompletedHandler;
                 getUserTemplateDataIdsCompletedEventHandler previous;
                 do {
                     previous = handler;
-                    // Unsubscribing a handler that was never added leaves anz as it was.
+                    // Unsubscribing a handler that was never added leaves getUserTemplateDataIdsCompletedHandler as it was.
                     getUserTemplateDataIdsCompletedEventHandler updated = ((getUserTemplateDataIdsCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.anz, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getUserTemplateDataIdsCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aoa.
+        /// Same lock-free pattern, over getUserTemplateDataCompletedHandler.
         /// </summary>
         public event getUserTemplateDataCompletedEventHandler getUserTemplateDataCompleted {
             add {
-                getUserTemplateDataCompletedEventHandler handler = this.aoa;
+                getUserTemplateDataCompletedEventHandler handler = this.getUserTemplateDataCompletedHandler;
                 getUserTemplateDataCompletedEventHandler previous;
                 do {
                     previous = handler;
                     // The cast cannot fail, because both operands share this handler type; Combine
                     // throws only on mismatched delegate types.
                     getUserTemplateDataCompletedEventHandler updated = ((getUserTemplateDataCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoa, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getUserTemplateDataCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                getUserTemplateDataCompletedEventHandler handler = this.aoa;
+                getUserTemplateDataCompletedEventHandler handler = this.getUserTemplateDataCompletedHandler;
                 getUserTemplateDataCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getUserTemplateDataCompletedEventHandler updated = ((getUserTemplateDataCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoa, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getUserTemplateDataCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aob.
+        /// Same lock-free pattern, over getClientCorporationTemplateIdsCompletedHandler.
         /// </summary>
         public event getClientCorporationTemplateIdsCompletedEventHandler getClientCorporationTemplateIdsCompleted {
             add {
-                getClientCorporationTemplateIdsCompletedEventHandler handler = this.aob;
+                getClientCorporationTemplateIdsCompletedEventHandler handler = this.getClientCorporationTemplateIdsCompletedHandler;
                 getClientCorporationTemplateIdsCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getClientCorporationTemplateIdsCompletedEventHandler updated = ((getClientCorporationTemplateIdsCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aob, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getClientCorporationTemplateIdsCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                getClientCorporationTemplateIdsCompletedEventHandler handler = this.aob;
+                getClientCorporationTemplateIdsCompletedEventHandler handler = this.getClientCorporationTemplateIdsCompletedHandler;
                 getClientCorporationTemplateIdsCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getClientCorporationTemplateIdsCompletedEventHandler updated = ((getClientCorporationTemplateIdsCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aob, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getClientCorporationTemplateIdsCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aoc.
+        /// Same lock-free pattern, over getClientCorporationTemplateMetadataCompletedHandler.
         /// </summary>
         public event getClientCorporationTemplateMetadataCompletedEventHandler getClientCorporationTemplateMetadataCompleted {
             add {
-                getClientCorporationTemplateMetadataCompletedEventHandler handler = this.aoc;
+                getClientCorporationTemplateMetadataCompletedEventHandler handler = this.getClientCorporationTemplateMetadataCompletedHandler;
                 getClientCorporationTemplateMetadataCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getClientCorporationTemplateMetadataCompletedEventHandler updated = ((getClientCorporationTemplateMetadataCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoc, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getClientCorporationTemplateMetadataCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                getClientCorporationTemplateMetadataCompletedEventHandler handler = this.aoc;
+                getClientCorporationTemplateMetadataCompletedEventHandler handler = this.getClientCorporationTemplateMetadataCompletedHandler;
                 getClientCorporationTemplateMetadataCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getClientCorporationTemplateMetadataCompletedEventHandler updated = ((getClientCorporationTemplateMetadataCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoc, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getClientCorporationTemplateMetadataCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aod.
+        /// Same lock-free pattern, over getClientCorporationTemplateDataIdsCompletedHandler.
         /// </summary>
         public event getClientCorporationTemplateDataIdsCompletedEventHandler getClientCorporationTemplateDataIdsCompleted {
             add {
-                getClientCorporationTemplateDataIdsCompletedEventHandler handler = this.aod;
+                getClientCorporationTemplateDataIdsCompletedEventHandler handler = this.getClientCorporationTemplateDataIdsCompletedHandler;
                 getClientCorporationTemplateDataIdsCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getClientCorporationTemplateDataIdsCompletedEventHandler updated = ((getClientCorporationTemplateDataIdsCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aod, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getClientCorporationTemplateDataIdsCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                getClientCorporationTemplateDataIdsCompletedEventHandler handler = this.aod;
+                getClientCorporationTemplateDataIdsCompletedEventHandler handler = this.getClientCorporationTemplateDataIdsCompletedHandler;
                 getClientCorporationTemplateDataIdsCompletedEventHandler previous;
                 do {
                     previous = handler;
-                    // When the last handler is removed, aod becomes null rather than an empty
+                    // When the last handler is removed, getClientCorporationTemplateDataIdsCompletedHandler becomes null rather than an empty
                     // list.
                     getClientCorporationTemplateDataIdsCompletedEventHandler updated = ((getClientCorporationTemplateDataIdsCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aod, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getClientCorporationTemplateDataIdsCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aoe.
+        /// Same lock-free pattern, over getClientCorporationTemplateDataCompletedHandler.
         /// </summary>
         public event getClientCorporationTemplateDataCompletedEventHandler getClientCorporationTemplateDataCompleted {
             add {
-                getClientCorporationTemplateDataCompletedEventHandler handler = this.aoe;
+                getClientCorporationTemplateDataCompletedEventHandler handler = this.getClientCorporationTemplateDataCompletedHandler;
                 getClientCorporationTemplateDataCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getClientCorporationTemplateDataCompletedEventHandler updated = ((getClientCorporationTemplateDataCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoe, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getClientCorporationTemplateDataCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                getClientCorporationTemplateDataCompletedEventHandler handler = this.aoe;
+                getClientCorporationTemplateDataCompletedEventHandler handler = this.getClientCorporationTemplateDataCompletedHandler;
                 getClientCorporationTemplateDataCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getClientCorporationTemplateDataCompletedEventHandler updated = ((getClientCorporationTemplateDataCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoe, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getClientCorporationTemplateDataCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aof. A handler attached here only sees completions
+        /// Same lock-free pattern, over parseResumeCompletedHandler. A handler attached here only sees completions
         /// published after its exchange succeeds.
         /// </summary>
         public event parseResumeCompletedEventHandler parseResumeCompleted {
             add {
-                parseResumeCompletedEventHandler handler = this.aof;
+                parseResumeCompletedEventHandler handler = this.parseResumeCompletedHandler;
                 parseResumeCompletedEventHandler previous;
                 do {
                     previous = handler;
                     parseResumeCompletedEventHandler updated = ((parseResumeCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aof, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.parseResumeCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                parseResumeCompletedEventHandler handler = this.aof;
+                parseResumeCompletedEventHandler handler = this.parseResumeCompletedHandler;
                 parseResumeCompletedEventHandler previous;
                 do {
                     previous = handler;
                     parseResumeCompletedEventHandler updated = ((parseResumeCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aof, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.parseResumeCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aog.
+        /// Same lock-free pattern, over eventsCountCompletedHandler.
         /// </summary>
         public event eventsCountCompletedEventHandler eventsCountCompleted {
             add {
-                eventsCountCompletedEventHandler handler = this.aog;
+                eventsCountCompletedEventHandler handler = this.eventsCountCompletedHandler;
                 eventsCountCompletedEventHandler previous;
                 do {
                     previous = handler;
                     eventsCountCompletedEventHandler updated = ((eventsCountCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aog, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.eventsCountCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                eventsCountCompletedEventHandler handler = this.aog;
+                eventsCountCompletedEventHandler handler = this.eventsCountCompletedHandler;
                 eventsCountCompletedEventHandler previous;
                 do {
                     previous = handler;
                     eventsCountCompletedEventHandler updated = ((eventsCountCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aog, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.eventsCountCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aoh.
+        /// Same lock-free pattern, over getEditHistoryCompletedHandler.
         /// </summary>
         public event getEditHistoryCompletedEventHandler getEditHistoryCompleted {
             add {
-                getEditHistoryCompletedEventHandler handler = this.aoh;
+                getEditHistoryCompletedEventHandler handler = this.getEditHistoryCompletedHandler;
                 getEditHistoryCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getEditHistoryCompletedEventHandler updated = ((getEditHistoryCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoh, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getEditHistoryCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                getEditHistoryCompletedEventHandler handler = this.aoh;
+                getEditHistoryCompletedEventHandler handler = this.getEditHistoryCompletedHandler;
                 getEditHistoryCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getEditHistoryCompletedEventHandler updated = ((getEditHistoryCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoh, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getEditHistoryCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aoi.
+        /// Same lock-free pattern, over getEditHistoryByTransactionIdCompletedHandler.
         /// </summary>
         public event getEditHistoryByTransactionIdCompletedEventHandler getEditHistoryByTransactionIdCompleted {
             add {
-                getEditHistoryByTransactionIdCompletedEventHandler handler = this.aoi;
+                getEditHistoryByTransactionIdCompletedEventHandler handler = this.getEditHistoryByTransactionIdCompletedHandler;
                 getEditHistoryByTransactionIdCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getEditHistoryByTransactionIdCompletedEventHandler updated = ((getEditHistoryByTransactionIdCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoi, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getEditHistoryByTransactionIdCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                getEditHistoryByTransactionIdCompletedEventHandler handler = this.aoi;
+                getEditHistoryByTransactionIdCompletedEventHandler handler = this.getEditHistoryByTransactionIdCompletedHandler;
                 getEditHistoryByTransactionIdCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getEditHistoryByTransactionIdCompletedEventHandler updated = ((getEditHistoryByTransactionIdCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoi, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getEditHistoryByTransactionIdCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aoj.
+        /// Same lock-free pattern, over getEditHistoryByDatesCompletedHandler.
         /// </summary>
         public event getEditHistoryByDatesCompletedEventHandler getEditHistoryByDatesCompleted {
             add {
-                getEditHistoryByDatesCompletedEventHandler handler = this.aoj;
+                getEditHistoryByDatesCompletedEventHandler handler = this.getEditHistoryByDatesCompletedHandler;
                 getEditHistoryByDatesCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getEditHistoryByDatesCompletedEventHandler updated = ((getEditHistoryByDatesCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoj, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getEditHistoryByDatesCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                getEditHistoryByDatesCompletedEventHandler handler = this.aoj;
+                getEditHistoryByDatesCompletedEventHandler handler = this.getEditHistoryByDatesCompletedHandler;
                 getEditHistoryByDatesCompletedEventHandler previous;
                 do {
                     previous = handler;
                     getEditHistoryByDatesCompletedEventHandler updated = ((getEditHistoryByDatesCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoj, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getEditHistoryByDatesCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aok. The field is distinct from the one behind
+        /// Same lock-free pattern, over findCompletedHandler. The field is distinct from the one behind
         /// findMultipleCompleted, so subscribing to one never adds a handler to the other.
         /// </summary>
         public event findCompletedEventHandler findCompleted {
             add {
-                findCompletedEventHandler handler = this.aok;
+                findCompletedEventHandler handler = this.findCompletedHandler;
                 findCompletedEventHandler previous;
                 do {
                     previous = handler;
                     findCompletedEventHandler updated = ((findCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aok, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.findCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                findCompletedEventHandler handler = this.aok;
+                findCompletedEventHandler handler = this.findCompletedHandler;
                 findCompletedEventHandler previous;
                 do {
                     previous = handler;
                     findCompletedEventHandler updated = ((findCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aok, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.findCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aol.
+        /// Same lock-free pattern, over saveCompletedHandler.
         /// </summary>
         public event saveCompletedEventHandler saveCompleted {
             add {
-                saveCompletedEventHandler handler = this.aol;
+                saveCompletedEventHandler handler = this.saveCompletedHandler;
                 saveCompletedEventHandler previous;
                 do {
                     previous = handler;
                     saveCompletedEventHandler updated = ((saveCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aol, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.saveCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                saveCompletedEventHandler handler = this.aol;
+                saveCompletedEventHandler handler = this.saveCompletedHandler;
                 saveCompletedEventHandler previous;
                 do {
                     previous = handler;
                     saveCompletedEventHandler updated = ((saveCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aol, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.saveCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aom; kept separate from deleteByIdCompleted, which uses
-        /// aoq.
+        /// Same lock-free pattern, over deleteCompletedHandler; kept separate from deleteByIdCompleted, which uses
+        /// deleteByIdCompletedHandler.
         /// </summary>
         public event deleteCompletedEventHandler deleteCompleted {
             add {
-                deleteCompletedEventHandler handler = this.aom;
+                deleteCompletedEventHandler handler = this.deleteCompletedHandler;
                 deleteCompletedEventHandler previous;
                 do {
                     previous = handler;
                     deleteCompletedEventHandler updated = ((deleteCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aom, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.deleteCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                deleteCompletedEventHandler handler = this.aom;
+                deleteCompletedEventHandler handler = this.deleteCompletedHandler;
                 deleteCompletedEventHandler previous;
                 do {
                     previous = handler;
                     deleteCompletedEventHandler updated = ((deleteCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aom, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.deleteCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aon.
+        /// Same lock-free pattern, over queryCompletedHandler.
         /// </summary>
         public event queryCompletedEventHandler queryCompleted {
             add {
-                queryCompletedEventHandler handler = this.aon;
+                queryCompletedEventHandler handler = this.queryCompletedHandler;
                 queryCompletedEventHandler previous;
                 do {
                     previous = handler;
                     queryCompletedEventHandler updated = ((queryCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aon, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.queryCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                queryCompletedEventHandler handler = this.aon;
+                queryCompletedEventHandler handler = this.queryCompletedHandler;
                 queryCompletedEventHandler previous;
                 do {
                     previous = handler;
                     queryCompletedEventHandler updated = ((queryCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aon, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.queryCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aoo.
+        /// Same lock-free pattern, over associateCompletedHandler.
         /// </summary>
         public event associateCompletedEventHandler associateCompleted {
             add {
-                associateCompletedEventHandler handler = this.aoo;
+                associateCompletedEventHandler handler = this.associateCompletedHandler;
                 associateCompletedEventHandler previous;
                 do {
                     previous = handler;
                     associateCompletedEventHandler updated = ((associateCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoo, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.associateCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                associateCompletedEventHandler handler = this.aoo;
+                associateCompletedEventHandler handler = this.associateCompletedHandler;
                 associateCompletedEventHandler previous;
                 do {
                     previous = handler;
                     associateCompletedEventHandler updated = ((associateCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoo, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.associateCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aop.
+        /// Same lock-free pattern, over findMultipleCompletedHandler.
         /// </summary>
         public event findMultipleCompletedEventHandler findMultipleCompleted {
             add {
-                findMultipleCompletedEventHandler handler = this.aop;
+                findMultipleCompletedEventHandler handler = this.findMultipleCompletedHandler;
                 findMultipleCompletedEventHandler previous;
                 do {
                     previous = handler;
                     findMultipleCompletedEventHandler updated = ((findMultipleCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aop, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.findMultipleCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                findMultipleCompletedEventHandler handler = this.aop;
+                findMultipleCompletedEventHandler handler = this.findMultipleCompletedHandler;
                 findMultipleCompletedEventHandler previous;
                 do {
                     previous = handler;
                     findMultipleCompletedEventHandler updated = ((findMultipleCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aop, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.findMultipleCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern, over aoq. Any new event added to this class needs its own field
+        /// Same lock-free pattern, over deleteByIdCompletedHandler. Any new event added to this class needs its own field
         /// and both accessors written in this form; sharing a field would merge two events' handler
         /// lists.
         /// </summary>
         public event deleteByIdCompletedEventHandler deleteByIdCompleted {
             add {
-                deleteByIdCompletedEventHandler handler = this.aoq;
+                deleteByIdCompletedEventHandler handler = this.deleteByIdCompletedHandler;
                 deleteByIdCompletedEventHandler previous;
                 do {
                     previous = handler;
                     deleteByIdCompletedEventHandler updated = ((deleteByIdCompletedEventHandler)((object)System.Delegate.Combine(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoq, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.deleteByIdCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
             remove {
-                deleteByIdCompletedEventHandler handler = this.aoq;
+                deleteByIdCompletedEventHandler handler = this.deleteByIdCompletedHandler;
                 deleteByIdCompletedEventHandler previous;
                 do {
                     previous = handler;
                     // Removal order matters only for duplicates: the copy added last goes first.
                     deleteByIdCompletedEventHandler updated = ((deleteByIdCompletedEventHandler)((object)System.Delegate.Remove(previous, value)));
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.aoq, updated, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.deleteByIdCompletedHandler, updated, previous);
                 }
                 while ((object)handler != (object)previous);
             }
