@@ -159,12 +159,12 @@ namespace Addins.BullhornApi
         private void OngetFileOperationCompleted(object arg) {
             // Raised only when a handler is subscribed. With no handler, the result and any error
             // are discarded without notice.
-            if ((this.amw != null)) {
+            if ((this.getFileCompleted != null)) {
                 // This cast holds because InvokeAsync hands its callback an
                 // InvokeCompletedEventArgs. Errors and cancellation arrive as properties here
                 // rather than as thrown exceptions.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.amw(this, new getFileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getFileCompleted(this, new getFileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
        
