@@ -159,7 +159,7 @@ namespace CrmAddins.Telleren
         // duration of "00:02:30" gives 150 seconds, and text that parses neither way gives zero.
         // The picker value is taken as UTC, so 09:52:23 becomes 09:52:23 UTC whatever the local
         // zone.
-        long Duration;
+        long seconds;
         return new CallActivityObject
         {
           Called = new ActivityContact
@@ -191,9 +191,9 @@ namespace CrmAddins.Telleren
             FirstName = CallerFirstNameTextBox.Text
           },
           CallId = CallIdTextBox.Text,
-          CausesActivity = (Enum.TryParse<CausesActivityContact>(CausesActivityComboBox.Text, true, out var result) ? result : (CalledCausedActivityCheckBox.Checked ? CausesActivityContact.Called : (CallerCausedActivityCheckBox.Checked ? CausesActivityContact.Caller : CausesActivityContact.Unknown))),
+          CausesActivity = (Enum.TryParse<CausesActivityContact>(CausesActivityComboBox.Text, true, out var causesActivity) ? causesActivity : (CalledCausedActivityCheckBox.Checked ? CausesActivityContact.Called : (CallerCausedActivityCheckBox.Checked ? CausesActivityContact.Caller : CausesActivityContact.Unknown))),
           Completed = CompletedCheckBox.Checked,
-          Duration = (long.TryParse(DurationTextBox.Text, out Duration) ? TimeSpan.FromSeconds(Duration) : (TimeSpan.TryParse(DurationTextBox.Text, out var result2) ? result2 : TimeSpan.Zero)),
+          Duration = (long.TryParse(DurationTextBox.Text, out seconds) ? TimeSpan.FromSeconds(seconds) : (TimeSpan.TryParse(DurationTextBox.Text, out var duration) ? duration : TimeSpan.Zero)),
           Start = new DateTimeOffset(StartDateTimePicker.Value, TimeSpan.Zero).UtcDateTime,
           Direction = (Enum.TryParse<CallDirection>(DirectionComboBox.Text, true, out var direction) ? direction : CallDirection.Unknown),
           CustomData = new Dictionary<string, object>
