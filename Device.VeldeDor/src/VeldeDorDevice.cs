@@ -87,7 +87,7 @@ namespace Device.VeldeDor
 
         private Task SendKeepAlive()
         {
-            return Connection.ReaderLock(r => r.WsClient.KeepAlive());
+            return Connection.ReaderLock(r => r.WsClient.KeepAlive(), throwAny: true);
         }
 
         /// <summary>
@@ -125,42 +125,54 @@ namespace Device.VeldeDor
                     return old;
                 }
                 var restClient = await VeldeDorRestClient.Create(info.Login, info.Password, info.BaseRestUrl, HttpClientFactory.Default.CreateHttpClient(h => new HttpClientLoggingHandler2(h, rq => DataLogger.Log(this.DeviceType.ToString(), DataDirection.TX, rq), rp => DataLogger.Log(this.DeviceType.ToString(), DataDirection.RX, rp))));
-                var account = await restClient.GetAccountInfo();
-                var login = account.Info.IAccount;
-                UpdateOwner(account, info.Extension, info.Email);
-                var wsClient = new VeldeDorWsClient(
-                    restClient.SessionId, login, info.BaseWebsocketUrl, rq => DataLogger.Log(this.DeviceType.ToString(), DataDirection.TX, rq), rp => DataLogger.Log(this.DeviceType.ToString(), DataDirection.RX, rp)
-                )
-                {
-                    MessageHandler = MessageHandler,
-                    AnswerMode = Shared.AnswerMode.Value,
-                };
-                await wsClient.Connect();
-                // Tries every API version from newest to oldest and keeps the first that accepts
-                // the call-control subscription. A failed attempt, whether it returns false or
-                // throws, only moves on to the next older version. If none succeeds, Version stays
-                // null and the connection is treated as unauthorized.
-                foreach (var v in Enum.GetValues(typeof(VeldeDorWsClient.ApiVersion)).Cast<VeldeDorWsClient.ApiVersion>().OrderByDescending(o => o))
-                {
-                    try
-                    {
-                        if (!await wsClient.SubscribeCallControl(v, "enable_api_notifications", "sip.call_control_notifications")) throw new VeldeDorDeviceException("Failed to subscribe!");
-                        Version = v;
-                        break;
-                    }
-                    catch (Exception)
-                    { }
-                }
-                if (!Version.HasValue) throw new TerminateKeepAliveException("Unauthorized");
-                // A failed snapshot is reported as unauthorized, the same as a failed
-                // subscription.
+                VeldeDorWsClient wsClient = null;
                 try
                 {
-                    await wsClient.SnapshotCallControl();
+                    var account = await restClient.GetAccountInfo();
+                    var login = account.Info.IAccount;
+                    UpdateOwner(account, info.Extension, info.Email);
+                    wsClient = new VeldeDorWsClient(
+                        restClient.SessionId, login, info.BaseWebsocketUrl, rq => DataLogger.Log(this.DeviceType.ToString(), DataDirection.TX, rq), rp => DataLogger.Log(this.DeviceType.ToString(), DataDirection.RX, rp)
+                    )
+                    {
+                        MessageHandler = MessageHandler,
+                        AnswerMode = Shared.AnswerMode.Value,
+                    };
+                    await wsClient.Connect();
+                    // Tries every API version from newest to oldest and keeps the first that accepts
+                    // the call-control subscription. A failed attempt, whether it returns false or
+                    // throws, only moves on to the next older version. If none succeeds, Version stays
+                    // null and the connection is treated as unauthorized.
+                    Version = null;
+                    foreach (var v in Enum.GetValues(typeof(VeldeDorWsClient.ApiVersion)).Cast<VeldeDorWsClient.ApiVersion>().OrderByDescending(o => o))
+                    {
+                        try
+                        {
+                            if (!await wsClient.SubscribeCallControl(v, "enable_api_notifications", "sip.call_control_notifications")) throw new VeldeDorDeviceException("Failed to subscribe!");
+                            Version = v;
+                            break;
+                        }
+                        catch (Exception)
+                        { }
+                    }
+                    if (!Version.HasValue) throw new TerminateKeepAliveException("Unauthorized");
+                    // A failed snapshot is reported as unauthorized, the same as a failed
+                    // subscription.
+                    try
+                    {
+                        await wsClient.SnapshotCallControl();
+                    }
+                    catch (Exception)
+                    {
+                        throw new TerminateKeepAliveException("Unauthorized");
+                    }
                 }
                 catch (Exception)
                 {
-                    throw new TerminateKeepAliveException("Unauthorized");
+                    // A failed login leaves nothing open: the clients of this attempt are released.
+                    wsClient?.Dispose();
+                    restClient.Dispose();
+                    throw;
                 }
                 // The extension list is optional. If it fails, the login still succeeds with an
                 // empty peer list.
@@ -351,7 +363,7 @@ namespace Device.VeldeDor
                     // its OriginalId, while the held call uses its first short id.
                     var id = ch.Ids.First();
                     id = s.OriginalId;
-                    return Task.FromResult(o.WsClient.JoinCalls(idh, sh.Tag, id, s.Tag));
+                    return o.WsClient.JoinCalls(idh, sh.Tag, id, s.Tag);
                 });
             }
 
@@ -581,7 +593,7 @@ namespace Device.VeldeDor
                             CalledContact = calledContact,
                             CallerContact = callerContact,
                             Duration = TimeSpan.FromSeconds(s.ChargedQuantity),
-                            StartTimeUtc = new DateTime(s.BillTime.DateTime.Ticks, DateTimeKind.Utc),
+                            StartTimeUtc = s.BillTime.UtcDateTime,
                             IsAnswered = s.UnixConnectTime != s.UnixDisconnectTime
                         };
                     }).ToArray();

@@ -77,7 +77,7 @@ namespace Device.VeldeDor
 
         /// <summary>
         /// Signs in, reads session data and account info, then finds the caller's extension through
-        /// the supplementary service. The result is cached per user and server. Login failures
+        /// the supplementary service. The result is cached per user, server and password. Login failures
         /// reported by VeldeDor are turned into an authoritative failure.
         /// </summary>
         private async Task<AccountInfoObject> GetAccountInfo(LoginCredentials credentials)
@@ -87,7 +87,7 @@ namespace Device.VeldeDor
                 /*
                  * VeldeDor Supplementary webAPI
                  */
-                var key = credentials.Username + "_" + credentials.Server;
+                var key = credentials.Username + "_" + credentials.Server + "_" + credentials.Password;
                 using (await _lock.LockAsync(key))
                 {
                     // The check runs inside the lock, so a second caller that waited gets the

@@ -61,6 +61,24 @@ namespace Integrator.Tests.Devices
             Assert.IsType<VeldeDorDevice>(device);
             await Until(() => device.IsReady, "device ready");
             Assert.Equal("101", device.OwnerContactInt.Tel);
+
+            // a later sign-in with a wrong password is checked again, not answered from the first one
+            await _session.Logout();
+            await Assert.ThrowsAsync<AuthoritiveFailureException>(() =>
+                _session.Login(new LoginCredentials { Server = _url, Username = "31201001", Password = "nope" }, "VeldeDorProvider"));
+        }
+
+        [Fact]
+        public async Task AReconnectNoApiVersionAcceptsLeavesTheDeviceOutWithNothingOpen()
+        {
+            var device = await Login();
+            _server.ApiVersions.Clear();
+            _server.DropSockets();
+            ((DeviceBase)device).ForceKeepAlive();
+            await Until(() => !device.IsReady, "connection dropped");
+            ((DeviceBase)device).ForceKeepAlive();
+            await Until(() => _server.RefusedSubscriptions == 2 && _server.OpenSockets == 0, "reconnect refused and its socket closed");
+            Assert.False(device.IsReady);
         }
 
         [Fact]
@@ -84,6 +102,7 @@ namespace Integrator.Tests.Devices
         {
             var device = await Login();
             var phone = device.TelephonyFeature();
+            var started = DateTime.UtcNow.AddSeconds(-1);
 
             // click-to-dial: initiating until the far end answers; hold, resume, hang up
             var call = await phone.MakeCall((PreparedNumber)"+31612345678");
@@ -114,6 +133,12 @@ namespace Integrator.Tests.Devices
             await Until(() => second.CallState == CallState.Answered && offered.CallState == CallState.OnHold, "consulting");
             await phone.TransferComplete(offered, second);
             await Until(() => phone.Calls.Length == 0, "joined");
+            // joining them again waits for the server, which refuses calls it no longer has
+            var log = new IXRIRIX.Common.Logging.ListLoggerTarget();
+            IXRIRIX.Common.Logging.Logger.Targets.Add(log);
+            await phone.TransferComplete(offered, second);
+            IXRIRIX.Common.Logging.Logger.Targets.Remove(log);
+            Assert.Contains(log.Entries, e => e.Exception?.Message.StartsWith("No such call") == true);
             Assert.Equal(new[] { "+31698765432", "+31611111111" }, _server.Calls.Single().Legs.Select(l => l.Number));
             _server.RemoteHangup("+31698765432");
 
@@ -131,6 +156,7 @@ namespace Integrator.Tests.Devices
             var first = history.Single(h => h.CalledContact.Tel == "+31612345678");
             Assert.Equal(CallDirection.Outgoing, first.Direction);
             Assert.True(first.IsAnswered);
+            Assert.InRange(first.StartTimeUtc, started, DateTime.UtcNow); // the server gives its times in its own zone
             Assert.Equal(CallDirection.Incoming, history.Single(h => h.CallerContact.Tel == "+31698765432").Direction);
         }
 

@@ -93,6 +93,19 @@ namespace StubServers.VeldeDor
         /// <summary>Call-control API versions the socket accepts.</summary>
         public HashSet<int> ApiVersions { get; } = new HashSet<int> { 60, 70 };
 
+        /// <summary>Call-control subscriptions refused because their API version is not accepted.</summary>
+        public int RefusedSubscriptions { get; private set; }
+
+        /// <summary>Call-control sockets now open.</summary>
+        public int OpenSockets { get { lock (_sync) return _sockets.Count; } }
+
+        /// <summary>Closes every call-control socket, as a server that drops its connections.</summary>
+        public void DropSockets()
+        {
+            lock (_sync)
+                foreach (var s in _sockets) s.Conn.Close();
+        }
+
         /// <summary>Milliseconds after which an outside number answers a call; below 0 it never does by itself.</summary>
         public int RemoteAnswerMs { get; set; } = 2000;
 
@@ -180,7 +193,7 @@ namespace StubServers.VeldeDor
                         {
                             ["i_xdr"] = r.Id, ["cli"] = r.Cli, ["cld"] = r.Cld, ["bit_flags"] = r.Outgoing ? 4 : 8,
                             ["charged_quantity"] = r.Connect.HasValue ? Math.Round((r.End - r.Connect.Value).TotalSeconds) : 0,
-                            ["bill_time"] = r.Start.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'"),
+                            ["bill_time"] = new DateTimeOffset(r.Start).ToOffset(TimeSpan.FromHours(2)).ToString("yyyy-MM-dd'T'HH:mm:sszzz"), // the server's own zone
                             ["unix_connect_time"] = Unix(r.Connect ?? r.End), ["unix_disconnect_time"] = Unix(r.End),
                         }))
                     });
@@ -340,7 +353,10 @@ namespace StubServers.VeldeDor
                     return new JObject();
                 case "enable_api_notifications":
                     if (!ApiVersions.Contains((int?)p["api_version"] ?? 0))
+                    {
+                        RefusedSubscriptions++;
                         return new JObject { ["success"] = false };
+                    }
                     socket.Notification = (string)p["notification"];
                     return new JObject { ["success"] = true };
                 case "get_calls_snapshot":

@@ -71,6 +71,8 @@ namespace StubServers.VeldeDor
 
         public void Close()
         {
+            if (IsOpen)
+                try { SendFrame(8, new byte[0]).Wait(1000); } catch { } // the close frame tells the client at once
             IsOpen = false;
             try { _stream.Dispose(); } catch { }
         }
