@@ -79,15 +79,15 @@ namespace Device.NetSapiens
         private async Task<T> ExecuteWithToken<T>(LoginCredentials credentials, Func<RestClient, Task<T>> callback)
         {
             var prefTag = CreatePrefTag(credentials.Username, credentials.Server);
-            var accessToken = Preferences.Default.GetString("Login.AccessToken", prefTag);
-            var refreshToken = Preferences.Default.GetString("Login.RefreshToken", prefTag);
-            var domain = Preferences.Default.GetString("Login.Domain", prefTag);
-            var exp = Preferences.Default.GetDateTime("Login.ExpiresAt", prefTag) ?? DateTime.MaxValue;
 
-            // Token state is read before the per-user lock is taken, so a caller that waited on
-            // the lock can still act on a token that another caller has just replaced.
+            // Token state is read under the per-user lock, so a caller that waited on the lock
+            // acts on the token that another caller has just replaced.
             using (await _lock.LockAsync(prefTag))
             {
+                var accessToken = Preferences.Default.GetString("Login.AccessToken", prefTag);
+                var refreshToken = Preferences.Default.GetString("Login.RefreshToken", prefTag);
+                var domain = Preferences.Default.GetString("Login.Domain", prefTag);
+                var exp = Preferences.Default.GetDateTime("Login.ExpiresAt", prefTag) ?? DateTime.MaxValue;
                 try
                 {
                     RestClient.ClientStartupInfo clientInfo;

@@ -13,6 +13,7 @@ using IXRIRIX.Common.Core;
 using IXRIRIX.Common.Device;
 using IXRIRIX.Common.Device.Features;
 using IXRIRIX.Common.Exceptions;
+using IXRIRIX.Common.Extensions;
 using IXRIRIX.Common.IO;
 using IXRIRIX.Common.Platform;
 using IXRIRIX.Common.Preferences;
@@ -99,6 +100,13 @@ namespace Integrator.Tests.Devices
             Assert.Equal(new[] { "1001", "1002", "1003" }, peers.Select(p => p.Contact.Tel));
             Assert.Equal("Bob Basic", peers[1].Contact.DisplayName);
             Assert.Equal("bob@stub.ns", peers[1].EmailAddress);
+
+            // an expired token is refreshed once for two callers at a time: the one that waited takes the new token
+            // (a new sign-in with the old password would now fail)
+            _server.Subscribers[0].Password = "changed";
+            Preferences.Default.SetDateTime("Login.ExpiresAt", DateTime.UtcNow.AddMinutes(-1), NetSapiensProvider.CreatePrefTag("1001@stub.ns", _url));
+            var credentials = new LoginCredentials { Server = _url, Username = "1001@stub.ns", Password = "secret1" };
+            await Task.WhenAll(_provider.GetUserProfile(credentials), _provider.GetUserProfile(credentials));
         }
 
         [Fact]
