@@ -70,10 +70,10 @@ namespace IXRIRIX.Graphics.Skia
                 switch (hAlign)
                 {
                     case GraphicsAlignment.Near:
-                        ox -= s.Width / 2f;
+                        ox += s.Width / 2f;
                         break;
                     case GraphicsAlignment.Far:
-                        ox += s.Width / 2f;
+                        ox -= s.Width / 2f;
                         break;
                 }
 
@@ -82,7 +82,7 @@ namespace IXRIRIX.Graphics.Skia
                     case GraphicsAlignment.Center:
                         oy += s.Height / 2f;
                         break;
-                    case GraphicsAlignment.Far:
+                    case GraphicsAlignment.Near:
                         oy += s.Height;
                         break;
                 }

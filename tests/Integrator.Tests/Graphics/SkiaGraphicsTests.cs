@@ -55,6 +55,30 @@ namespace Integrator.Tests.SkiaGraphicsEngine
                 Assert.False(IsDark(decoded.GetPixel(75, 20)));
                 Assert.False(IsDark(decoded.GetPixel(50, 2)));
             }
+
+            // near-aligned text starts right of and below its point, far-aligned text ends left of and above it
+            using (var image = engine.CreateBlankImage(80, 80))
+            {
+                using (var paint = image.CreatePaint())
+                {
+                    paint.Clear(UcColor.FromArgb(255, 255, 255));
+                    var font = engine.CreateFont("DejaVu Sans", "Regular", 16);
+                    paint.DrawString("H", engine.CreateBrush(UcColor.Black), font, new UcPointF(20, 20), GraphicsAlignment.Near, GraphicsAlignment.Near);
+                    paint.DrawString("H", engine.CreateBrush(UcColor.Black), font, new UcPointF(60, 60), GraphicsAlignment.Far, GraphicsAlignment.Far);
+                }
+                image.BeginEdit();
+                int Dark(int left, int top)
+                {
+                    var n = 0;
+                    for (var x = left; x < left + 20; x++)
+                        for (var y = top; y < top + 20; y++)
+                            if (IsDark(image.GetPixel(x, y))) n++;
+                    return n;
+                }
+                Assert.Equal((0, 0), (Dark(0, 0), Dark(60, 60)));
+                Assert.True(Dark(20, 20) > 10 && Dark(40, 40) > 10);
+                image.EndEdit();
+            }
         }
     }
 }
