@@ -99,8 +99,9 @@ public class CallHistoryView : BaseView, ICallHistoryFragment, IThumbnailImagePr
   [Callback("onScroll")]
   protected void OnScroll(EventData e)
   {
-    // Scrolling clears the visible set, so VisibleItems stays empty until ids are added again.
+    // Scrolling replaces the visible set with the ids the page reports.
     _visibleIds.Clear();
+    _visibleIds.UnionWith(e.Payload["ids"].Values<string>());
 
     VisibleItemsChanged.Raise(this);
   }

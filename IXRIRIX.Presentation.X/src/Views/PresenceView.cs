@@ -137,12 +137,14 @@ namespace IXRIRIX.Presentation.X.Views
         }
 
         /// <summary>
-        /// Scrolling invalidates the visible set; listeners are told so they can ask for it again.
+        /// Scrolling replaces the visible set with the ids the page reports; listeners are told so
+        /// they can ask for it again.
         /// </summary>
         [Callback("onScroll")]
         protected void OnScroll(EventData e)
         {
             _visibleIds.Clear();
+            _visibleIds.UnionWith(e.Payload["ids"].Values<string>());
             VisiblePeersChanged.Raise(this);
         }
 

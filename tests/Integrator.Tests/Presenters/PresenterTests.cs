@@ -82,6 +82,9 @@ namespace Integrator.Tests.Presenters
             Assert.Equal(new[] { "Other", "Other", "Sales", "Support" }, view.Peers.Select(p => p.TranslatedGroupName));
             Assert.Equal(new[] { "Carol Cooper", "Sales Line", "Alice Archer", "Bob Baker" }, view.Peers.Select(p => p.Line1));
             Assert.Contains("Carol Cooper", _program.Ui(() => view.EvaluateJavaScript("document.body.innerText")));
+            // a scroll of the list reports the colleagues in sight
+            _program.Ui(() => view.EvaluateJavaScript("document.getElementById('gridContainer').dispatchEvent(new Event('scroll'))"));
+            await Until(() => _program.Ui(() => view.VisiblePeers.Any(p => p.Line1 == "Carol Cooper")), "first colleague in sight");
 
             // The hook state's badge sits in the picture's lower right corner.
             var graphics = _program.Resolve<IGraphicsEngine>();
@@ -119,6 +122,8 @@ namespace Integrator.Tests.Presenters
             Assert.Equal("0612345678", made.DisplayName);
             Assert.Equal(CallDirection.Outgoing, made.Model.Direction);
             Assert.Equal("Today", made.TranslatedGroupName);
+            _program.Ui(() => view.EvaluateJavaScript("document.getElementById('gridContainer').dispatchEvent(new Event('scroll'))"));
+            await Until(() => _program.Ui(() => view.VisibleItems.Contains(made)), "the call in sight after a scroll");
 
             var missed = _pbx.OfferCall(Alice, "+31209999999", "Eve Early");
             await Until(() => _session.MergedCallHub.MergedCalls.Length == 1, "ringing");
