@@ -24,10 +24,10 @@ namespace Addins
 
 		public delegate void logDelegate(string logtext);
 
-		public static System.Uri c_MaximmoApi_url = new Uri("http://api.max-immo.be/1.5");
-		internal static string c_Request_token_urlstr = "http://api.max-immo.be/oauth/request_token?oauth_callback={0}";
-		internal static string c_Access_token_url = "http://api.max-immo.be/oauth/access_token";
-		internal static string c_Authoriseurl = "http://api.max-immo.be/oauth/login.php";
+		public static System.Uri c_MaximmoApi_url = new Uri("https://api.max-immo.be/1.5");
+		internal static string c_Request_token_urlstr = "https://api.max-immo.be/oauth/request_token?oauth_callback={0}";
+		internal static string c_Access_token_url = "https://api.max-immo.be/oauth/access_token";
+		internal static string c_Authoriseurl = "https://api.max-immo.be/oauth/login.php";
 		private static Guid configId;
 
 		public MaxImmoAPI(string token, string secret)
@@ -176,7 +176,7 @@ namespace Addins
 			{
 				try
 				{
-					string strResp = ReadResponse(WebRequest.Create(String.Format("http://api.max-immo.be/1.5/goconnect/searchByPhone?number={0}", EncodeQueryValue(number))));
+					string strResp = ReadResponse(WebRequest.Create(String.Format("https://api.max-immo.be/1.5/goconnect/searchByPhone?number={0}", EncodeQueryValue(number))));
 					log(strResp);
 					JavaScriptSerializer js = new JavaScriptSerializer();
 					return js.Deserialize<dynamic>(strResp);
@@ -197,7 +197,7 @@ namespace Addins
 		{
 			try
 			{
-				string myreq = string.Format("http://api.max-immo.be/1.5/goconnect/search?contactId={0}", EncodeQueryValue(id));
+				string myreq = string.Format("https://api.max-immo.be/1.5/goconnect/search?contactId={0}", EncodeQueryValue(id));
 				log(myreq);
 				string strResp = ReadResponse(WebRequest.Create(myreq));
 				log(strResp);
@@ -215,7 +215,7 @@ namespace Addins
 		{
 			try
 			{
-				string myreq = string.Format("http://api.max-immo.be/1.5/goconnect/search?number={0}&name={1}&where={2}&other={3}", EncodeQueryValue(number), EncodeQueryValue(name), EncodeQueryValue(where), EncodeQueryValue(other));
+				string myreq = string.Format("https://api.max-immo.be/1.5/goconnect/search?number={0}&name={1}&where={2}&other={3}", EncodeQueryValue(number), EncodeQueryValue(name), EncodeQueryValue(where), EncodeQueryValue(other));
 				log(myreq);
 				string strResp = ReadResponse(WebRequest.Create(myreq));
 				log(strResp);
@@ -240,7 +240,7 @@ namespace Addins
 
 			try
 			{
-				string myreq = "http://api.max-immo.be/1.5/users";
+				string myreq = "https://api.max-immo.be/1.5/users";
 				log(myreq);
 				string strResp = ReadResponse(WebRequest.Create(myreq));
 				log(strResp);
@@ -271,7 +271,7 @@ namespace Addins
 		{
 			try
 			{
-				string myreq = "http://api.max-immo.be/1.5/getentities";
+				string myreq = "https://api.max-immo.be/1.5/getentities";
 				log(myreq);
 				string strResp = ReadResponse(WebRequest.Create(myreq));
 				log(strResp);
@@ -290,7 +290,7 @@ namespace Addins
 		{
 			try
 			{
-				WebRequest req = WebRequest.Create("http://api.max-immo.be/1.5/users");
+				WebRequest req = WebRequest.Create("https://api.max-immo.be/1.5/users");
 				authenticator.SignRequest(req);
 
 				string resp = ReadResponse(req);

@@ -147,10 +147,10 @@ namespace Addins {
                 return tel;
             if (tel.StartsWith("+"))
                 return tel;
-            if (tel.IndexOf(areaCode) == -1)
+            if (tel.IndexOf(areaCode) == -1 || tel.Substring(0, tel.IndexOf(areaCode)).Trim('0') != "")
                 return tel;
-            // Everything before the first occurrence of the area code is dropped. Example: tel
-            // "0301234", country "49", area "30" gives "+4930" + "1234" = "+49301234".
+            // The trunk zeros before the area code are dropped. Example: tel "0301234", country
+            // "49", area "30" gives "+4930" + "1234" = "+49301234"; "1230456" stays as it is.
             return "+" + countryCode + tel.Substring(tel.IndexOf(areaCode));
         }
 

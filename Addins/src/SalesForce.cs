@@ -134,9 +134,10 @@ namespace Addins
             string strFilter;
             switch (objectType.ToLower())
             {
-                case "account": strFilter = "Id, Name, BillingStreet, BillingCity, BillingState, BillingPostalCode, BillingCountry, ShippingStreet, ShippingCity, ShippingState, ShippingPostalCode, ShippingCountry, Phone, Fax, AccountNumber, Website, Description"; break;
-                case "contact": strFilter = "Id, Salutation, Name, Contact.Account.Name, OtherStreet, OtherCity, OtherState, OtherPostalCode, OtherCountry, MailingStreet, MailingCity, MailingState, MailingPostalCode, MailingCountry, Phone, Fax, MobilePhone, Email, Title, Department, Description"; break;
-                case "lead": strFilter = "Id, Salutation, Name, Title, Company, Street, City, State, PostalCode, Country, Phone, Fax, Email, Website, Description"; break;
+                // The fields are those Find selects, in its order, as getFieldVal reads them by position.
+                case "account": strFilter = sfobjects[(int)Objects.Accounts].FilterableFields; break;
+                case "contact": strFilter = sfobjects[(int)Objects.Contacts].FilterableFields + ", Contact.Account.Name"; break;
+                case "lead": strFilter = sfobjects[(int)Objects.Leads].FilterableFields; break;
                 default: strFilter = ""; break;
             }
             string strId = id.Substring(id.IndexOf(":") + 1);
@@ -144,7 +145,7 @@ namespace Addins
             sObject[] res = sfService.retrieve(strFilter, objectType, new string[] { strId });
             Utility.DebugLog(name, String.Format("service.retrieve returned: Length=" + (res == null ? 0 : res.Length), new object[0]));
             // Only the first record is used, since exactly one id is requested.
-            if (res.Length == 0)
+            if (res.Length == 0 || res[0] == null)
             {
                 AddLogRow("GetContactData failed because search returned no results");
                 return null;
@@ -363,6 +364,7 @@ namespace Addins
             foreach (dbPacket cfgObj in m_config.get_SubPacket("objects", false).SubPackets)
             {
                 baseQuery = getFields(cfgObj.Name, false);
+                if (baseQuery == "") continue; // the object can't be queried
                 foreach (string who in whos)
                 {
                     // Backslash is escaped first. Doing it after the quotes would double the
@@ -373,7 +375,7 @@ namespace Addins
                 foreach (string where in wheres)
                 {
                     string w = where.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"");
-                    baseQuery += "(" + getWhereFilter(cfgObj.Name, w) + ") AND ";
+                    baseQuery += "(" + getWhereFilter(cfgObj.Name, "%" + w + "%") + ") AND ";
                 }
                 foreach (string what in whats)
                 {
@@ -381,10 +383,10 @@ namespace Addins
                     baseQuery += "(" + getWhatFilter(cfgObj.Name, t) + ") AND ";
                 }
                 // Cuts the trailing "AND " (4 characters) left by the last filter and keeps the
-                // space before LIMIT. When no terms were given, it instead cuts "ERE " from "
-                // WHERE ", leaving " WH" before LIMIT. The limit is shared across objects, so with
-                // MaxRows 10 and 7 accounts found, the next object is queried with LIMIT 3.
-                baseQuery = baseQuery.Substring(0, baseQuery.Length - 4) + "LIMIT " + (limit - count);
+                // space before LIMIT. When no terms were given, it instead cuts "WHERE ". The limit
+                // is shared across objects, so with MaxRows 10 and 7 accounts found, the next
+                // object is queried with LIMIT 3.
+                baseQuery = baseQuery.Substring(0, baseQuery.Length - (baseQuery.EndsWith("WHERE ") ? 6 : 4)) + "LIMIT " + (limit - count);
                 try
                 {
                     Utility.DebugLog(name, "Calling service.query " + baseQuery);
@@ -670,7 +672,7 @@ namespace Addins
                         {
                             // A configured "PopUrlAccounts", "PopUrlContacts" or "PopUrlLeads"
                             // takes precedence over the describe URL.
-                            sfobjects[o].URLView = m_config.get_Value("PopUrl" + sfobjects[o].Name, null).ToString();
+                            sfobjects[o].URLView = m_config.get_Value("PopUrl" + sfobjects[o].Name, "").ToString();
                             if (String.IsNullOrEmpty(sfobjects[o].URLView))
                             {
                                 sfobjects[o].URLView = s.urlDetail;

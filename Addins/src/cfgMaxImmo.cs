@@ -118,6 +118,10 @@ namespace Addins
                 auth.GetAccessToken();
                 panelInfo.Visible = true;
             }
+            catch (OperationCanceledException)
+            {
+                // The user closed the authorization dialog: nothing is linked and nothing to report.
+            }
             
             catch(Exception ex)
             {
@@ -522,7 +526,7 @@ string line = "";
 
                     case DialogResult.Cancel:
                         line = "cancel";
-                        break;
+                        throw new OperationCanceledException(); // nothing to exchange: StartAuth stops here
 
                     case DialogResult.Abort:
                     default:
