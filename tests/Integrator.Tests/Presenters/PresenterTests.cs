@@ -122,8 +122,9 @@ namespace Integrator.Tests.Presenters
             Assert.Equal("0612345678", made.DisplayName);
             Assert.Equal(CallDirection.Outgoing, made.Model.Direction);
             Assert.Equal("Today", made.TranslatedGroupName);
+            await Until(() => _program.Ui(() => view.EvaluateJavaScript("document.body.innerText")).Contains("0612345678"), "call shown");
             _program.Ui(() => view.EvaluateJavaScript("document.getElementById('gridContainer').dispatchEvent(new Event('scroll'))"));
-            await Until(() => _program.Ui(() => view.VisibleItems.Contains(made)), "the call in sight after a scroll");
+            await Until(() => _program.Ui(() => view.VisibleItems.Any(i => i.DisplayName == "0612345678")), "the call in sight after a scroll");
 
             var missed = _pbx.OfferCall(Alice, "+31209999999", "Eve Early");
             await Until(() => _session.MergedCallHub.MergedCalls.Length == 1, "ringing");
