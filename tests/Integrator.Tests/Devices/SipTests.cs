@@ -91,6 +91,9 @@ namespace Integrator.Tests.Devices
                 WaitFor(() => Only(session)?.SimpleCallState == SimpleCallState.Talking && far.State == "confirmed", "answered");
                 Assert.Equal("Bob Far", Only(session).OtherParty.DisplayName);
 
+                // The stack reports a connection twice (answered, then connected), each setting the call talking; a
+                // user's hold comes after both, not between them.
+                await Task.Delay(1000);
                 await calls.Hold(Only(session));
                 WaitFor(() => far.IsHeld && Only(session).IsHeld, "held");
                 await calls.Unhold(Only(session));
