@@ -123,7 +123,7 @@ namespace StubServers.VeldeDor
             lock (_sync)
             {
                 _disposed = true;
-                foreach (var s in _sockets) s.Conn.Close();
+                DropSockets();
             }
             _http.Dispose();
         }
